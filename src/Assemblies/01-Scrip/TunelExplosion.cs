@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+public class TunelExplosion : MonoBehaviour {
+
+    public GameObject BigStones;
+    public GameObject SmallStones;
+    public ParticleSystem Fire;
+    public ParticleSystem Smoke;
+    public Animator CameraShake;
+
+    public void StartOutro()
+    {
+        StartCoroutine(TunellExplosion());
+    }
+
+    IEnumerator TunellExplosion()
+    {
+        CameraShake.gameObject.SetActive(true);
+        CameraShake.enabled = true;
+        yield return new WaitForSeconds(2f);
+        Fire.Play();
+        Smoke.Play();
+        BigStones.SetActive(false);
+        SmallStones.SetActive(true);
+        yield return null;
+    }
+}

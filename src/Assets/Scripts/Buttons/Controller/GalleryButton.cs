@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using GooglePlayGames;
+
+public class GalleryButton : MonoBehaviour, IClickable
+{
+    public MenuController menuController;
+
+    #region IClickable implementation
+
+    public float Clicked()
+    {
+        menuController.ShowGalleryPane();
+        return 0;
+    }
+
+    #endregion
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface IIntroOutro {
+
+    float Intro();
+    float Outro();
+    void Skip();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface IPane
+{
+    float Show();
+    float Hide();
+}

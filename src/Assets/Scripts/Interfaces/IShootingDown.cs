@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IShootingDown {
+
+    void Shot(float dmg);
+}

@@ -1,0 +1,5 @@
+public enum BankItemEnum
+{
+    GoldCoins,
+    NormalCoinss
+}

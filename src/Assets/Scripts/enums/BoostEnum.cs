@@ -1,0 +1,13 @@
+public enum BoostEnum
+{
+    NOPE,
+    INFINITE_BULLETS,
+    NO_RELOAD,
+    ARMOR_PIERCING_BULLET,
+    POWER_UP,
+    FIRE_RATE_UP,
+    DOUBLE_CASH,
+    DOUBLE_EXPERIENCE,
+    DOUBLE_FATAL,
+    LOCK
+}

@@ -1,0 +1,7 @@
+public enum BossAI
+{
+    MoveToPlayer, MoveFromPlayer,
+    MoveLeft, MoveRight,
+    Atack, Stop,
+    Throw, Dying
+}

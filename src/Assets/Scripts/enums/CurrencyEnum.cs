@@ -1,0 +1,5 @@
+public enum CurrencyEnum
+{
+    GoldCoins,
+    NormalCoins
+}

@@ -1,0 +1,4 @@
+public enum Direction
+{
+   UP,DOWN,LEFT,RIGHT,ZP,ZM
+}

@@ -1,0 +1,4 @@
+public enum EnemyColorEnum
+{
+    Normal, Green, Yellow,Violet,Red
+}

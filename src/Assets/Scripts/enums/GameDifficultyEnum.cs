@@ -1,0 +1,4 @@
+public enum GameDifficultyEnum
+{
+    Nope, Easy, Medium, Hard
+}

@@ -1,0 +1,4 @@
+public enum GameModeEnum
+{
+    Nope, KillMode, SurviveMode, KillBoss
+}

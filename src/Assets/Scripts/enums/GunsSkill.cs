@@ -1,0 +1,5 @@
+[System.Serializable]
+public enum GunsSkill
+{
+    NORMAL,SHOTGUN, MASSDESTRUCTION, AUTOAIM
+}

@@ -1,0 +1,4 @@
+public enum IntroOutroEnum
+{
+    NOPE, INTRO, OUTRO
+}

@@ -1,0 +1,4 @@
+public enum LastGame
+{
+    NOPE , WIN, LOST
+}

@@ -1,0 +1,4 @@
+public enum MercenaryAIEnum
+{
+    SCANING, SHOOTING, RELOAD, DEAD
+}

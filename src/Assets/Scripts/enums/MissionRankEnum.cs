@@ -1,0 +1,4 @@
+public enum MissionRankEnum
+{
+    S,A,B,C,D
+}

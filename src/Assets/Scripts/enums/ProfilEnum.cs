@@ -1,0 +1,5 @@
+public enum ProfilEnum
+{
+    PROFIL, 
+    ACHIEVEMENTS
+}

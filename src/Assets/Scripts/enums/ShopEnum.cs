@@ -1,0 +1,4 @@
+public enum ShopEnum
+{
+    ITEMS, BOOSTS,BANK
+}

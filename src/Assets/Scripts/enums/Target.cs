@@ -1,0 +1,4 @@
+public enum Target
+{
+    PLAYER, MERCENARY
+}

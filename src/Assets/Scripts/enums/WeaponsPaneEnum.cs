@@ -1,0 +1,4 @@
+public enum WeaponsPaneEnum
+{
+    Weapons, Bombs, Armors
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TutorialPause : MonoBehaviour {
+
+	void Start () {
+	}
+	
+	void Update () {
+	}
+}

@@ -1,0 +1,11 @@
+namespace MIVEFEN.LitJson
+{
+    internal enum Condition
+    {
+        InArray,
+        InObject,
+        NotAProperty,
+        Property,
+        Value
+    }
+}

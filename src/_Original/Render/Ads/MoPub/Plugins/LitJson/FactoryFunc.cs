@@ -1,0 +1,5 @@
+namespace MIVEFEN.LitJson
+{
+    internal delegate object FactoryFunc();
+    public delegate T FactoryFunc<T>();
+}

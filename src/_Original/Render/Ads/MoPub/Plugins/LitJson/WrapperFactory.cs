@@ -1,0 +1,4 @@
+namespace MIVEFEN.LitJson
+{
+	public delegate IJsonWrapper WrapperFactory ();
+}

@@ -1,0 +1,9 @@
+namespace MIVEFEN.Rater{
+	public enum RaterResult {
+		NotShown,
+		Later,
+		Low,
+		High,
+		CameBackAfterHigh,
+	}
+}

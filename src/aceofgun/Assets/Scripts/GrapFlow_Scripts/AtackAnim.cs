@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class AtackAnim
+{
+	public string AnimString;
+
+	public float DmgDelay;
+}
