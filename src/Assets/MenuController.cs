@@ -258,7 +258,7 @@ public class MenuController : MonoBehaviour
 
 				Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), temp.Silver);
 				Unibiller.CreditBalance(CurrencyEnum.GoldCoins.ToString(), temp.Gold);
-				if (temp.boostEnum != BoostEnum.None)
+				if (temp.boostEnum != BoostEnum.NOPE)
 				{
 					Global.AddBoostAmount(temp.boostEnum, 3);
 				}

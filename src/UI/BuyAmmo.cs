@@ -19,7 +19,7 @@ public class BuyAmmo : MonoBehaviour, IClickable
         {
             if (guiController.gamecontroller.playercontroller.INFINITE_BULLETS == false)
             {
-                if (guiController.gamecontroller.playercontroller.weaponenum == WeaponEnum.AK74u)
+                if (guiController.gamecontroller.playercontroller.weaponenum == WeaponEnum.Primary)
                 {
                     if (Unibiller.GetCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= guiController.gamecontroller.playercontroller.PrimaryGun.CsCost)
                     {
@@ -59,7 +59,7 @@ public class BuyAmmo : MonoBehaviour, IClickable
 
     void Update()
     {
-        if (guiController.gamecontroller.playercontroller.weaponenum == WeaponEnum.AK74u)
+        if (guiController.gamecontroller.playercontroller.weaponenum == WeaponEnum.Primary)
         {
             if (guiController.gamecontroller.playercontroller.PrimaryGun.AmmoTotal < guiController.gamecontroller.playercontroller.PrimaryGun.CS && GameController.instance.playercontroller.INFINITE_BULLETS == false)
             {

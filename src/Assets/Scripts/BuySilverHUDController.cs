@@ -27,7 +27,7 @@ public class BuySilverHUDController : MonoBehaviour
 
     private void UpdateCSCost()
     {
-        if (GameController.instance.playercontroller.weaponenum == PlayerController.Weaponenum.Primary)
+        if (GameController.instance.playercontroller.weaponenum == WeaponEnum.Primary)
         {
             SliverCSCost.text = "I magazine cost : " + GameController.instance.playercontroller.PrimaryGun.CsCost;
         }

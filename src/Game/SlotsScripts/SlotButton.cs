@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public interface IClickable
-{
-	float Clicked ();	
-}
-
 public class SlotButton : MonoBehaviour , IClickable
 {	
 	public MenuController menuController;

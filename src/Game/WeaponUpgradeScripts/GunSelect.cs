@@ -32,7 +32,7 @@ public class GunSelect : MonoBehaviour {
 
 	public void UpdateGunSelect()
 	{
-		if (missionArmory.weaponFocus == ArmoryChoice.SECONDARY)
+		if (missionArmory.weaponFocus == WeaponEnum.Secondary)
 		{
 			 gunX = GunData.GetSecondaryWeapon();
 			for(int i=0;i<this.Guns.Length;i++)

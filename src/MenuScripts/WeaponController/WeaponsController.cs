@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum WeaponsPaneEnum
-{
-	Weapons, Bombs, Armors
-}
-
 public class WeaponsController : MonoBehaviour
 {
 	public GameObject BookRGun;

@@ -57,6 +57,10 @@ public class PopupController : MonoBehaviour
 
 
 
+    public void ShowBuyItemGoldPopup(int Amount, System.Action b1)
+    {
+        ShowBuyItemGoldPopup(Amount, b1, null);
+    }
     public void ShowBuyItemGoldPopup(int Amount, System.Action b1, System.Action b2)
     {
         PlayCoins = true;
@@ -91,6 +95,10 @@ public class PopupController : MonoBehaviour
         Global.BackAction = () => { BuyItemNormalPopup.SetActive(false); };
     }
 
+    public void ShowBuyItemNoEnoughtGoldPopup(int Amount, System.Action b1)
+    {
+        ShowBuyItemNoEnoughtGoldPopup(Amount, b1, null);
+    }
     public void ShowBuyItemNoEnoughtGoldPopup(int Amount, System.Action b1, System.Action b2)
     {
         PlayCoins = false;
@@ -126,6 +134,10 @@ public class PopupController : MonoBehaviour
         Button2Action = b2;
         BuyItemNormalPopup.SetActive(true);
         Global.BackAction = () => { BuyItemNormalPopup.SetActive(false); };
+    }
+    public void ShowInfoPopup(string desc)
+    {
+        ShowInfoPopup(desc, null);
     }
     public void ShowInfoPopup(string desc, System.Action b1)
     {
@@ -251,6 +263,10 @@ public class PopupController : MonoBehaviour
         BuyItemNormalPopup.SetActive(false);
         BuyItemGoldPopup.SetActive(false);
         InfoPupup.SetActive(false);
+    }
+    public void GoToShop()
+    {
+        GoToShop("");
     }
     public void GoToShop(string msg = "")
     {

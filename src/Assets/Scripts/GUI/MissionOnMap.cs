@@ -147,7 +147,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
 
     public void StartArrowAnimation()
     {
-        iTween.MoveTo(this.ArrowD, iTween.Hash(new object[8]
+        iTween.MoveTo(this.ArrowD, iTween.Hash(new object[12]
         {
       "position",
       new Vector3(-1f, -15f, 0.0f),
@@ -162,7 +162,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
       "oncompletetarget",
       this.gameObject
         }));
-        iTween.MoveTo(this.ArrowU, iTween.Hash(new object[6]
+        iTween.MoveTo(this.ArrowU, iTween.Hash(new object[8]
         {
       "position",
       new Vector3(1f, 15f, 0.0f),
@@ -173,7 +173,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
       "easetype",
       iTween.EaseType.easeOutQuad
         }));
-        iTween.MoveTo(this.ArrowR, iTween.Hash(new object[6]
+        iTween.MoveTo(this.ArrowR, iTween.Hash(new object[8]
         {
       "position",
       new Vector3(15f, -1f, 0.0f),
@@ -184,7 +184,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
       "easetype",
       iTween.EaseType.easeOutQuad
         }));
-        iTween.MoveTo(this.ArrowL, iTween.Hash(new object[6]
+        iTween.MoveTo(this.ArrowL, iTween.Hash(new object[8]
         {
       "position",
       new Vector3(-15f, -1f, 0.0f),
@@ -199,7 +199,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
 
     public void EndArrowAnimation()
     {
-        iTween.MoveTo(this.ArrowD, iTween.Hash(new object[8]
+        iTween.MoveTo(this.ArrowD, iTween.Hash(new object[12]
         {
       "position",
       new Vector3(-1f, -25f, 0.0f),
@@ -214,7 +214,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
       "oncompletetarget",
       this.gameObject
         }));
-        iTween.MoveTo(this.ArrowU, iTween.Hash(new object[6]
+        iTween.MoveTo(this.ArrowU, iTween.Hash(new object[8]
         {
       "position",
       new Vector3(1f, 25f, 0.0f),
@@ -225,7 +225,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
       "easetype",
       iTween.EaseType.easeInQuad
         }));
-        iTween.MoveTo(this.ArrowR, iTween.Hash(new object[6]
+        iTween.MoveTo(this.ArrowR, iTween.Hash(new object[8]
         {
       "position",
       new Vector3(25f, -1f, 0.0f),
@@ -236,7 +236,7 @@ public class MissionOnMap : MonoBehaviour, IClickable
       "easetype",
       iTween.EaseType.easeInQuad
         }));
-        iTween.MoveTo(this.ArrowL, iTween.Hash(new object[6]
+        iTween.MoveTo(this.ArrowL, iTween.Hash(new object[8]
         {
       "position",
       new Vector3(-25f, -1f, 0.0f),

@@ -1,14 +1,5 @@
 using UnityEngine;
 
-public enum ScreenRatio
-{
-	Ratio43,
-	Ratio32,
-	Ratio1610,
-	Ratio169,
-	RatioUnset
-}
-
 public static class Device
 {
 	private static ScreenRatio screenAspect = ScreenRatio.RatioUnset;

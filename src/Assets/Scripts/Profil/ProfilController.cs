@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum ProfilEnum
-{
-    PROFIL,
-    ACHIEVEMENTS
-}
-
 public class ProfilController : MonoBehaviour, IPane {
 
     public MenuController menuController;

@@ -1,4 +1,4 @@
 public enum GameDifficultyEnum
 {
-    Nope, Easy, Medium, Hard
+    Nope, Easy, Medium, Hard, Random
 }

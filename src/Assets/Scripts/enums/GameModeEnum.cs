@@ -1,4 +1,4 @@
 public enum GameModeEnum
 {
-    Nope, KillMode, SurviveMode, KillBoss
+    Nope, KillMode, SurviveMode, KillBoss, Random
 }

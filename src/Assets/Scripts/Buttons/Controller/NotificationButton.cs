@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
-using GooglePlayGames;
 
 public class NotificationButton : MonoBehaviour, IClickable
 {

@@ -1,10 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using Tapjoy;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class GameController : MonoBehaviour
 {

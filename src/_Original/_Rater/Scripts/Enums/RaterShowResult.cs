@@ -8,6 +8,7 @@ namespace MIVEFEN.Rater{
 		ConditionsNotSatisfied,
 		ConfigBeingDownloaded,
 		WindowNotReady,
-		SkippedTooMuchTimes
+		SkippedTooMuchTimes,
+		NotInteresting
 	}
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The end screen's share button (the screen shows or hides it).
+public class ShareButton : MonoBehaviour
+{
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+// The game's second key-value store, kept apart from PlayerPrefs in its own file
+// (DistributedPrefs.txt, beside the PlayerPrefs file). Its cloud copy can't be had here,
+// so asking for permission answers at once.
+public static class DistributedPrefs
+{
+    private static Dictionary<string, int> values;
+    private static string loadedFrom;
+
+    private static string FilePath
+    {
+        get { return Path.Combine((string)typeof(PlayerPrefs).GetField("folder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) ?? Path.Combine(AppContext.BaseDirectory, "prefs"), "DistributedPrefs.txt"); }
+    }
+
+    private static Dictionary<string, int> Values
+    {
+        get
+        {
+            if (values == null || loadedFrom != FilePath)
+            {
+                Init();
+            }
+            return values;
+        }
+    }
+
+    // Reads the store from its file (a new run starts from what was saved).
+    public static void Init()
+    {
+        loadedFrom = FilePath;
+        values = new Dictionary<string, int>();
+        if (!File.Exists(loadedFrom))
+        {
+            return;
+        }
+        foreach (string line in File.ReadAllLines(loadedFrom, Encoding.UTF8))
+        {
+            int separator = line.LastIndexOf('=');
+            if (separator > 0)
+            {
+                values[line.Substring(0, separator)] = int.Parse(line.Substring(separator + 1), CultureInfo.InvariantCulture);
+            }
+        }
+    }
+
+    public static bool CanAsk()
+    {
+        return true;
+    }
+
+    public static void AskForPermission(Action answered)
+    {
+        answered();
+    }
+
+    public static int GetInt(string key)
+    {
+        return GetInt(key, 0);
+    }
+
+    public static int GetInt(string key, int defaultValue)
+    {
+        int value;
+        return Values.TryGetValue(key, out value) ? value : defaultValue;
+    }
+
+    public static void SetInt(string key, int value)
+    {
+        Values[key] = value;
+    }
+
+    public static void DeleteAll()
+    {
+        Values.Clear();
+    }
+
+    public static void Save()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (KeyValuePair<string, int> kvp in Values)
+        {
+            text.Append(kvp.Key).Append('=').Append(kvp.Value.ToString(CultureInfo.InvariantCulture)).Append('\n');
+        }
+        Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
+        File.WriteAllText(loadedFrom, text.ToString(), Encoding.UTF8);
+    }
+}

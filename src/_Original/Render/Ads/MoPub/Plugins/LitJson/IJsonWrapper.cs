@@ -1,0 +1,6 @@
+namespace MIVEFEN.LitJson
+{
+    public interface IJsonWrapper
+    {
+    }
+}

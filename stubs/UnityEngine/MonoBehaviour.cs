@@ -1,0 +1,70 @@
+// Stand-in for the Unity engine: MonoBehaviour (coroutines, Invoke) and the yield instructions.
+using System;
+using System.Collections;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        [NonSerialized] internal bool awoken;
+        [NonSerialized] internal bool started;
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
+
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            MethodInfo m = Runtime.FindMethod(GetType(), methodName, 1) ?? Runtime.FindMethod(GetType(), methodName, 0);
+            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null);
+            return Runtime.StartCoroutine(this, routine, methodName);
+        }
+
+        public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, methodName, null); }
+
+        public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, null, routine); }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            if (routine != null) routine.state.done = true;
+        }
+
+        public void StopAllCoroutines() { Runtime.StopCoroutines(this, null, null); }
+
+        public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, -1f); }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
+
+        public void CancelInvoke() { Runtime.CancelInvokes(this, null); }
+
+        public void CancelInvoke(string methodName) { Runtime.CancelInvokes(this, methodName); }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly CoroutineState state;
+
+        internal Coroutine(CoroutineState state) { this.state = state; }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get; internal set; }
+        public float progress { get { return isDone ? 1f : 0f; } }
+    }
+}
