@@ -28,6 +28,9 @@ namespace UnityEngine
 
         public static void ClearScenes() { Runtime.scenes.Clear(); }
 
+        // A prefab made in code: an asset, outside the scene, that Instantiate copies into it.
+        public static GameObject Prefab(string name) { return new GameObject(name, false); }
+
         public static void Frame() { Runtime.Frame(); }
 
         public static void Frames(int n)

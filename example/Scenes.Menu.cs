@@ -1,0 +1,100 @@
+using UnityEngine;
+
+// "Menu3.0": the menu hub, its upper bar, popups, bank and panes. Each pane is composed in its own file under Panes/.
+public static partial class Scenes
+{
+	public static MenuController MenuHub;
+
+	static void Menu()
+	{
+		MainCamera();
+		MenuController menu = MenuHub = Add<MenuController>("MenuController");
+		Transform root = menu.transform;
+
+		UpperBarcontroller bar = menu.upperBarcontroller = Add<UpperBarcontroller>("UpperBar", root);
+		bar.NormalCoins = Text("NormalCoins", bar.transform);
+		bar.GoldCoins = Text("GoldCoins", bar.transform);
+		bar.Lvl = Text("Lvl", bar.transform);
+
+		menu.popupController = Popups(menu);
+		Bank(bar);
+
+		menu.OptionsButton = Obj("OptionsButton", root);
+		menu.BackButton = Obj("BackButton", root);
+		menu.levels = new Levels[17];
+		for (int i = 0; i < menu.levels.Length; i++)
+			menu.levels[i] = new Levels();
+		menu.TutorialPages = new GameObject[14];
+		for (int i = 0; i < menu.TutorialPages.Length; i++)
+			menu.TutorialPages[i] = Obj("TutorialPage" + i, root, false);
+
+		menu.dailyRewardController = DailyRewardPane(root);
+		menu.shopController = Obj("Shop", root);
+		menu.MissionPopup = Obj("MissionPopup", root);
+		menu.MissionArmory = Obj("MissionArmory", root);
+		menu.DailyTask = Obj("DailyTask", root);
+		menu.MercenaryController = Obj("Mercenaries", root);
+		menu.WeaponController = Obj("Weapons", root);
+		menu.ProfilController = Obj("Profil", root);
+		menu.SlotController = Obj("Slots", root);
+		menu.OptionsController = Obj("Options", root);
+		menu.GalleryController = Obj("Gallery", root);
+	}
+
+	static PopupController Popups(MenuController menu)
+	{
+		PopupController popups = Add<PopupController>("Popups");
+		Transform root = popups.transform;
+		popups.menuController = menu;
+		popups.BuyItemGoldPopup = Obj("BuyItemGoldPopup", root, false);
+		popups.BuyItemGoldPopupAmount = Text("Amount", popups.BuyItemGoldPopup.transform);
+		popups.BuyItemGoldPopupDesc = Text("Desc", popups.BuyItemGoldPopup.transform);
+		popups.BuyItemNormalPopup = Obj("BuyItemNormalPopup", root, false);
+		popups.BuyItemNormalPopupAmount = Text("Amount", popups.BuyItemNormalPopup.transform);
+		popups.BuyItemNormalPopupDesc = Text("Desc", popups.BuyItemNormalPopup.transform);
+		popups.InfoPupup = Obj("InfoPopup", root, false);
+		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
+		popups.ExitPopup = Obj("ExitPopup", root, false);
+		popups.AppRater = Obj("AppRater", root, false);
+		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
+		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);
+
+		LevelUP levelUp = popups.levelUP = Add<LevelUP>("LevelUp", root, false);
+		levelUp.SilverReward = Text("SilverReward", levelUp.transform);
+		levelUp.GoldReward = Text("GoldReward", levelUp.transform);
+		levelUp.BoostRewardObj = Obj("BoostReward", levelUp.transform);
+		levelUp.BoostAmount = Text("BoostAmount", levelUp.BoostRewardObj.transform);
+		levelUp.BoostSptiteplaceHolder = Add<SpriteRenderer>("BoostSprite", levelUp.BoostRewardObj.transform);
+		levelUp.UnlockItems = Obj("UnlockItems", levelUp.transform);
+		levelUp.FirstItemUnlockedSprite = Add<SpriteRenderer>("First", levelUp.UnlockItems.transform);
+		levelUp.SecondUnlockItems = Obj("SecondUnlockItems", levelUp.transform);
+		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
+		return popups;
+	}
+
+	static void Bank(UpperBarcontroller bar)
+	{
+		BankItemsController bank = Add<BankItemsController>("Bank");
+		bank.upperBarcontroller = bar;
+		bank.bankSprites = new Sprite[0];
+		GameObject prefab = Host.Prefab("BankItem");
+		BankItem item = prefab.AddComponent<BankItem>();
+		item.MoneyPlaceHolder = PrefabPart<SpriteRenderer>("Money", prefab);
+		item.RealCurrency = PrefabPart<TextMesh>("RealCurrency", prefab);
+		item.FakeCurrency = PrefabPart<TextMesh>("FakeCurrency", prefab);
+		item.Cost = PrefabPart<TextMesh>("Cost", prefab);
+		item.BigSale = PrefabPart<Transform>("BigSale", prefab).gameObject;
+		item.MostPopular = PrefabPart<Transform>("MostPopular", prefab).gameObject;
+		item.BgColored = PrefabPart<Transform>("BgColored", prefab).gameObject;
+		prefab.AddComponent<BoxCollider>();
+		bank.BankItemPrefab = prefab;
+	}
+
+	// A child of a prefab, itself part of the asset.
+	public static T PrefabPart<T>(string name, GameObject prefab) where T : Component
+	{
+		GameObject part = Host.Prefab(name);
+		part.transform.parent = prefab.transform;
+		return part.GetComponent<T>() ?? part.AddComponent<T>();
+	}
+}
