@@ -28,17 +28,17 @@ public static partial class Scenes
 		for (int i = 0; i < menu.TutorialPages.Length; i++)
 			menu.TutorialPages[i] = Obj("TutorialPage" + i, root, false);
 
-		menu.dailyRewardController = DailyRewardPane(root);
-		menu.shopController = Obj("Shop", root);
-		menu.MissionPopup = Obj("MissionPopup", root);
-		menu.MissionArmory = Obj("MissionArmory", root);
-		menu.DailyTask = Obj("DailyTask", root);
-		menu.MercenaryController = Obj("Mercenaries", root);
-		menu.WeaponController = Obj("Weapons", root);
-		menu.ProfilController = Obj("Profil", root);
-		menu.SlotController = Obj("Slots", root);
-		menu.OptionsController = Obj("Options", root);
-		menu.GalleryController = Obj("Gallery", root);
+		menu.dailyRewardController = DailyRewardPane(menu);
+		menu.shopController = ShopPane(menu);
+		menu.MissionPopup = MissionPopupPane(menu);
+		menu.MissionArmory = MissionArmoryPane(menu);
+		menu.DailyTask = DailyTaskPane(menu);
+		menu.MercenaryController = MercenariesPane(menu);
+		menu.WeaponController = WeaponsPane(menu);
+		menu.ProfilController = ProfilPane(menu);
+		menu.SlotController = SlotsPane(menu);
+		menu.OptionsController = OptionsPane(menu);
+		menu.GalleryController = GalleryPane(menu);
 	}
 
 	static PopupController Popups(MenuController menu)
@@ -46,13 +46,13 @@ public static partial class Scenes
 		PopupController popups = Add<PopupController>("Popups");
 		Transform root = popups.transform;
 		popups.menuController = menu;
-		popups.BuyItemGoldPopup = Obj("BuyItemGoldPopup", root, false);
+		popups.BuyItemGoldPopup = PopupWithButtons("BuyItemGoldPopup", popups);
 		popups.BuyItemGoldPopupAmount = Text("Amount", popups.BuyItemGoldPopup.transform);
 		popups.BuyItemGoldPopupDesc = Text("Desc", popups.BuyItemGoldPopup.transform);
-		popups.BuyItemNormalPopup = Obj("BuyItemNormalPopup", root, false);
+		popups.BuyItemNormalPopup = PopupWithButtons("BuyItemNormalPopup", popups);
 		popups.BuyItemNormalPopupAmount = Text("Amount", popups.BuyItemNormalPopup.transform);
 		popups.BuyItemNormalPopupDesc = Text("Desc", popups.BuyItemNormalPopup.transform);
-		popups.InfoPupup = Obj("InfoPopup", root, false);
+		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
 		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 		popups.ExitPopup = Obj("ExitPopup", root, false);
 		popups.AppRater = Obj("AppRater", root, false);
@@ -70,6 +70,15 @@ public static partial class Scenes
 		levelUp.SecondUnlockItems = Obj("SecondUnlockItems", levelUp.transform);
 		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
 		return popups;
+	}
+
+	// A popup with its OK (Button1) and cancel (Button2) buttons.
+	static GameObject PopupWithButtons(string name, PopupController popups)
+	{
+		GameObject popup = Obj(name, popups.transform, false);
+		Button<Button1>("OK", popup.transform, new Vector3(-100, -150, -10)).popupController = popups;
+		Button<Button2>("Cancel", popup.transform, new Vector3(100, -150, -10)).popupController = popups;
+		return popup;
 	}
 
 	static void Bank(UpperBarcontroller bar)

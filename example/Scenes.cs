@@ -23,6 +23,9 @@ public static partial class Scenes
 		Register("Intro_level1", Intro);
 		Register("Loader", LoaderScene);
 		Register("Menu3.0", Menu);
+		Register("LoadGame", LoadGame);
+		foreach (string level in MissionData.MissionScenes)
+			Register(level, Level);
 	}
 
 	static void Register(string name, Action build)

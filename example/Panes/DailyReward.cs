@@ -3,9 +3,9 @@ using UnityEngine;
 // The daily reward pane (the book of five stars).
 public static partial class Scenes
 {
-	static GameObject DailyRewardPane(Transform menu)
+	static GameObject DailyRewardPane(MenuController menu)
 	{
-		DailyRewardController daily = Add<DailyRewardController>("DailyReward", menu);
+		DailyRewardController daily = Add<DailyRewardController>("DailyReward", menu.transform);
 		daily.Stars = new SpriteRenderer[5];
 		for (int i = 0; i < daily.Stars.Length; i++)
 			daily.Stars[i] = Add<SpriteRenderer>("Star" + i, daily.transform);
