@@ -15,7 +15,7 @@ public static class DistributedPrefs
 
     private static string FilePath
     {
-        get { return Path.Combine((string)typeof(PlayerPrefs).GetField("folder", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null) ?? Path.Combine(AppContext.BaseDirectory, "prefs"), "DistributedPrefs.txt"); }
+        get { return Path.Combine(Application.persistentDataPath, "DistributedPrefs.txt"); }
     }
 
     private static Dictionary<string, int> Values
