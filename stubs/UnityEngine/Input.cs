@@ -52,7 +52,8 @@ namespace UnityEngine
         public static bool multiTouchEnabled { get; set; } = true;
         public static int touchCount { get { return touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-        public static bool anyKey { get { return keysHeld.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2]; } }
+        // Touches count too: Unity simulates the mouse with them.
+        public static bool anyKey { get { return keysHeld.Count > 0 || mouseHeld[0] || mouseHeld[1] || mouseHeld[2] || touchList.Length > 0; } }
 
         public static Touch GetTouch(int index) { return touchList[index]; }
         public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }

@@ -67,7 +67,7 @@ public class GunData : MonoBehaviour {
 		    case "":{ return GunsSkill.NORMAL;}
 			case "SHOTGUN":{ return GunsSkill.SHOTGUN;}
 		   	case "MASS DESTRUCTION": { return GunsSkill.MASSDESTRUCTION;}
-			case "AUTO AIM": { return GunsSkill.NORMAL;}
+			case "AUTO AIM": { return GunsSkill.AUTOAIM;}
 		}
 		return GunsSkill.NORMAL;
 	

@@ -100,7 +100,7 @@ public class EnemysData : MonoBehaviour {
 
         string words;
         string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-        words = linesep[14];
+        words = linesep[15];
 
         return int.Parse(words);
     }

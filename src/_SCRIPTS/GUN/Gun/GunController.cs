@@ -97,22 +97,22 @@ public class GunController : MonoBehaviour {
     void UpdateStats()
     {
         skill = GunData.GetGunSkill(ID);
-        DMG = GunData.GetGunDMG(ID, GunData.GetGunUpgrade(ID));
+        DMG = GunData.GetGunDMG(ID, GunData.GetGunUpgradeLv(ID));
         if (gamecontroller.MercenaryHired != null)
             if (gamecontroller.MercenaryHired.mercenaryEnumSkill == MercenaryEnumSkill.DAMAGE_BONUS)
                 DMG += DMG * gamecontroller.MercenaryHired.SkillPower / 100f;
         DMGoriginal = DMG;
-        ACC = 16 / GunData.GetGunACC(ID, GunData.GetGunUpgrade(ID)) * 4;
-        RMP = GunData.GetGunFRATE(ID, GunData.GetGunUpgrade(ID)) * 60;
-        Fatal = GunData.GetGunFATAL(ID, GunData.GetGunUpgrade(ID));
-        OVERHEAT = GunData.GetGunOVERHEAT(ID, GunData.GetGunUpgrade(ID));
+        ACC = 16 / GunData.GetGunACC(ID, GunData.GetGunUpgradeLv(ID)) * 4;
+        RMP = GunData.GetGunFRATE(ID, GunData.GetGunUpgradeLv(ID)) * 60;
+        Fatal = GunData.GetGunFATAL(ID, GunData.GetGunUpgradeLv(ID));
+        OVERHEAT = GunData.GetGunOVERHEAT(ID, GunData.GetGunUpgradeLv(ID));
         OVERHEATED = GunData.GetGunOVERHEATED(ID);
-        ReloadTime = 2.2f - 0.1f * GunData.GetGunRELOAD(ID, GunData.GetGunUpgrade(ID));
+        ReloadTime = 2.2f - 0.1f * GunData.GetGunRELOAD(ID, GunData.GetGunUpgradeLv(ID));
         CsCost = GunData.GetGunAmmmoCost(ID);
     }
     public void UpdateOverHeat()
     {
-        OVERHEAT = GunData.GetGunOVERHEAT(ID, GunData.GetGunUpgrade(ID));
+        OVERHEAT = GunData.GetGunOVERHEAT(ID, GunData.GetGunUpgradeLv(ID));
         OVERHEATED = GunData.GetGunOVERHEATED(ID);
     }
     #endregion
