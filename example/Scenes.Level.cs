@@ -56,6 +56,7 @@ public static partial class Scenes
 		game.Revive = Obj("Revive", null, false);
 		Button<ReviveOk>("OK", game.Revive.transform, new Vector3(-100, -150, -10)).gameController = game;
 		Button<ReviveCancel>("Cancel", game.Revive.transform, new Vector3(100, -150, -10)).gameController = game;
+		Items(game);
 	}
 
 	// The ground and the railroad the enemies stand on, and the point their HP bars face.
