@@ -57,6 +57,7 @@ public static partial class Scenes
 		Button<ReviveOk>("OK", game.Revive.transform, new Vector3(-100, -150, -10)).gameController = game;
 		Button<ReviveCancel>("Cancel", game.Revive.transform, new Vector3(100, -150, -10)).gameController = game;
 		Items(game);
+		Crates(game);
 	}
 
 	// The ground and the railroad the enemies stand on, and the point their HP bars face.
@@ -93,6 +94,7 @@ public static partial class Scenes
 		shake.CameraAnimations = new CameraAnim[GunData.GetGunCount()];
 		game.GunCamera = Obj("GunCamera", eye.transform);
 		player.HandR = Obj("HandR", game.GunCamera.transform);
+		game.GunCamera.transform.localPosition = Vector3.zero;
 		player.Guns = new GameObject[GunData.GetGunCount()];
 		for (int i = 0; i < player.Guns.Length; i++)
 		{

@@ -1,0 +1,103 @@
+using UnityEngine;
+using Xunit;
+
+// Supply crates and barrels in a mission.
+public class CratesTests : GameTest
+{
+	// What the menu leaves saved: the tutorial done, a gun equipped. The seed fixes the crate's draw.
+	static GameController Mission(int gun, int seed)
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.SetInt("GrenadeHint", 1);
+		PlayerPrefs.SetInt("PrimaryWeapon", gun);
+		UnityEngine.Random.seed = seed;
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(1.1f);
+		return Scenes.Mission;
+	}
+
+	// Fingers dragged on the left of the screen until the point is in the crosshair, as the player sees it.
+	static void AimAt(Vector3 point)
+	{
+		Camera eye = Scenes.Mission.playercontroller.PlayerCamera;
+		Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
+		for (int i = 0; i < 10 && ((Vector2)eye.WorldToScreenPoint(point) - centre).magnitude > 2; i++)
+		{
+			Vector2 from = new Vector2(400, 400), by = (Vector2)eye.WorldToScreenPoint(point) - centre;
+			Host.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
+			Host.Frame();
+			for (int f = 0; f < 15; f++)
+			{
+				Host.SetTouches(new Touch { position = from + by, phase = TouchPhase.Moved });
+				Host.Frame();
+			}
+		}
+		NoExceptions();
+	}
+
+	// A finger on the fire button for a few frames.
+	static void Fire()
+	{
+		GameObject button = Scenes.Mission.playercontroller.ShootSpritePosition;
+		for (int f = 0; f < 3; f++)
+		{
+			Host.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(button.transform.position), phase = f == 0 ? TouchPhase.Began : TouchPhase.Stationary });
+			Host.Frame();
+		}
+		NoExceptions();
+	}
+
+	[Fact]
+	public void CrateShotOpenInTheFirstMissionThenEveryFifthAndABarrelBlowsUp()
+	{
+		GameController game = Mission(1, 3);
+		Crate crate = UnityEngine.Object.FindObjectOfType<Crate>();
+		Assert.NotNull(crate);
+		AimAt(crate.transform.position);
+		Fire();
+		Assert.True(crate == null);
+		RewardText shown = UnityEngine.Object.FindObjectOfType<RewardText>();
+		Assert.Equal(new[] { "+500", "CASH" }, new[] { shown.textMesh.text, shown.spriteRenderer.sprite.name });
+		Assert.Equal(500, Silver);
+		Run(1);
+		Assert.True(shown == null);
+
+		// The player aims at the barrel and waits for a zombie to come by; the barrel shot blows up and takes him down.
+		Barrel barrel = UnityEngine.Object.FindObjectOfType<Barrel>();
+		AimAt(barrel.transform.position);
+		EnemyController zombie = null;
+		for (int t = 0; t < 40 && zombie == null; t++)
+		{
+			Host.Frames(3);
+			foreach (GameObject enemy in game.wavemanager.EnemysOnMap)
+				if (enemy != null && Vector3.Distance(enemy.transform.position, barrel.transform.position) < 3)
+					zombie = enemy.GetComponent<EnemyController>();
+		}
+		Assert.True(zombie.HP > 0);
+		Fire();
+		Assert.True(barrel == null);
+		Assert.True(zombie.HP <= 0);
+
+		// No crate in the next four missions; the fifth brings one.
+		for (int mission = 2; mission <= 6; mission++)
+		{
+			Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+			Host.Frame();
+			Assert.Equal(mission == 6, UnityEngine.Object.FindObjectOfType<Crate>() != null);
+		}
+	}
+
+	// A rocket's blast beside the crate opens it too; a boost in it adds to the boosts owned.
+	[Fact]
+	public void RocketBlastOpensTheCrateAndItsBoostIsAdded()
+	{
+		Global.SetBoostAmount(BoostEnum.DOUBLE_CASH, 2);
+		Mission(10, 2);
+		Crate crate = UnityEngine.Object.FindObjectOfType<Crate>();
+		AimAt(crate.transform.position - new Vector3(0, 0.5f, 2));
+		Fire();
+		Run(2);
+		Assert.True(crate == null);
+		Assert.Equal(3, Global.GetBoostAmount(BoostEnum.DOUBLE_CASH));
+	}
+}
