@@ -4,7 +4,8 @@ using Xunit;
 // Supply crates and barrels in a mission.
 public class CratesTests : GameTest
 {
-	// What the menu leaves saved: the tutorial done, a gun equipped. The seed fixes the crate's draw.
+	// What the menu leaves saved: the tutorial done, a gun equipped; the mission loaded behind the loading screen,
+	// which pauses the game until the player closes it. The seed fixes the crate's draw.
 	static GameController Mission(int gun, int seed)
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
@@ -12,6 +13,9 @@ public class CratesTests : GameTest
 		PlayerPrefs.SetInt("PrimaryWeapon", gun);
 		UnityEngine.Random.seed = seed;
 		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		GameController.isPause = true;
+		Run(0.5f);
+		GameController.isPause = false;
 		Run(1.1f);
 		return Scenes.Mission;
 	}

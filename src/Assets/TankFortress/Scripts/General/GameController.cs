@@ -90,6 +90,10 @@ public class GameController : MonoBehaviour
 
 	private IntroOutroEnum introOutroEnum;
 
+	void Awake()
+	{
+		ShootingDownObjects = new GameObject[10];
+	}
 
 	IEnumerator Start()
 	{
@@ -251,7 +255,6 @@ public class GameController : MonoBehaviour
 		playercontroller.gameObject.SetActive(true);
 		SkipIntroOutroButton.SetActive(false);
 		GunCamera.SetActive(true);
-		ShootingDownObjects = new GameObject[10];
 		guicontroller.gameObject.SetActive(true);
 		gameplayMissionStatus.gameObject.SetActive(false);
 
