@@ -1,7 +1,8 @@
 using UnityEngine;
 
-// A mission's supply crate and barrel, on the ground ahead of the player (below the line of fire): the crate, when
-// its mission brings one, with the chances of its supplies and the floating "+N" it shows when shot open.
+// A mission's supply crate and barrel, on the ground ahead of the player (below the line of fire), the barrel by the
+// zombies' path: the crate, when its mission brings one, with the chances of its supplies and the "+N" it shows when
+// shot open.
 public static partial class Scenes
 {
 	static void Crates(GameController game)
@@ -9,7 +10,8 @@ public static partial class Scenes
 		CrateController crates = Add<CrateController>("CrateController");
 		crates.gameController = game;
 		crates.CratePlaceHolders = Obj("CratePlaceHolder", crates.transform);
-		crates.CratePlaceHolders.transform.position = new Vector3(0, 0.5f, 1008);
+		Transform player = game.playercontroller.transform;
+		crates.CratePlaceHolders.transform.position = player.TransformPoint(new Vector3(0, 0.5f, 8));
 		crates.supplys = new[]
 		{
 			Supply(ItemEnum.CASH, 500, 0.3f),
@@ -29,7 +31,7 @@ public static partial class Scenes
 		crates.CratePrefab = crate.gameObject;
 
 		Barrel barrel = Add<Barrel>("Barrel");
-		barrel.transform.position = new Vector3(1.5f, 0.5f, 1014);
+		barrel.transform.position = player.TransformPoint(new Vector3(1.5f, 0.5f, 14));
 		barrel.gameObject.AddComponent<BoxCollider>().size = new Vector3(0.8f, 1, 0.8f);
 		barrel.gameController = game;
 		barrel.ExplodeFXPrefab = Host.Prefab("BarrelExplosion");

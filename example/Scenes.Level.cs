@@ -52,12 +52,12 @@ public static partial class Scenes
 		hints.gameController = game;
 		hints.GrenadeHintView = game.GrenadeHint = Obj("GrenadeHint", hints.transform, false);
 		hints.MedkitHintView = Obj("MedkitHint", hints.transform, false);
+		Items(game);
+		Crates(game);
 
 		game.Revive = Obj("Revive", null, false);
 		Button<ReviveOk>("OK", game.Revive.transform, new Vector3(-100, -150, -10)).gameController = game;
 		Button<ReviveCancel>("Cancel", game.Revive.transform, new Vector3(100, -150, -10)).gameController = game;
-		Items(game);
-		Crates(game);
 	}
 
 	// The ground and the railroad the enemies stand on, and the point their HP bars face.

@@ -98,7 +98,8 @@ public class CratesTests : GameTest
 		Global.SetBoostAmount(BoostEnum.DOUBLE_CASH, 2);
 		Mission(10, 2);
 		Crate crate = UnityEngine.Object.FindObjectOfType<Crate>();
-		AimAt(crate.transform.position - new Vector3(0, 0.5f, 2));
+		Vector3 shortOfIt = Vector3.Lerp(crate.transform.position, Scenes.Mission.playercontroller.transform.position, 0.25f);
+		AimAt(new Vector3(shortOfIt.x, 0, shortOfIt.z));
 		Fire();
 		Run(2);
 		Assert.True(crate == null);
