@@ -21,6 +21,7 @@ public static partial class Scenes
 
 		menu.OptionsButton = Obj("OptionsButton", root);
 		menu.BackButton = Obj("BackButton", root);
+		Button<WatchVideo>("WatchVideo", root, new Vector3(560, 300, 0)).menuController = menu;
 		menu.levels = new Levels[17];
 		for (int i = 0; i < menu.levels.Length; i++)
 			menu.levels[i] = new Levels();

@@ -1,9 +1,111 @@
 using UnityEngine;
 
+// The shop pane: two books that slide in, the tabs and counts on the left, the ITEMS and BOOSTS lists on the right
+// (the BANK tab shows nothing in this build), and the menu's shop button.
 public static partial class Scenes
 {
 	static GameObject ShopPane(MenuController menu)
 	{
-		return Obj("Shop", menu.transform);
+		ShopController shop = Add<ShopController>("Shop", menu.transform);
+		Transform root = shop.transform;
+		shop.menuController = menu;
+		shop.ShowHideSound = Add<AudioSource>("Audio", root);
+		shop.Fade = Obj("Fade", root, false);
+		shop.RestoreButton = Obj("RestoreButton", root, false);
+		shop.LeftBook = Obj("LeftBook", root);
+		shop.LeftBook.transform.position = new Vector3(-1200, 0, 0);
+		shop.RightBook = Obj("RightBook", root);
+		shop.RightBook.transform.position = new Vector3(1200, 0, 0);
+		Transform left = shop.LeftBook.transform, right = shop.RightBook.transform;
+
+		shop.ItemIco = Tab(shop, ShopEnum.ITEMS, 200).gameObject;
+		shop.BoostIco = Tab(shop, ShopEnum.BOOSTS, 120).gameObject;
+		shop.BankIco = Tab(shop, ShopEnum.BANK, 40).gameObject;
+		shop.ItemsMenu = Obj("ItemsMenu", right);
+		shop.BoostMenu = Obj("BoostMenu", right, false);
+		shop.BankMenu = Obj("BankMenu", right, false);
+		shop.ItemsMenu.transform.localPosition = shop.BoostMenu.transform.localPosition = Vector3.zero;
+
+		Sprite grenade = new Sprite { name = "Grenade" }, medkit = new Sprite { name = "Medkit" };
+		ShopItemController items = shop.shopItemController = shop.ItemsMenu.AddComponent<ShopItemController>();
+		items.popupController = menu.popupController;
+		items.upperBarcontroller = menu.upperBarcontroller;
+		items.ClickSound = Add<AudioSource>("Click", items.transform);
+		items.GranadeAmount = Text("GrenadeAmount", left);
+		items.MedkitAmount = Text("MedkitAmount", left);
+		items.shopItemObjects = new[]
+		{
+			ShopRow(grenade, 10, medkit, 10, 50), ShopRow(grenade, 3, medkit, 3, 17),
+			ShopRow(grenade, 10, null, 0, 33), ShopRow(medkit, 10, null, 0, 24),
+			ShopRow(grenade, 3, null, 0, 11), ShopRow(medkit, 3, null, 0, 8),
+			ShopRow(grenade, 1, null, 0, 4), ShopRow(medkit, 1, null, 0, 3),
+		};
+		GameObject itemPrefab = Host.Prefab("ShopItem");
+		ShopItem item = itemPrefab.AddComponent<ShopItem>();
+		item.ShopItemPlaceHolderFirst = PrefabPart<SpriteRenderer>("First", itemPrefab);
+		item.ShopItemAmountFirst = PrefabPart<TextMesh>("FirstAmount", itemPrefab);
+		item.SecondGameObject = PrefabPart<Transform>("Second", itemPrefab).gameObject;
+		item.ShopItemPlaceHolderSecond = PrefabPart<SpriteRenderer>("SecondSprite", item.SecondGameObject);
+		item.ShopItemAmountSecond = PrefabPart<TextMesh>("SecondAmount", item.SecondGameObject);
+		item.Cost = PrefabPart<TextMesh>("Cost", itemPrefab);
+		item.ColorBg = PrefabPart<Transform>("ColorBg", itemPrefab).gameObject;
+		item.ColorBg.SetActive(false);
+		itemPrefab.AddComponent<BoxCollider>().size = new Vector3(300, 110, 1);
+		items.ShopItemPrefab = itemPrefab;
+
+		BoostItemController boosts = shop.boostItemController = shop.BoostMenu.AddComponent<BoostItemController>();
+		boosts.shopController = shop;
+		boosts.popupController = menu.popupController;
+		boosts.ClickAudio = Add<AudioSource>("Click", boosts.transform);
+		boosts.PowerUpAmount = Text("PowerUpAmount", left);
+		boosts.FireRateAmount = Text("FireRateAmount", left);
+		boosts.DoubleCashAmount = Text("DoubleCashAmount", left);
+		boosts.DoubleExpAmount = Text("DoubleExpAmount", left);
+		boosts.DoubleFatal = Text("DoubleFatalAmount", left);
+		// Level locks as set in the inspector.
+		boosts.BoostObjects = new[]
+		{
+			BoostRow("Infinite bullets", BoostEnum.INFINITE_BULLETS, 1000, 10, true),
+			BoostRow("No reload", BoostEnum.NO_RELOAD, 300, 1, true),
+			BoostRow("Armor piercing", BoostEnum.ARMOR_PIERCING_BULLET, 500, 5, true),
+			BoostRow("Power up", BoostEnum.POWER_UP, 8, 1, false),
+			BoostRow("Fire rate up", BoostEnum.FIRE_RATE_UP, 6, 1, false),
+			BoostRow("Double cash", BoostEnum.DOUBLE_CASH, 10, 1, false),
+			BoostRow("Double experience", BoostEnum.DOUBLE_EXPERIENCE, 8, 1, false),
+			BoostRow("Double fatal", BoostEnum.DOUBLE_FATAL, 5, 1, false),
+		};
+		GameObject boostPrefab = Host.Prefab("BoostItem");
+		BoostItem boost = boostPrefab.AddComponent<BoostItem>();
+		boost.BoostPlaceHolder = PrefabPart<SpriteRenderer>("Sprite", boostPrefab);
+		boost.Name = PrefabPart<TextMesh>("Name", boostPrefab);
+		boost.Desc = PrefabPart<TextMesh>("Desc", boostPrefab);
+		boost.Cost = PrefabPart<TextMesh>("Cost", boostPrefab);
+		boost.Amount = PrefabPart<TextMesh>("Amount", boostPrefab);
+		boost.InfiniteIco = PrefabPart<Transform>("InfiniteIco", boostPrefab).gameObject;
+		boost.ColorBg = PrefabPart<Transform>("ColorBg", boostPrefab).gameObject;
+		boostPrefab.AddComponent<BoxCollider>().size = new Vector3(300, 110, 1);
+		boosts.BoostItemPrefab = boostPrefab;
+
+		Button<GoToShopButton>("GoToShopButton", menu.transform, new Vector3(-560, 300, 0)).menuController = menu;
+		return shop.gameObject;
+	}
+
+	static ShopEnumButton Tab(ShopController shop, ShopEnum tab, float y)
+	{
+		Transform book = shop.LeftBook.transform;
+		ShopEnumButton button = Button<ShopEnumButton>(tab + "Tab", book, book.position + new Vector3(0, y, -1));
+		button.shopcontroller = shop;
+		button.ShopEnum = tab;
+		return button;
+	}
+
+	static ShopItemObject ShopRow(Sprite first, int firstAmount, Sprite second, int secondAmount, int cost)
+	{
+		return new ShopItemObject { FirstSprite = first, FirstAmount = firstAmount, SecondSprite = second, SecondAmount = secondAmount, Cost = cost };
+	}
+
+	static BoostObject BoostRow(string name, BoostEnum boost, int cost, int lvLock, bool unlimited)
+	{
+		return new BoostObject { Name = name, boost = boost, BoostTexture = new Sprite { name = boost.ToString() }, Cost = cost, LvLock = lvLock, UnlimitedUse = unlimited };
 	}
 }

@@ -98,15 +98,15 @@ public class BoostItemController : MonoBehaviour {
 		int actual= 0;
 		for(int i=0; i < BoostObjects.Length; i++)
 		{
-			if(Global.GetBoostAmount(BoostEnum.INFINITE_BULLETS) == -1 && i == 0)
+			if(Global.GetBoostAmountICloude(BoostEnum.INFINITE_BULLETS) == -1 && i == 0)
 			{
 				continue;
 			}
-			if(Global.GetBoostAmount(BoostEnum.NO_RELOAD) == -1 && i == 1)
+			if(Global.GetBoostAmountICloude(BoostEnum.NO_RELOAD) == -1 && i == 1)
 			{
 				continue;
 			}
-			if(Global.GetBoostAmount(BoostEnum.ARMOR_PIERCING_BULLET) == -1 && i == 2)
+			if(Global.GetBoostAmountICloude(BoostEnum.ARMOR_PIERCING_BULLET) == -1 && i == 2)
 			{
 				continue;
 			}
@@ -393,7 +393,7 @@ public class BoostItemController : MonoBehaviour {
 	void BuyArmorPiercingBullet()
 	{
 		Unibiller.DebitBalance("GoldCoins", 500);
-		Global.SetBoostAmount(BoostEnum.ARMOR_PIERCING_BULLET, -1);
+		Global.SetBoostAmountICloude(BoostEnum.ARMOR_PIERCING_BULLET, -1);
 		Clear();
 		UpdateBoostAmount();
 	}
@@ -401,7 +401,7 @@ public class BoostItemController : MonoBehaviour {
 	void BuyNoReload()
 	{
 		Unibiller.DebitBalance("GoldCoins", 300);
-		Global.SetBoostAmount(BoostEnum.NO_RELOAD, -1);
+		Global.SetBoostAmountICloude(BoostEnum.NO_RELOAD, -1);
 		Clear();
 		UpdateBoostAmount();
 	}
@@ -409,7 +409,7 @@ public class BoostItemController : MonoBehaviour {
 	void BuyInfiBullets()
 	{
 		Unibiller.DebitBalance("GoldCoins", 1000);
-		Global.SetBoostAmount(BoostEnum.INFINITE_BULLETS, -1);
+		Global.SetBoostAmountICloude(BoostEnum.INFINITE_BULLETS, -1);
 		Clear();
 		UpdateBoostAmount();
 	}

@@ -57,9 +57,9 @@ public class ShopItemController : MonoBehaviour {
 
 	public void UpdateAmount()
 	{
-		MedkitAmount.text = "x" + Global.Grenade.ToString ();
+		MedkitAmount.text = "x" + Global.Medkit.ToString ();
 		
-		GranadeAmount.text = "x" + Global.Medkit.ToString ();
+		GranadeAmount.text = "x" + Global.Grenade.ToString ();
 
 		upperBarcontroller.UpdateStats ();
 	}

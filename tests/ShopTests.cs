@@ -1,0 +1,119 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The shop job: items and boosts for gold, the bank's in-app purchases.
+public class ShopTests : GameTest
+{
+	static ShopController Shop { get { return ShopController.instance; } }
+	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
+
+	// A later start, past the tutorial.
+	void BootToMenu()
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.Save();
+		Scenes.Boot(s => { });
+		NoExceptions();
+	}
+
+	static void Tap(GameObject go)
+	{
+		Host.Tap(go);
+		Run(1);
+	}
+
+	static void TapOk(GameObject popup)
+	{
+		Tap(popup.transform.Find("OK").gameObject);
+	}
+
+	static GameObject Item(int id)
+	{
+		return Shop.GetComponentsInChildren<ShopItem>().Single(i => i.ID == id).gameObject;
+	}
+
+	static BoostItem[] Boosts { get { return Shop.GetComponentsInChildren<BoostItem>(); } }
+
+	static GameObject Boost(BoostEnum boost)
+	{
+		return Boosts.Single(b => b.boost == boost).gameObject;
+	}
+
+	[Fact]
+	public void BuyItemsAndBoostsForGold()
+	{
+		BootToMenu();
+		// The store pays for 450 gold.
+		Unibiller.CompletePurchaseForTest("gold450");
+		Run(0.1f);
+		Assert.Equal("460", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
+
+		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
+		Assert.True(Shop.ItemsMenu.activeInHierarchy);
+		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
+		Assert.Equal("x5", Shop.shopItemController.MedkitAmount.text);
+
+		Tap(Item(2));
+		Assert.Equal("33", Popups.BuyItemGoldPopupAmount.text);
+		TapOk(Popups.BuyItemGoldPopup);
+		Assert.Equal(427, Gold);
+		Assert.Equal("x15", Shop.shopItemController.GranadeAmount.text);
+		Assert.Equal("x5", Shop.shopItemController.MedkitAmount.text);
+
+		Tap(Shop.BoostIco);
+		Assert.Equal(8, Boosts.Length);
+		Tap(Boost(BoostEnum.POWER_UP));
+		TapOk(Popups.BuyItemGoldPopup);
+		Assert.Equal("x2", Shop.boostItemController.PowerUpAmount.text);
+		Tap(Boost(BoostEnum.NO_RELOAD));
+		Assert.Equal("300", Popups.BuyItemGoldPopupAmount.text);
+		TapOk(Popups.BuyItemGoldPopup);
+		Assert.Equal(119, Gold);
+		Assert.Equal("119", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
+		Assert.DoesNotContain(Boosts, b => b.boost == BoostEnum.NO_RELOAD);
+		Assert.Equal(7, Boosts.Length);
+		Assert.True(Global.NoAds);
+
+		// The shortened list still scrolls.
+		Vector3 from = Camera.main.WorldToScreenPoint(Boost(BoostEnum.POWER_UP).transform.position);
+		Host.Drag(from, from + new Vector3(0, 150, 0), 5);
+		Run(1);
+	}
+
+	[Fact]
+	public void NotEnoughGoldOrALevelLockChargesNothing()
+	{
+		BootToMenu();
+		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
+		Tap(Item(0));
+		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
+		Assert.Equal("50", Popups.BuyItemGoldPopupAmount.text);
+		Tap(Popups.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+		Assert.False(Popups.BuyItemGoldPopup.activeSelf);
+
+		Tap(Shop.BoostIco);
+		Tap(Boost(BoostEnum.ARMOR_PIERCING_BULLET));
+		Assert.True(Popups.InfoPupup.activeSelf);
+		Assert.Equal("This extra item is \n unlocked at Level 5.\nYour Level is now 1.", Popups.InfoPopupDesc.text);
+		Assert.Equal(10, Gold);
+		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
+	}
+
+	[Fact]
+	public void BankPurchaseNeedsInternetAndAnUnpaidOneCreditsNothing()
+	{
+		BootToMenu();
+		GameObject gold75 = BankItemsController.instance.GetComponentsInChildren<BankItem>()[0].gameObject;
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Tap(gold75);
+		Assert.Equal("No internet connection.", Popups.InfoPopupDesc.text);
+		Assert.Empty(Unibiller.InitiatedPurchases);
+
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Tap(gold75);
+		Assert.Equal(new[] { "gold75" }, Unibiller.InitiatedPurchases);
+		Assert.Equal(10, Gold);
+		Assert.False(Global.NoAds);
+	}
+}
