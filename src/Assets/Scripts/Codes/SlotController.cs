@@ -334,28 +334,28 @@ public class DrumController : MonoBehaviour {
 				Global.Medkit += quantity;
 				break;
 			case ItemEnum.INFINITE_BULLETS:
-				Global.SetBoostAmount(BoostEnum.INFINITE_BULLETS,quantity);
+				Global.SetBoostAmountICloude(BoostEnum.INFINITE_BULLETS,quantity);
 				break;
 			case ItemEnum.NO_RELOAD:
-				Global.SetBoostAmount(BoostEnum.NO_RELOAD,quantity);
+				Global.SetBoostAmountICloude(BoostEnum.NO_RELOAD,quantity);
 				break;
 			case ItemEnum.ARMOR_PIERCING_BULLET:
-				Global.SetBoostAmount(BoostEnum.ARMOR_PIERCING_BULLET,quantity);
+				Global.SetBoostAmountICloude(BoostEnum.ARMOR_PIERCING_BULLET,quantity);
 				break;
 			case ItemEnum.POWER_UP:
-				Global.SetBoostAmount(BoostEnum.POWER_UP,quantity);
+				Global.AddBoostAmount(BoostEnum.POWER_UP,quantity);
 				break;
 			case ItemEnum.FIRE_RATE_UP:
-				Global.SetBoostAmount(BoostEnum.FIRE_RATE_UP,quantity);
+				Global.AddBoostAmount(BoostEnum.FIRE_RATE_UP,quantity);
 				break;
 			case ItemEnum.DOUBLE_CASH:
-				Global.SetBoostAmount(BoostEnum.DOUBLE_CASH,quantity);
+				Global.AddBoostAmount(BoostEnum.DOUBLE_CASH,quantity);
 				break;
 			case ItemEnum.DOUBLE_EXPERIENCE:
-				Global.SetBoostAmount(BoostEnum.DOUBLE_EXPERIENCE,quantity);
+				Global.AddBoostAmount(BoostEnum.DOUBLE_EXPERIENCE,quantity);
 				break;
 			case ItemEnum.DOUBLE_FATAL:
-				Global.SetBoostAmount(BoostEnum.DOUBLE_FATAL,quantity);
+				Global.AddBoostAmount(BoostEnum.DOUBLE_FATAL,quantity);
 				break;
 		}
 
