@@ -39,6 +39,7 @@ public static partial class Scenes
 		menu.SlotController = SlotsPane(menu);
 		menu.OptionsController = OptionsPane(menu);
 		menu.GalleryController = GalleryPane(menu);
+		Map(menu);
 	}
 
 	static PopupController Popups(MenuController menu)

@@ -2,8 +2,34 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	// The mission popup: texts, difficulty skulls and its Play and X buttons; it slides in from below.
 	static GameObject MissionPopupPane(MenuController menu)
 	{
-		return Obj("MissionPopup", menu.transform);
+		MissionPopup pane = Add<MissionPopup>("MissionPopup", menu.transform, false);
+		pane.controller = menu;
+		Transform popup = (pane.Popup = Obj("Popup", pane.transform)).transform;
+		pane.Name = Text("Name", popup);
+		pane.Desc = Text("Desc", popup);
+		pane.ConditionToWin = Text("ConditionToWin", popup);
+		pane.NormalCoins = Text("NormalCoins", popup);
+		pane.GoldCoins = Text("GoldCoins", popup);
+		pane.EasySkull = Obj("EasySkull", popup);
+		pane.MediumSkull = Obj("MediumSkull", popup);
+		pane.HardSkull = Obj("HardSkull", popup);
+		pane.TypeWriterAudio = Add<AudioSource>("TypeWriter", popup);
+		pane.ShowHideAudio = Add<AudioSource>("ShowHide", popup);
+		MethodButton("Play", popup, new Vector3(200, -250, -5), pane, "Play");
+		MethodButton("X", popup, new Vector3(400, 250, -5), pane, "X");
+		popup.position = new Vector3(0, -1000, 0);
+		return pane.gameObject;
+	}
+
+	// A Button that calls a method by name (as set in the Inspector).
+	static global::Button MethodButton(string name, Transform parent, Vector3 position, MonoBehaviour control, string method)
+	{
+		global::Button button = Button<global::Button>(name, parent, position);
+		button.control = control;
+		button.methodToCall = method;
+		return button;
 	}
 }

@@ -81,7 +81,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type componentType)
         {
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = Runtime.NewComponent(componentType);
             c.go = this;
             components.Add(c);
             if (!isAsset && activeInHierarchy) Runtime.Activate(c);

@@ -467,6 +467,17 @@ namespace UnityEngine
             return map[original];
         }
 
+        // As in Unity, a component class without a parameterless constructor is still made: only the engine's base constructors run.
+        internal static Component NewComponent(Type t)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            Type b = t;
+            while (b.GetConstructor(all, null, Type.EmptyTypes, null) == null) b = b.BaseType;
+            object c = b == t ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
+            if (b != t) b.GetConstructor(all, null, Type.EmptyTypes, null).Invoke(c, null);
+            return (Component)c;
+        }
+
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map, List<GameObject> clones)
         {
             GameObject g = new GameObject(src.nameValue, false);
@@ -483,7 +494,7 @@ namespace UnityEngine
             foreach (Component c in src.components)
             {
                 if (c is Transform || c.destroyed) continue;
-                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component copy = NewComponent(c.GetType());
                 copy.go = g;
                 g.components.Add(copy);
                 map[c] = copy;

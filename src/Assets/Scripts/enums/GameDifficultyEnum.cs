@@ -1,4 +1,4 @@
 public enum GameDifficultyEnum
 {
-    Nope, Easy, Medium, Hard, Random
+    Nope, Easy, Medium, Hard, Random = Nope
 }
