@@ -37,6 +37,7 @@ public class MissionMapTests : GameTest
 	void OpenArmory(int nr)
 	{
 		Tap(Pin(nr));
+		Run(1);
 		Tap(Popup.Popup.transform.Find("Play"));
 	}
 
@@ -113,5 +114,36 @@ public class MissionMapTests : GameTest
 		Tap(loading.Button.GetComponent<Collider>());
 		Assert.True(loading == null);
 		Assert.False(GameController.isPause);
+	}
+
+	// Pins past mission 90 keep their places (S-22); the armory shows the last loadout (S-2),
+	// and a slot locked then is empty once bought (5 gold for slot 1).
+	[Fact]
+	public void ALaterStartKeepsPinPlacesAndLoadout()
+	{
+		for (int i = 1; i <= 90; i++)
+			DistributedPrefs.SetInt("Mission" + i + "Done", 1);
+		PlayerPrefs.SetInt("BoostDOUBLE_CASHAmount", 2);
+		PlayerPrefs.SetInt("PrimaryWeapon", 1);
+		Menu();
+		Assert.Equal("Mission no.92", Pin(92).MissionNo.text);
+		Vector3[] places = new[] { 91, 92, 93 }.Select(n => Pin(n).transform.position).ToArray();
+		OpenArmory(91);
+		Host.Tap(Armory("RightBook/Boost5").gameObject);
+		Tap(Armory("RightBook/Boost5"));
+		Tap(armory.PlayButton.transform);
+		Assert.Contains(Application.loadedLevelName, MissionData.MissionScenes);
+
+		Restart();
+		Menu();
+		Assert.Equal(places, new[] { 91, 92, 93 }.Select(n => Pin(n).transform.position));
+		OpenArmory(91);
+		Assert.Equal(new[] { "DOUBLE_CASH", "LOCK" }, armory.BoostSlots.Take(2).Select(b => b.BoostTexture.sprite.name));
+		Tap(Armory("RightBook/Slot1"));
+		Assert.Equal("Unlock extra boost slot?", Popups.BuyItemGoldPopupDesc.text);
+		Assert.Equal("5", Popups.BuyItemGoldPopupAmount.text);
+		Tap(Popups.BuyItemGoldPopup.transform.Find("OK"));
+		Assert.Equal(5, Gold);
+		Assert.Equal("NOPE", armory.BoostSlots[1].BoostTexture.sprite.name);
 	}
 }

@@ -3,8 +3,9 @@ using UnityEngine;
 // The mission map behind the menu: the MissionController, its pin places and the pin prefab.
 public static partial class Scenes
 {
+	// Five places: the map reads a saved place 5 as "not set".
 	static readonly Vector2[] PinPlaces = { new Vector2(-450, 150), new Vector2(-150, 200), new Vector2(150, 150),
-		new Vector2(450, 200), new Vector2(-300, -150), new Vector2(300, -150) };
+		new Vector2(450, 200), new Vector2(0, -150) };
 
 	static MissionController Map(MenuController menu)
 	{

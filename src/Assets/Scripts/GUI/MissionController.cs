@@ -87,7 +87,7 @@ public class MissionController : MonoBehaviour
         int index = UnityEngine.Random.Range(0, this.PlaceHoldersForMissions.Length);
         if (this.PlaceHoldersForMissions[index] != null)
         {
-            MissionData.SetMissionPlaceHolder(mision.Nr, index);
+            MissionData.SetMissionPlaceHolder(mision.NrTxt, index);
             mision.transform.position = this.PlaceHoldersForMissions[index].transform.position;
             this.PlaceHoldersForMissions[index] = null;
         }

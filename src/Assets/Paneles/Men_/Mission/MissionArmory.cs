@@ -317,8 +317,9 @@ public class MissionArmory : MonoBehaviour, IPane {
 			PlayerPrefs.SetInt("BoostSlot0",8);
 		}
         for(int i = 0; i < BoostSlots.Length;i++) {
-			BoostSlots[i].BoostEnum = Boosts[PlayerPrefs.GetInt("BoostSlot"+i, 8)].BoostEnum;
-			BoostSlots[i].BoostTexture.sprite = Boosts[PlayerPrefs.GetInt("BoostSlot"+i, 8)].BoostTexture;
+			Boost equiped = GetBoost(BoostData.GetBoostEquiped(i) != BoostEnum.LOCK ? BoostData.GetBoostEquiped(i) : BoostEnum.NOPE);
+			BoostSlots[i].BoostEnum = equiped.BoostEnum;
+			BoostSlots[i].BoostTexture.sprite = equiped.BoostTexture;
 			if (!BoostData.GetBoostSlotUnlocked(i) && i != 0) {
 				BoostSlots[i].BoostEnum = BoostEnum.LOCK;
 				BoostSlots[i].BoostTexture.sprite = Boosts[9].BoostTexture;
