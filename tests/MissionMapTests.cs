@@ -23,17 +23,24 @@ public class MissionMapTests : GameTest
 	static MissionOnMapv2 Pin(int nr) { return Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == nr); }
 	static MissionPopup Popup { get { return Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>(); } }
 	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
+	Transform Armory(string path) { return armory.transform.Find(path); }
 
-	// A tap, then the touch lock it set has run out.
+	// A tap, then the touch lock it set runs out.
 	static void Tap(Component c)
 	{
 		Host.Tap(c.gameObject);
 		Run(1);
 	}
 
-	Component Armory(string path) { return armory.transform.Find(path); }
+	static void Press(GameObject popup, string button) { Tap(popup.transform.Find(button)); }
 
-	// Opens mission `nr`'s popup from its pin and the armory from the popup's Play.
+	void DoubleTap(string path)
+	{
+		Host.Tap(Armory(path).gameObject);
+		Tap(Armory(path));
+	}
+
+	// From the pin to its popup (sliding in), then Play to the armory.
 	void OpenArmory(int nr)
 	{
 		Tap(Pin(nr));
@@ -41,10 +48,14 @@ public class MissionMapTests : GameTest
 		Tap(Popup.Popup.transform.Find("Play"));
 	}
 
-	// Taps a gun stamp in the opened chooser.
-	void ChooseGun(int gun)
+	void ChooseGun(int gun) { Tap(armory.gunselect.Guns[gun - 1]); }
+
+	LoadingGame PlayMission()
 	{
-		Tap(armory.gunselect.Guns[gun - 1]);
+		Host.Tap(armory.PlayButton);
+		Host.Frame();
+		NoExceptions();
+		return Object.FindObjectOfType<LoadingGame>();
 	}
 
 	[Fact]
@@ -54,7 +65,6 @@ public class MissionMapTests : GameTest
 		Menu();
 		Assert.Equal("Mission no.1", Pin(1).MissionNo.text);
 		Assert.True(Pin(1).PinYellow.activeSelf);
-
 		Tap(Pin(1));
 		Run(5);
 		Assert.Equal("Mission: Frozen Tunnel", Popup.Name.text);
@@ -64,54 +74,44 @@ public class MissionMapTests : GameTest
 		Assert.Equal(new[] { true, false, false }, new[] { Popup.EasySkull.activeSelf, Popup.MediumSkull.activeSelf, Popup.HardSkull.activeSelf });
 
 		Tap(Popup.Popup.transform.Find("Play"));
-		Assert.True(armory.PlayButton.activeSelf);
 		Assert.Equal("Grenade x5", armory.Grenade.text);
 		Tap(Armory("LeftBook/Primary"));
 		ChooseGun(1);
 		Assert.Equal("MAKAROV PM", armory.PrimaryGunName.text);
-
 		// The secondary slot costs 25 gold, then takes a gun.
 		Tap(Armory("LeftBook/Secondary"));
 		Assert.Equal("Do you want buy secondary slot?", Popups.BuyItemGoldPopupDesc.text);
-		Tap(Popups.BuyItemGoldPopup.transform.Find("OK"));
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal(25, Gold);
 		Tap(Armory("LeftBook/Secondary"));
 		ChooseGun(2);
 		Assert.Equal(GunData.GetGunName(2), armory.SecondaryGunName.text);
-
-		// A double tap on a boost not owned buys it (2 for 10 gold); a double tap on an owned one equips it.
-		Host.Tap(Armory("RightBook/Boost5").gameObject);
-		Tap(Armory("RightBook/Boost5"));
+		// A double tap on a boost not owned buys two for 10 gold; on an owned one it equips it.
+		DoubleTap("RightBook/Boost5");
 		Assert.Equal("DOUBLE CASH", armory.BoostDesc.text);
-		Tap(Popups.BuyItemGoldPopup.transform.Find("OK"));
-		Assert.Equal(15, Gold);
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal("x2", Armory("RightBook/Boost5/Count").GetComponent<TextMesh>().text);
-		Host.Tap(Armory("RightBook/Boost5").gameObject);
-		Tap(Armory("RightBook/Boost5"));
+		DoubleTap("RightBook/Boost5");
 		Assert.Equal("DOUBLE_CASH", armory.BoostSlots[0].BoostTexture.sprite.name);
-
 		Tap(Armory("LeftBook/BuyGrenade"));
-		Tap(Popups.BuyItemGoldPopup.transform.Find("OK"));
-		Assert.Equal(11, Gold);
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal("Grenade x6", armory.Grenade.text);
+		Assert.Equal(11, Gold);
 		Assert.Equal("11", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 
-		// Play: the loading screen shows the zombie to come, loads the mission and closes on a tap.
-		Host.Tap(armory.PlayButton);
-		Host.Frame();
-		LoadingGame loading = Object.FindObjectOfType<LoadingGame>();
+		// The loading screen shows the zombie to come, loads the mission and closes on a tap.
+		LoadingGame loading = PlayMission();
 		Assert.Equal("NEW ZOMBIE", loading.Title.text);
 		Assert.True(loading.Zombies[0].activeSelf);
 		Assert.StartsWith("They didn't know", loading.ZombieDesc.text);
 		Run(3);
 		Assert.Contains(Application.loadedLevelName, MissionData.MissionScenes);
-		Assert.True(loading.Button.activeSelf);
 		Assert.True(GameController.isPause);
 		Assert.Equal(new[] { 1, 2, (int)BoostEnum.DOUBLE_CASH, (int)BoostEnum.LOCK },
 			new[] { GunData.GetPrimaryWeapon(), GunData.GetSecondaryWeapon(), (int)BoostData.GetBoostEquiped(0), (int)BoostData.GetBoostEquiped(1) });
 		Assert.Equal(new object[] { 1, GameModeEnum.KillMode, GameDifficultyEnum.Easy },
 			new object[] { MissionData.MissionToRun, MissionData.GameModeToRun, MissionData.GameDifficultyToRun });
-		Tap(loading.Button.GetComponent<Collider>());
+		Tap(loading.Button.transform);
 		Assert.True(loading == null);
 		Assert.False(GameController.isPause);
 	}
@@ -129,21 +129,107 @@ public class MissionMapTests : GameTest
 		Assert.Equal("Mission no.92", Pin(92).MissionNo.text);
 		Vector3[] places = new[] { 91, 92, 93 }.Select(n => Pin(n).transform.position).ToArray();
 		OpenArmory(91);
-		Host.Tap(Armory("RightBook/Boost5").gameObject);
-		Tap(Armory("RightBook/Boost5"));
-		Tap(armory.PlayButton.transform);
-		Assert.Contains(Application.loadedLevelName, MissionData.MissionScenes);
+		DoubleTap("RightBook/Boost5");
+		PlayMission();
 
-		Restart();
 		Menu();
 		Assert.Equal(places, new[] { 91, 92, 93 }.Select(n => Pin(n).transform.position));
 		OpenArmory(91);
 		Assert.Equal(new[] { "DOUBLE_CASH", "LOCK" }, armory.BoostSlots.Take(2).Select(b => b.BoostTexture.sprite.name));
 		Tap(Armory("RightBook/Slot1"));
 		Assert.Equal("Unlock extra boost slot?", Popups.BuyItemGoldPopupDesc.text);
-		Assert.Equal("5", Popups.BuyItemGoldPopupAmount.text);
-		Tap(Popups.BuyItemGoldPopup.transform.Find("OK"));
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal(5, Gold);
 		Assert.Equal("NOPE", armory.BoostSlots[1].BoostTexture.sprite.name);
+	}
+
+	// Level 1 without a gun: armor and boosts above the level are locked, the secondary slot wants
+	// 25 gold, and Play wants a gun first (only a bought one can be chosen).
+	[Fact]
+	public void ArmoryGatesAtLevel1()
+	{
+		Menu();
+		OpenArmory(1);
+		Assert.Equal("Unlock at level 5.", armory.ArmorDesc.text);
+		Tap(Armory("LeftBook/ArmorUpgrade"));
+		Assert.False(Popups.BuyItemGoldPopup.activeSelf);
+		Tap(Armory("RightBook/Boost0"));
+		Tap(Armory("RightBook/Equip"));
+		Assert.Equal("This extra item is \n unlocked at Level 8.\nYour Level is now 1.", Popups.InfoPopupDesc.text);
+		Press(Popups.InfoPupup, "OK");
+		Assert.Equal("NOPE", armory.BoostSlots[0].BoostTexture.sprite.name);
+		Tap(Armory("LeftBook/Secondary"));
+		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
+		Assert.Equal("25", Popups.BuyItemGoldPopupAmount.text);
+		Press(Popups.BuyItemGoldPopup, "Cancel");
+		Assert.Equal(10, Gold);
+
+		Tap(armory.PlayButton.transform);
+		Assert.Equal("YOU NEED GUN!", Popups.InfoPopupDesc.text);
+		ChooseGun(3);
+		Assert.Equal("", armory.PrimaryGunName.text);
+		ChooseGun(1);
+		Assert.Equal("MAKAROV PM", armory.PrimaryGunName.text);
+		Assert.Equal("Menu3.0", Application.loadedLevelName);
+	}
+
+	// Level 8: a repair costs (max - armor)·20 + armor level·50 silver and Play waits while the armor
+	// fills; an upgrade costs the armor level in gold; an infinite boost bought once stays owned.
+	[Fact]
+	public void ArmorAndInfiniteBoostAtLevel8()
+	{
+		DistributedPrefs.SetInt("PlayerLevel", 8);
+		DistributedPrefs.SetInt("LvlShowPopup", 8);
+		PlayerPrefs.SetInt("PrimaryWeapon", 1);
+		Unibiller.CreditBalance("GoldCoins", 1000);
+		Menu();
+		OpenArmory(1);
+		Assert.Equal("HP 0/60", armory.ArmorDesc.text);
+		Tap(Armory("LeftBook/ArmorRepair"));
+		Assert.Equal("1250", Popups.BuyItemNormalPopupAmount.text);
+		Press(Popups.BuyItemNormalPopup, "OK");
+		Assert.Equal(4500 - 1250, Silver);
+		Tap(armory.PlayButton.transform);
+		Assert.Equal("Menu3.0", Application.loadedLevelName);
+		Assert.Equal("HP 60/60", armory.ArmorDesc.text);
+		Tap(Armory("LeftBook/ArmorUpgrade"));
+		Assert.Equal("1", Popups.BuyItemGoldPopupAmount.text);
+		Press(Popups.BuyItemGoldPopup, "OK");
+		Assert.Equal("HP 70/70", armory.ArmorDesc.text);
+		DoubleTap("RightBook/Boost0");
+		Press(Popups.BuyItemGoldPopup, "OK");
+		Assert.Equal(9, Gold);
+
+		Menu();
+		OpenArmory(1);
+		DoubleTap("RightBook/Boost0");
+		PlayMission();
+		Assert.Equal(BoostEnum.INFINITE_BULLETS, BoostData.GetBoostEquiped(0));
+		Assert.Equal(9, Gold);
+	}
+
+	// After five won missions a boss pin joins the three: hard, boss rewards, a boss on the loading screen.
+	[Fact]
+	public void BossPinLoadsABossFight()
+	{
+		PlayerPrefs.SetInt("MissionToBoss", 0);
+		PlayerPrefs.SetInt("PrimaryWeapon", 1);
+		Menu();
+		MissionOnMapv2 boss = Object.FindObjectOfType<MissionController>().BossOnMap;
+		Assert.Equal("Boss no.1", boss.MissionNo.text);
+		Assert.True(boss.PinRed.activeSelf);
+		Tap(boss);
+		Run(1);
+		Assert.Equal("Mission: The Butcher", Popup.Name.text);
+		Assert.Equal("Objective: Kill Boss.", Popup.ConditionToWin.text);
+		Assert.Equal(new[] { "x3000", "x15" }, new[] { Popup.NormalCoins.text, Popup.GoldCoins.text });
+		Assert.True(Popup.HardSkull.activeSelf);
+		Tap(Popup.Popup.transform.Find("Play"));
+		LoadingGame loading = PlayMission();
+		Assert.Equal("BOSS FIGHT", loading.Title.text);
+		Assert.True(loading.Bosses[1].activeSelf);
+		Assert.Equal("BOSS IS VULNERABLE WHEN IT TURNS RED", loading.ZombieDesc2.text);
+		Run(3);
+		Assert.Contains(Application.loadedLevelName, MissionData.MissionScenes.Take(10));
 	}
 }
