@@ -80,6 +80,7 @@ public static partial class Scenes
 		player.gamecontroller = game;
 		player.cameragui = hudCamera;
 		player.buffsController = Obj("Buffs", player.transform);
+		player.BoostPrefab = BoostIcon();
 
 		MouseLooking look = player.gameObject.AddComponent<MouseLooking>();
 		look.gameController = game;
@@ -99,6 +100,16 @@ public static partial class Scenes
 			player.Guns[i] = Gun(i + 1);
 		}
 		return player;
+	}
+
+	// The icon of an equipped boost, shown above the HUD.
+	static GameObject BoostIcon()
+	{
+		GameObject prefab = Host.Prefab("BoostIcon");
+		BoostItemInMenu icon = prefab.AddComponent<BoostItemInMenu>();
+		icon.BoostTexture = prefab.AddComponent<SpriteRenderer>();
+		icon.BoostSprites = new Sprite[System.Enum.GetValues(typeof(BoostEnum)).Length];
+		return prefab;
 	}
 
 	static GameObject Gun(int id)
