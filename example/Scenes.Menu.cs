@@ -19,8 +19,13 @@ public static partial class Scenes
 		menu.popupController = Popups(menu);
 		Bank(bar);
 
-		menu.OptionsButton = Obj("OptionsButton", root);
-		menu.BackButton = Obj("BackButton", root);
+		OptionsButton options = Button<OptionsButton>("OptionsButton", root, new Vector3(-600, 330, 0));
+		options.menuController = menu;
+		menu.OptionsButton = options.gameObject;
+		BackButton back = Button<BackButton>("BackButton", root, new Vector3(-600, 330, 0));
+		back.menuController = menu;
+		menu.BackButton = back.gameObject;
+		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 		menu.levels = new Levels[17];
 		for (int i = 0; i < menu.levels.Length; i++)
 			menu.levels[i] = new Levels();
@@ -55,6 +60,8 @@ public static partial class Scenes
 		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
 		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 		popups.ExitPopup = Obj("ExitPopup", root, false);
+		Button<ExitFromGameButton>("OK", popups.ExitPopup.transform, new Vector3(-100, -150, -10));
+		Button<CloseExitFromGamePopup>("Cancel", popups.ExitPopup.transform, new Vector3(100, -150, -10)).ExitPopup = popups.ExitPopup;
 		popups.AppRater = Obj("AppRater", root, false);
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);

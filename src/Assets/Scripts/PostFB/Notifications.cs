@@ -27,6 +27,8 @@ public class Notifications : MIVEFEN.Notifications.Internal.NotificationsBase<No
     public void Set()
     {
         Init();
+        if (!Global.Notyfication)
+            return;
 
         CreateNotificationNextWeekday(DayOfWeek.Friday, targetHour);
         CreateNotificationNextWeekday(DayOfWeek.Saturday, targetHour, 1);
