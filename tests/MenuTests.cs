@@ -43,10 +43,16 @@ public class MenuTests : GameTest
 		Tap(menu.BackButton);
 		Assert.False(menu.BackButton.activeSelf);
 
+		// Another pane's button hides the current pane first.
 		Tap(menu.OptionsButton);
 		Assert.True(OnScreen(menu.OptionsController));
-		Escape();
+		GameObject galleryFade = menu.GalleryController.GetComponent<GalleryController>().Fade;
+		Tap(menu.transform.Find("GalleryButton").gameObject);
 		Assert.False(OnScreen(menu.OptionsController));
+		Assert.True(galleryFade.activeSelf);
+		Escape();
+		Assert.False(galleryFade.activeSelf);
+		Assert.True(menu.OptionsButton.activeSelf);
 
 		// No pane open: Escape shows the exit popup and an ad; Cancel closes it, OK quits.
 		GameObject exit = menu.popupController.ExitPopup;
