@@ -27,7 +27,7 @@ public static partial class Scenes
 		item.AddComponent<GalleryItem>().ClickSound = PrefabPart<AudioSource>("ClickSound", item);
 		list.GalleryItemPrefab = item;
 
-		Button<GalleryButton>("GalleryButton", menu.transform, new Vector3(300, -300, 0)).menuController = menu;
+		Button<GalleryButton>("GalleryButton", menu.transform, new Vector3(300, -340, 0)).menuController = menu;
 		return gallery.gameObject;
 	}
 }

@@ -509,5 +509,6 @@ public class MenuController : MonoBehaviour
 		AchievementData.SetAchievementCompleteProgress(28, Global.Lvl * 100 / 3);
 		AchievementData.SetAchievementCompleteProgress(29, Global.Lvl * 100 / 7);
 		AchievementData.SetAchievementCompleteProgress(30, Global.Lvl * 100 / 1);
+		ProfilButton.ShowNewIco = AchievementData.AnyAchievementToTake();
 	}
 }
