@@ -19,8 +19,12 @@ public static partial class Scenes
 		menu.popupController = Popups(menu);
 		Bank(bar);
 
-		menu.OptionsButton = Obj("OptionsButton", root);
-		menu.BackButton = Obj("BackButton", root);
+		OptionsButton options = Button<OptionsButton>("OptionsButton", root, new Vector3(-600, 330, 0));
+		options.menuController = menu;
+		menu.OptionsButton = options.gameObject;
+		BackButton back = Button<BackButton>("BackButton", root, new Vector3(-600, 330, 0));
+		back.menuController = menu;
+		menu.BackButton = back.gameObject;
 		Button<WatchVideo>("WatchVideo", root, new Vector3(560, 300, 0)).menuController = menu;
 		menu.levels = new Levels[17];
 		for (int i = 0; i < menu.levels.Length; i++)
@@ -40,6 +44,8 @@ public static partial class Scenes
 		menu.SlotController = SlotsPane(menu);
 		menu.OptionsController = OptionsPane(menu);
 		menu.GalleryController = GalleryPane(menu);
+		Map(menu);
+		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 	}
 
 	static PopupController Popups(MenuController menu)
@@ -56,6 +62,8 @@ public static partial class Scenes
 		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
 		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 		popups.ExitPopup = Obj("ExitPopup", root, false);
+		Button<ExitFromGameButton>("OK", popups.ExitPopup.transform, new Vector3(-100, -150, -10));
+		Button<CloseExitFromGamePopup>("Cancel", popups.ExitPopup.transform, new Vector3(100, -150, -10)).ExitPopup = popups.ExitPopup;
 		popups.AppRater = Obj("AppRater", root, false);
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);

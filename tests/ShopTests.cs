@@ -8,11 +8,12 @@ public class ShopTests : GameTest
 	static ShopController Shop { get { return ShopController.instance; } }
 	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
 
-	// A later start, past the tutorial.
+	// A later start, past the tutorial, the day's reward taken.
 	void BootToMenu()
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.Save();
+		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
 		Scenes.Boot(s => { });
 		NoExceptions();
 	}

@@ -13,6 +13,7 @@ public class SlotsTests : GameTest
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.Save();
+		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
 		Scenes.Boot(s => { });
 		Tap(Scenes.MenuHub.transform.Find("SlotButton").gameObject);
 	}

@@ -11,6 +11,7 @@ public class VideoAdsTests : GameTest
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.Save();
+		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
 		Scenes.Boot(s => { });
 		NoExceptions();
 	}

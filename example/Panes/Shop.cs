@@ -86,7 +86,7 @@ public static partial class Scenes
 		boostPrefab.AddComponent<BoxCollider>().size = new Vector3(300, 110, 1);
 		boosts.BoostItemPrefab = boostPrefab;
 
-		Button<GoToShopButton>("GoToShopButton", menu.transform, new Vector3(-560, 300, 0)).menuController = menu;
+		Button<GoToShopButton>("GoToShopButton", menu.transform, new Vector3(-600, 220, 0)).menuController = menu;
 		return shop.gameObject;
 	}
 
