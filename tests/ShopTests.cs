@@ -9,8 +9,10 @@ public class ShopTests : GameTest
 	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
 
 	// A later start, past the tutorial, the day's reward taken.
-	void BootToMenu()
+	void BootToMenu(int level = 1)
 	{
+		DistributedPrefs.SetInt("PlayerLevel", level);
+		DistributedPrefs.SetInt("LvlShowPopup", level);
 		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.Save();
 		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
@@ -41,14 +43,15 @@ public class ShopTests : GameTest
 		return Boosts.Single(b => b.boost == boost).gameObject;
 	}
 
+	// At level 5: a pack and two boosts for gold, one of them infinite, which the armory then equips.
 	[Fact]
 	public void BuyItemsAndBoostsForGold()
 	{
-		BootToMenu();
+		BootToMenu(5);
 		// The store pays for 450 gold.
 		Unibiller.CompletePurchaseForTest("gold450");
-		Run(0.1f);
 		Assert.Equal("460", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
+		Assert.True(Global.NoAds);
 
 		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
 		Assert.True(Shop.ItemsMenu.activeInHierarchy);
@@ -64,22 +67,30 @@ public class ShopTests : GameTest
 
 		Tap(Shop.BoostIco);
 		Assert.Equal(8, Boosts.Length);
-		Tap(Boost(BoostEnum.POWER_UP));
+		Tap(Boost(BoostEnum.DOUBLE_CASH));
 		TapOk(Popups.BuyItemGoldPopup);
-		Assert.Equal("x2", Shop.boostItemController.PowerUpAmount.text);
+		Assert.Equal("x2", Shop.boostItemController.DoubleCashAmount.text);
 		Tap(Boost(BoostEnum.NO_RELOAD));
 		Assert.Equal("300", Popups.BuyItemGoldPopupAmount.text);
 		TapOk(Popups.BuyItemGoldPopup);
-		Assert.Equal(119, Gold);
-		Assert.Equal("119", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
-		Assert.DoesNotContain(Boosts, b => b.boost == BoostEnum.NO_RELOAD);
+		Assert.Equal(117, Gold);
+		Assert.Equal("117", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 		Assert.Equal(7, Boosts.Length);
-		Assert.True(Global.NoAds);
-
+		Assert.DoesNotContain(Boosts, b => b.boost == BoostEnum.NO_RELOAD);
 		// The shortened list still scrolls.
 		Vector3 from = Camera.main.WorldToScreenPoint(Boost(BoostEnum.POWER_UP).transform.position);
 		Host.Drag(from, from + new Vector3(0, 150, 0), 5);
 		Run(1);
+
+		// The armory equips it: from the map's first pin, its popup's Play, a double tap on the boost.
+		Tap(Scenes.MenuHub.BackButton);
+		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
+		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
+		MissionArmory armory = Scenes.MenuHub.MissionArmory.GetComponent<MissionArmory>();
+		Host.Tap(armory.transform.Find("RightBook/Boost1").gameObject);
+		Tap(armory.transform.Find("RightBook/Boost1").gameObject);
+		Assert.Equal("NO_RELOAD", armory.BoostSlots[0].BoostTexture.sprite.name);
+		Assert.Equal(117, Gold);
 	}
 
 	[Fact]
@@ -96,7 +107,7 @@ public class ShopTests : GameTest
 		Tap(Shop.BoostIco);
 		Tap(Boost(BoostEnum.ARMOR_PIERCING_BULLET));
 		Assert.True(Popups.InfoPupup.activeSelf);
-		Assert.Equal("This extra item is \n unlocked at Level 5.\nYour Level is now 1.", Popups.InfoPopupDesc.text);
+		Assert.Equal("This extra item is \n unlocked at Level 6.\nYour Level is now 1.", Popups.InfoPopupDesc.text);
 		Assert.Equal(10, Gold);
 		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
 	}

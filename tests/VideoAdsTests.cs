@@ -45,6 +45,8 @@ public class VideoAdsTests : GameTest
 		Assert.Equal(6500, Silver);
 	}
 
+	// The loader's two ads; banners over the shop and the mission popup; a full-screen ad for Play, one as the armory
+	// closes and one with the exit popup.
 	[Fact]
 	public void MenuPlacements()
 	{
@@ -53,15 +55,46 @@ public class VideoAdsTests : GameTest
 
 		Tap(Menu.Find("GoToShopButton").gameObject);
 		Assert.Equal(new[] { "8" }, Adunion4Unity.ShownBanners);
-		Run(1);
-		Host.PressKey(KeyCode.Escape);
-		Run(1.5f);
+		Tap(Scenes.MenuHub.BackButton);
 		Assert.Equal(1, Adunion4Unity.CloseBannerCount);
 
+		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
+		Assert.Equal(new[] { "8", "8" }, Adunion4Unity.ShownBanners);
+		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
+		Assert.Equal(2, Adunion4Unity.CloseBannerCount);
+		Assert.Equal(new[] { "10", "11", "12" }, Adunion4Unity.ShownFullScreenAds);
+		Run(1);
+		Tap(Scenes.MenuHub.BackButton);
+		Assert.Equal(new[] { "10", "11", "12", "13" }, Adunion4Unity.ShownFullScreenAds);
+
 		// Back with no pane open: the exit popup and its ad.
+		Run(1);
 		Host.PressKey(KeyCode.Escape);
 		Run(1);
 		Assert.True(Scenes.MenuHub.popupController.ExitPopup.activeSelf);
-		Assert.Equal(new[] { "10", "11", "10" }, Adunion4Unity.ShownFullScreenAds);
+		Assert.Equal(new[] { "10", "11", "12", "13", "10" }, Adunion4Unity.ShownFullScreenAds);
+	}
+
+	// In a mission: a full-screen ad on pause; the end screen's full-screen ad and banner, and its video on the way out.
+	[Fact]
+	public void MissionPlacements()
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		PlayerPrefs.SetInt("PrimaryWeapon", 1);
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(3);
+		GUIController hud = Scenes.Mission.guicontroller;
+		Host.Tap(hud.GameInterface.transform.Find("Pause").gameObject);
+		Assert.Equal(new[] { "10" }, Adunion4Unity.ShownFullScreenAds);
+		Tap(hud.PauseButton.transform.Find("Exit").gameObject);
+		Assert.True(Scenes.Mission.gameplayMissionStatus.gameObject.activeSelf);
+		Assert.Equal(new[] { "10", "10" }, Adunion4Unity.ShownFullScreenAds);
+		Assert.Equal(new[] { "8" }, Adunion4Unity.ShownBanners);
+
+		for (int t = 0; t < 30 && Application.loadedLevelName != "Menu3.0"; t++)
+			Tap(Scenes.Mission.gameplayMissionStatus.gameObject);
+		Assert.Equal("Menu3.0", Application.loadedLevelName);
+		Assert.Equal(1, Adunion4Unity.CloseBannerCount);
+		Assert.Equal(new[] { "17" }, Adunion4Unity.ShownVideoAds);
 	}
 }

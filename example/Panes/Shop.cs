@@ -62,18 +62,11 @@ public static partial class Scenes
 		boosts.DoubleCashAmount = Text("DoubleCashAmount", left);
 		boosts.DoubleExpAmount = Text("DoubleExpAmount", left);
 		boosts.DoubleFatal = Text("DoubleFatalAmount", left);
-		// Level locks as set in the inspector.
-		boosts.BoostObjects = new[]
-		{
-			BoostRow("Infinite bullets", BoostEnum.INFINITE_BULLETS, 1000, 10, true),
-			BoostRow("No reload", BoostEnum.NO_RELOAD, 300, 1, true),
-			BoostRow("Armor piercing", BoostEnum.ARMOR_PIERCING_BULLET, 500, 5, true),
-			BoostRow("Power up", BoostEnum.POWER_UP, 8, 1, false),
-			BoostRow("Fire rate up", BoostEnum.FIRE_RATE_UP, 6, 1, false),
-			BoostRow("Double cash", BoostEnum.DOUBLE_CASH, 10, 1, false),
-			BoostRow("Double experience", BoostEnum.DOUBLE_EXPERIENCE, 8, 1, false),
-			BoostRow("Double fatal", BoostEnum.DOUBLE_FATAL, 5, 1, false),
-		};
+		// The eight boosts at the armory's prices and levels; the first three are infinite.
+		boosts.BoostObjects = new BoostObject[8];
+		for (int i = 0; i < boosts.BoostObjects.Length; i++)
+			boosts.BoostObjects[i] = new BoostObject { Name = ArmoryBoosts[i].ToString().Replace('_', ' '), boost = ArmoryBoosts[i],
+				BoostTexture = new Sprite { name = ArmoryBoosts[i].ToString() }, Cost = BoostPrices[i], LvLock = BoostLevels[i], UnlimitedUse = i < 3 };
 		GameObject boostPrefab = Host.Prefab("BoostItem");
 		BoostItem boost = boostPrefab.AddComponent<BoostItem>();
 		boost.BoostPlaceHolder = PrefabPart<SpriteRenderer>("Sprite", boostPrefab);
@@ -102,10 +95,5 @@ public static partial class Scenes
 	static ShopItemObject ShopRow(Sprite first, int firstAmount, Sprite second, int secondAmount, int cost)
 	{
 		return new ShopItemObject { FirstSprite = first, FirstAmount = firstAmount, SecondSprite = second, SecondAmount = secondAmount, Cost = cost };
-	}
-
-	static BoostObject BoostRow(string name, BoostEnum boost, int cost, int lvLock, bool unlimited)
-	{
-		return new BoostObject { Name = name, boost = boost, BoostTexture = new Sprite { name = boost.ToString() }, Cost = cost, LvLock = lvLock, UnlimitedUse = unlimited };
 	}
 }
