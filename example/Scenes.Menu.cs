@@ -17,6 +17,7 @@ public static partial class Scenes
 		bar.Lvl = Text("Lvl", bar.transform);
 
 		menu.popupController = Popups(menu);
+		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 		Bank(bar);
 
 		menu.OptionsButton = Obj("OptionsButton", root);
@@ -69,6 +70,7 @@ public static partial class Scenes
 		levelUp.FirstItemUnlockedSprite = Add<SpriteRenderer>("First", levelUp.UnlockItems.transform);
 		levelUp.SecondUnlockItems = Obj("SecondUnlockItems", levelUp.transform);
 		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
+		Button<CheckItButton>("CheckIt", levelUp.transform, new Vector3(0, -250, -10)).levelUP = levelUp;
 		return popups;
 	}
 
