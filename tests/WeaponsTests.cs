@@ -19,9 +19,17 @@ public class WeaponsTests : GameTest
 		pane = Scenes.MenuHub.weaponController;
 	}
 
+	// The menu's weapons button: the pane that was open hides, then the books slide in.
+	void OpenPane()
+	{
+		Tap(Scenes.MenuHub.transform.Find("ShowWeaponPaneButton").gameObject);
+		Run(2);
+	}
+
 	void Tap(GameObject go)
 	{
-		Assert.True(go.activeInHierarchy, go.name + " is not shown");
+		Vector3 point = Camera.main.WorldToScreenPoint(go.GetComponent<Collider>().bounds.center);
+		Assert.True(go.activeInHierarchy && point.x > 0 && point.x < Screen.width, go.name + " is not shown");
 		Host.Tap(go);
 		Run(1);
 	}
@@ -45,7 +53,7 @@ public class WeaponsTests : GameTest
 	{
 		Menu();
 		PopupController popups = Scenes.MenuHub.popupController;
-		Tap(Scenes.MenuHub.transform.Find("ShowWeaponPaneButton").gameObject);
+		OpenPane();
 		Assert.Equal("MAKAROV PM", pane.gunDesc.Name.text);
 		Assert.True(pane.Locked.activeSelf);
 		Assert.Equal("1000", pane.UnlockCost.text);
@@ -138,7 +146,7 @@ public class WeaponsTests : GameTest
 		Menu();
 		PopupController popups = Scenes.MenuHub.popupController;
 		Unibiller.CreditBalance("GoldCoins", 15);
-		Tap(Scenes.MenuHub.transform.Find("ShowWeaponPaneButton").gameObject);
+		OpenPane();
 		Tap(pane.UnlockButton);
 		Tap(popups.BuyItemNormalPopup.transform.Find("OK").gameObject);
 		Tap(pane.equipGunController.transform.Find("UnlockSecondary").gameObject);
