@@ -40,6 +40,8 @@ public static partial class Scenes
 		menu.SlotController = SlotsPane(menu);
 		menu.OptionsController = OptionsPane(menu);
 		menu.GalleryController = GalleryPane(menu);
+		Map(menu);
+		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 	}
 
 	static PopupController Popups(MenuController menu)
