@@ -24,7 +24,6 @@ public static partial class Scenes
 		GameController game = Mission = Add<GameController>("GameController");
 		game.TestObjs = new GameObject[0];
 		game.TutorialPages = new GameObject[0];
-		game.HealMercenaryButton = Obj("HealMercenaryButton", game.transform, false);
 		game.SkipIntroOutroButton = Obj("SkipIntroOutroButton", game.transform, false);
 		game.Win = Add<AudioSource>("Win", game.transform);
 		game.Lose = Add<AudioSource>("Lose", game.transform);
@@ -33,6 +32,7 @@ public static partial class Scenes
 		game.playercontroller = Player(game);
 		game.guicontroller = Hud(game);
 		game.gameplayMissionStatus = EndScreen(game);
+		Mercenaries(game);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;

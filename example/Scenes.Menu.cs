@@ -17,7 +17,6 @@ public static partial class Scenes
 		bar.Lvl = Text("Lvl", bar.transform);
 
 		menu.popupController = Popups(menu);
-		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 		Bank(bar);
 
 		menu.OptionsButton = Obj("OptionsButton", root);

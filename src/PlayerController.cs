@@ -303,7 +303,7 @@ public class PlayerController : MonoBehaviour
         {
             if (gamecontroller.MercenaryHired.mercenaryEnumSkill == MercenaryEnumSkill.REDUCE_DAMAGE)
             {
-                DMG = DMG * gamecontroller.MercenaryHired.SkillPower / 100f;
+                DMG = DMG * (100 - gamecontroller.MercenaryHired.SkillPower) / 100f;
             }
         }
         int HPC = (int)HP;

@@ -1,8 +1,9 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Mercenaries: unlock, upgrade, hire and free in the menu.
+// Mercenaries: unlock, upgrade, hire and free in the menu; the hired one's fight and skill in a mission.
 public class MercenariesTests : GameTest
 {
 	MercenaryController pane;
@@ -74,7 +75,37 @@ public class MercenariesTests : GameTest
 		Assert.True(pane.ButtonFree.activeSelf);
 		Tap(pane.ButtonFree);
 		Assert.Equal(0, PlayerPrefs.GetInt("MercenaryHired"));
-		Assert.True(pane.ButtonHire.activeSelf);
+		Tap(pane.ButtonHire);
+
+		// In a mission where the player never shoots, SARGE kills zombies; one hurts him, and a medkit heals him.
+		UnityEngine.Random.seed = 7;
+		GameController game = Mission(60, GameModeEnum.SurviveMode, GameDifficultyEnum.Hard);
+		MercenaryAIController sarge = game.MercenaryHired;
+		Assert.Equal(90, sarge.MAXHP);
+		Until(() => sarge.HP < sarge.MAXHP, 60);
+		Assert.True(game.EnemyKilled > 0);
+		Assert.Equal(0, game.Shots);
+		Tap(game.HealMercenaryButton);
+		Assert.Equal(sarge.MAXHP, sarge.HP);
+		Assert.Equal(4, Global.Medkit);
+		Assert.False(game.HealMercenaryButton.activeSelf);
+	}
+
+	// A mission started with a gun equipped and the mercenary hired, as the menu leaves them.
+	static GameController Mission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty)
+	{
+		PlayerPrefs.SetInt("PrimaryWeapon", 1);
+		Scenes.StartMission(mission, mode, difficulty);
+		Run(1);
+		return Scenes.Mission;
+	}
+
+	static void Until(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds / Host.FrameTime && !done(); i++)
+			Host.Frame();
+		NoExceptions();
+		Assert.True(done());
 	}
 
 	// Below level 5 the pane is locked; at 5, a mercenary of a higher level unlocks for gold only.
@@ -101,5 +132,53 @@ public class MercenariesTests : GameTest
 		Assert.Equal(0, Gold);
 		Assert.True(MercenaryData.MercenaryIsBought(2));
 		Assert.True(pane.ButtonHire.activeSelf);
+	}
+
+	// Each mercenary's skill at upgrade 0 (power 20, 20, 20, 40): DOC heals the player, SHAMAN takes a fifth off a zombie's
+	// blow (S-9: it left a fifth), HUNTER adds a fifth to the gun's damage, VETERAN two fifths to the silver of a kill.
+	[Fact]
+	public void SkillsDoWhatTheyName()
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.SetInt("GrenadeHint", 1);
+		for (int id = 2; id <= 5; id++)
+		{
+			UnityEngine.Random.seed = 7;
+			DistributedPrefs.SetInt("Mercenary" + id + "IsBought", 1);
+			PlayerPrefs.SetInt("MercenaryHired", id);
+			GameController game = Mission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy);
+			PlayerController player = game.playercontroller;
+			Assert.Equal(id, game.MercenaryHired.ID);
+			float hp = player.HP;
+			int silver = Silver;
+			EnemyController[] enemies = null;
+			switch (id)
+			{
+				case 2:
+					Until(() => player.HP < 100, 60);
+					hp = player.HP;
+					Host.Frame();
+					Assert.Equal(hp + Host.FrameTime * 20 / 60, player.HP, 3);
+					break;
+				case 3:
+					Until(() => (enemies = Attackers(game)).Length > 0 && player.HP < hp, 60);
+					Assert.Contains(enemies, e => Math.Abs(hp - player.HP - e.DMG * 0.8f) < 0.01f);
+					break;
+				case 4:
+					Assert.Equal(GunData.GetGunDMG(1, 0) * 1.2f, player.PrimaryGun.DMG, 3);
+					break;
+				case 5:
+					Until(() => game.EnemyKilled > 0, 60);
+					EnemyController dead = game.wavemanager.EnemysOnMap.Where(e => e != null).Select(e => e.GetComponent<EnemyController>()).Single(e => e.AI == EnemyAI.Dying);
+					int cash = EnemysData.GetEnemySilverForKill(dead.enemysNormalType, dead.EnemyColor);
+					Assert.Equal(cash + cash * 40 / 100, Silver - silver);
+					break;
+			}
+		}
+	}
+
+	static EnemyController[] Attackers(GameController game)
+	{
+		return game.wavemanager.EnemysOnMap.Where(e => e != null).Select(e => e.GetComponent<EnemyController>()).Where(e => e.AI == EnemyAI.Atack).ToArray();
 	}
 }

@@ -123,6 +123,12 @@ public class WeaponsTests : GameTest
 		Assert.False(pane.LeftBook.activeSelf);
 		Tap(pane.transform.Find("WeaponsTab").gameObject);
 		Assert.True(pane.LeftBook.activeSelf && pane.RightBook.activeSelf);
+
+		// The next mission is fought with the gun equipped last.
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(1);
+		Assert.Equal(2, Scenes.Mission.playercontroller.PrimaryGun.ID);
+		Assert.Equal("30/30", Scenes.Mission.guicontroller.Ammo.text);
 	}
 
 	// Level 2 reached: the level-up popup's "Check it" opens the pane on the gun it unlocked, for silver now.
