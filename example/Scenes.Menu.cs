@@ -45,7 +45,6 @@ public static partial class Scenes
 		menu.OptionsController = OptionsPane(menu);
 		menu.GalleryController = GalleryPane(menu);
 		Map(menu);
-		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 	}
 
 	static PopupController Popups(MenuController menu)
