@@ -91,7 +91,9 @@ public static partial class Scenes
 		shake.gameController = game;
 		shake.CameraAnimations = new CameraAnim[GunData.GetGunCount()];
 		game.GunCamera = Obj("GunCamera", eye.transform);
+		game.GunCamera.transform.localPosition = Vector3.zero;
 		player.HandR = Obj("HandR", game.GunCamera.transform);
+		player.HandR.transform.localPosition = Vector3.zero;
 		player.Guns = new GameObject[GunData.GetGunCount()];
 		for (int i = 0; i < player.Guns.Length; i++)
 		{

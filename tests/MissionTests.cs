@@ -125,4 +125,101 @@ public class MissionTests : GameTest
 		Assert.True(game.gameplayMissionStatus.RedFade.activeSelf);
 		Assert.True(game.TimeToSurvive > 0);
 	}
+
+	[Fact]
+	public void SurviveMissionWonOnTimeKillMissionLostOnExit()
+	{
+		UnityEngine.Random.seed = 3;
+		Loadout(4);
+		Unibiller.CreditBalance("NormalCoins", 2000);
+		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy);
+		Run(0.1f);
+		FireToTheEnd(70);
+		GameController game = Scenes.Mission;
+		Assert.True(Ended);
+		Assert.True(game.TimeToSurvive <= 0);
+		Assert.True(game.playercontroller.HP > 0);
+		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
+		Assert.Equal("0 seconds left!", game.countingObj.text.text);
+
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(3);
+		game = Scenes.Mission;
+		Host.Tap(game.guicontroller.GameInterface.transform.Find("Pause").gameObject);
+		Host.Tap(game.guicontroller.PauseButton.transform.Find("Exit").gameObject);
+		Run(1);
+		Assert.True(Ended);
+		Assert.Equal(1, Time.timeScale);
+		Assert.True(game.gameplayMissionStatus.RedFade.activeSelf);
+	}
+
+	// S-1, S-5: the upgrade bought sets the gun's damage; an enemy's armor comes from its own column, not from its XP.
+	[Fact]
+	public void BoughtUpgradeKillsWithOneShotEnemyArmorFromItsColumn()
+	{
+		Loadout(1);
+		DistributedPrefs.SetInt("Gun1UpgradeLv", 5);
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(3);
+		GameController game = Scenes.Mission;
+		EnemyController zombie = game.wavemanager.EnemysOnMap[0].GetComponent<EnemyController>();
+		Assert.Equal(new[] { 0, 2 }, new[] { zombie.ARMOR, zombie.EXP });
+		Hold(game.playercontroller.ShootSpritePosition);
+		Run(0.5f);
+		Assert.Equal(new[] { 1, 1 }, new[] { game.Shots, game.EnemyKilled });
+	}
+
+	// S-8: the "AUTO AIM" gun brings its own viewfinder, which finds the zombie the player doesn't look at.
+	[Fact]
+	public void AutoAimGunHitsWhereThePlayerDoesNotLook()
+	{
+		Loadout(7);
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(3);
+		GameController game = Scenes.Mission;
+		Assert.True(game.autoAimViewFinder.gameObject.activeSelf);
+		Assert.True(game.AutoAimSwitch.activeSelf);
+		Assert.False(game.NormalViewFinder.activeSelf);
+		Look(300);
+		Run(1);
+		Hold(game.playercontroller.ShootSpritePosition, 3);
+		Assert.True(game.EnemyKilled > 0);
+	}
+
+	// A mass-destruction gun's rocket explodes where it hits: the zombies side by side die of one shot.
+	[Fact]
+	public void RocketKillsTheZombiesAroundWhereItHits()
+	{
+		UnityEngine.Random.seed = 5;
+		Loadout(10);
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(17);
+		GameController game = Scenes.Mission;
+		Assert.Equal(0, game.EnemyKilled);
+		Hold(game.playercontroller.ShootSpritePosition);
+		Run(1);
+		Assert.Equal(1, game.Shots);
+		Assert.True(game.EnemyKilled > 1);
+	}
+
+	// Without silver for a clip, the silver HUD pauses the game until it is closed.
+	[Fact]
+	public void NoSilverForAClipOpensTheSilverHud()
+	{
+		Loadout(1);
+		PlayerPrefs.SetInt("Gun1Ammo", 8);
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(1);
+		GameController game = Scenes.Mission;
+		Assert.Equal("8/0", game.guicontroller.Ammo.text);
+		Assert.True(game.playercontroller.BuyAmmoGO.ButtonBuyAmmo.activeSelf);
+		Hold(game.playercontroller.BuyAmmoGO.gameObject);
+		Assert.True(game.buySilverHUDController.gameObject.activeSelf);
+		Assert.Equal("I magazine cost : 40", game.buySilverHUDController.SliverCSCost.text);
+		Assert.Equal(0, Time.timeScale);
+		Host.Tap(game.buySilverHUDController.transform.Find("Close").gameObject);
+		Assert.False(game.buySilverHUDController.gameObject.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal("8/0", game.guicontroller.Ammo.text);
+	}
 }
