@@ -295,6 +295,7 @@ public static partial class Scenes
 		end.Rank5ShineMaterial = Obj("Rank5Shine", end.Rank5.transform);
 		end.Rank51ShineMaterial = Obj("Rank51Shine", end.Rank5.transform);
 		end.shareButton = Add<ShareButton>("Share", root, false);
+		Button<NavToMenu>("Menu", root, new Vector3(-550, -330, 0));
 		return end;
 	}
 }

@@ -71,6 +71,8 @@ public static partial class Scenes
 		levelUp.FirstItemUnlockedSprite = Add<SpriteRenderer>("First", levelUp.UnlockItems.transform);
 		levelUp.SecondUnlockItems = Obj("SecondUnlockItems", levelUp.transform);
 		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
+		Button<CheckItButton>("CheckIt", levelUp.transform, new Vector3(-100, -200, -10)).levelUP = levelUp;
+		Button<CloseLevelUpPopup>("Close", levelUp.transform, new Vector3(100, -200, -10)).levelUP = levelUp;
 		return popups;
 	}
 

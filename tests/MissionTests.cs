@@ -6,7 +6,7 @@ using Xunit;
 public class MissionTests : GameTest
 {
 	// What the menu, the weapons pane and the armory leave saved: the tutorial done, the guns equipped.
-	static void Loadout(int primary, int secondary = 0)
+	internal static void Loadout(int primary, int secondary = 0)
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.SetInt("GrenadeHint", 1);
@@ -16,7 +16,7 @@ public class MissionTests : GameTest
 	}
 
 	// A finger on a HUD object for `seconds` (at least a frame): it begins, then stays.
-	static void Hold(GameObject go, float seconds = 0)
+	internal static void Hold(GameObject go, float seconds = 0)
 	{
 		Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
 		double end = Time.unscaledTime + seconds;
@@ -43,17 +43,24 @@ public class MissionTests : GameTest
 		}
 	}
 
-	static bool Ended { get { return Scenes.Mission.gameplayMissionStatus.gameObject.activeSelf; } }
+	internal static bool Ended { get { return Scenes.Mission.gameplayMissionStatus.gameObject.activeSelf; } }
 
-	// Fires until the mission ends, buying a clip whenever the button for it shows.
-	static void FireToTheEnd(float seconds)
+	// Fires while a live zombie is in the crosshair (a player stops shooting the dead) until the mission ends,
+	// buying a clip whenever the button for it shows.
+	internal static void Fight(float seconds)
 	{
 		PlayerController player = Scenes.Mission.playercontroller;
-		for (float t = 0; t < seconds && !Ended; t++)
+		for (double end = Time.unscaledTime + seconds; Time.unscaledTime < end && !Ended;)
 		{
-			Hold(player.ShootSpritePosition, 1);
 			if (player.BuyAmmoGO.ButtonBuyAmmo.activeSelf)
 				Hold(player.BuyAmmoGO.gameObject);
+			RaycastHit hit;
+			Ray aim = player.PlayerCamera.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+			EnemyController zombie = Physics.Raycast(aim, out hit) ? hit.transform.root.GetComponent<EnemyController>() : null;
+			if (zombie != null && zombie.HP > 0)
+				Hold(player.ShootSpritePosition);
+			else
+				Run(Host.FrameTime);
 		}
 	}
 
@@ -108,7 +115,7 @@ public class MissionTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Host.Tap(hud.GameInterface.transform.Find("ChangeGun").gameObject);
 		Assert.Equal("30/30", hud.Ammo.text);
-		FireToTheEnd(60);
+		Fight(60);
 		Assert.True(Ended);
 		Assert.Equal("10/10", hud.GameRequirement.text);
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
@@ -134,7 +141,7 @@ public class MissionTests : GameTest
 		Unibiller.CreditBalance("NormalCoins", 2000);
 		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy);
 		Run(0.1f);
-		FireToTheEnd(70);
+		Fight(70);
 		GameController game = Scenes.Mission;
 		Assert.True(Ended);
 		Assert.True(game.TimeToSurvive <= 0);

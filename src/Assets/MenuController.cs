@@ -263,6 +263,7 @@ public class MenuController : MonoBehaviour
 					Global.AddBoostAmount(temp.boostEnum, 3);
 				}
 				Global.LvlShowPopup++;
+				upperBarcontroller.UpdateStats();
 			}
 
 		}

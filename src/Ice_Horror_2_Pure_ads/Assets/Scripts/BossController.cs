@@ -552,7 +552,7 @@ public class BossController : MonoBehaviour, IShootingDown
 	IEnumerator HeadShotDead()
 	{
 		gameController.EnemyKilled++;
-		Global.Exp += EXP ;
+		gameController.Exp += EXP ;
 		Unibiller.CreditBalance (CurrencyEnum.NormalCoins.ToString() , CashForKill);
 
 		gameObject.transform.Rotate(new Vector3(0f , 0f , 0f));

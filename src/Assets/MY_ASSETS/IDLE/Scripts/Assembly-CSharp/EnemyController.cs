@@ -885,7 +885,7 @@ public class EnemyController : MonoBehaviour
 	private IEnumerator HeadShotDead()
 	{
 		this.gameController.EnemyKilled++;
-		Global.Exp += this.EXP;
+		this.gameController.Exp += this.EXP;
 		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)this.CashForKill);
 		base.gameObject.transform.Rotate(new Vector3(0f, 0f, 0f));
 		this.anim.speed = 1f;
