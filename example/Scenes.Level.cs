@@ -80,6 +80,10 @@ public static partial class Scenes
 		player.gamecontroller = game;
 		player.cameragui = hudCamera;
 		player.buffsController = Obj("Buffs", player.transform);
+		BoostItemInMenu boost = Host.Prefab("Boost").AddComponent<BoostItemInMenu>();
+		boost.BoostTexture = boost.gameObject.AddComponent<SpriteRenderer>();
+		boost.BoostSprites = new Sprite[10];
+		player.BoostPrefab = boost.gameObject;
 
 		MouseLooking look = player.gameObject.AddComponent<MouseLooking>();
 		look.gameController = game;
