@@ -80,10 +80,7 @@ public static partial class Scenes
 		player.gamecontroller = game;
 		player.cameragui = hudCamera;
 		player.buffsController = Obj("Buffs", player.transform);
-		BoostItemInMenu boost = Host.Prefab("Boost").AddComponent<BoostItemInMenu>();
-		boost.BoostTexture = boost.gameObject.AddComponent<SpriteRenderer>();
-		boost.BoostSprites = new Sprite[10];
-		player.BoostPrefab = boost.gameObject;
+		player.BoostPrefab = BoostIcon();
 
 		MouseLooking look = player.gameObject.AddComponent<MouseLooking>();
 		look.gameController = game;
@@ -105,6 +102,16 @@ public static partial class Scenes
 			player.Guns[i] = Gun(i + 1);
 		}
 		return player;
+	}
+
+	// The icon of an equipped boost, shown above the HUD.
+	static GameObject BoostIcon()
+	{
+		GameObject prefab = Host.Prefab("BoostIcon");
+		BoostItemInMenu icon = prefab.AddComponent<BoostItemInMenu>();
+		icon.BoostTexture = prefab.AddComponent<SpriteRenderer>();
+		icon.BoostSprites = new Sprite[System.Enum.GetValues(typeof(BoostEnum)).Length];
+		return prefab;
 	}
 
 	static GameObject Gun(int id)
