@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 
 // A fresh run of the game in a temporary prefs folder, with every scene registered.
@@ -10,13 +12,37 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Directory.CreateDirectory(Prefs);
+		NewProcess();
 		Scenes.Setup(Prefs);
+	}
+
+	// The game's static state as a new process has it (the tests share one process):
+	// each type's static fields cleared and its static initializer run again.
+	static void NewProcess()
+	{
+		foreach (Type type in typeof(Global).Assembly.GetTypes())
+		{
+			if (type.ContainsGenericParameters)
+				continue;
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!field.IsLiteral && !field.IsInitOnly)
+					field.SetValue(null, null);
+			if (type.TypeInitializer != null)
+			{
+				DynamicMethod rerun = new DynamicMethod("Rerun", null, Type.EmptyTypes, type.Module, true);
+				ILGenerator il = rerun.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				rerun.Invoke(null, null);
+			}
+		}
 	}
 
 	// A later start of the game: the same prefs, a new process.
 	protected void Restart()
 	{
 		PlayerPrefs.Save();
+		NewProcess();
 		Scenes.Setup(Prefs);
 	}
 

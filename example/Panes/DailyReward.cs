@@ -12,6 +12,7 @@ public static partial class Scenes
 		daily.Fadetutorial = Obj("Fadetutorial", daily.transform, false);
 		daily.ShowHideAudio = Add<AudioSource>("Audio", daily.transform);
 		daily.Book = Obj("Book", daily.transform);
+		Button<CloseRewardPaneButton>("Close", daily.Book.transform, new Vector3(0, -300, -10)).menucontroller = menu;
 		daily.Book.transform.position = new Vector3(0, -845, 0);
 		daily.Fade = Obj("Fade", daily.transform, false);
 		return daily.gameObject;

@@ -582,7 +582,7 @@ public class Global : MonoBehaviour
 
 	public static void TakeTaskForDailyTask()
 	{
-		PlayerPrefs.GetInt("DoneTaskForDailyTask" + System.DateTime.Now.Date.ToString(), 1);
+		PlayerPrefs.SetInt("DoneTaskForDailyTask" + System.DateTime.Now.Date.ToString(), 1);
 		PlayerPrefs.Save();
 	}
 
@@ -590,7 +590,7 @@ public class Global : MonoBehaviour
 	{
 		if (done)
 		{
-			PlayerPrefs.SetInt("DoneTaskForDailyTask", 1);
+			PlayerPrefs.SetInt("DoneTaskForDailyTask" + System.DateTime.Now.Date.ToString(), 1);
 			PlayerPrefs.Save();
 		}
 

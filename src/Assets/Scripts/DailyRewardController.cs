@@ -98,7 +98,7 @@ public class DailyRewardController : MonoBehaviour, IPane
 
         var subtract = DateTime.Now.Date.Subtract(lastLogin);
 
-        if (subtract.TotalDays > 2)
+        if (subtract.TotalDays >= 2)
             RewardNo = 0;
 
         return RewardNo;

@@ -210,9 +210,8 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
                 break;
             case 3:
 
-                if (PlayerPrefs.GetInt("DoneTaskForDailyTask") == 1)
+                if (PlayerPrefs.GetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString()) == 1)
                 {
-                    Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), 5000);
                     menuController.upperBarcontroller.UpdateStats();
                     PlayerPrefs.SetInt("DoneTaskForDailyTask", 0);
                     PlayerPrefs.Save();
@@ -221,6 +220,8 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
                 {
                     menuController.popupController.ShowInfoPopup("No internet connection.", null);
                 }
+                else
+                    ShowSharePopup();
                 break;
         }
 

@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The daily reward (login streak, next mission's bonus) and the daily tasks (kills of the day, share).
+public class DailyTests : GameTest
+{
+	static readonly string Today = DateTime.Now.Date.ToString();
+	static readonly string Yesterday = DateTime.Now.Date.AddDays(-1).ToString();
+
+	// A start of the game past the tutorial, up to the menu.
+	void Start()
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.Save();
+		Restart();
+		Scenes.Boot(s => { });
+		Run(1.5f);
+	}
+
+	// The star the reward book shows pulsing: today's reward.
+	static int CurrentStar()
+	{
+		SpriteRenderer[] stars = Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Stars;
+		return Array.FindIndex(stars, s => s.color == new Color(.8f, .61f, .01f));
+	}
+
+	static void Tap(GameObject button)
+	{
+		Host.Tap(button);
+		Run(1.5f);
+	}
+
+	[Fact]
+	public void ConsecutiveDaysWalkTheStarsAndASkippedDayResetsThem()
+	{
+		int[] shown = new int[7];
+		for (int day = 0; day < shown.Length; day++)
+		{
+			if (day > 0) // the last start was a day earlier
+				PlayerPrefs.SetString("LastLoginDailyReward", DateTime.Now.Date.AddDays(day == 6 ? -2 : -1).ToString());
+			Start();
+			shown[day] = CurrentStar();
+		}
+		// Days 1 to 5, the fifth kept on the sixth day; a day skipped starts over.
+		Assert.Equal(new[] { 0, 1, 2, 3, 4, 4, 0 }, shown);
+		SpriteRenderer[] stars = Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Stars;
+		Assert.Equal(new Color(.45f, .02f, .01f), stars[1].color);
+
+		// The book closes with its button; it opens again at the next start of the day, until a mission takes the reward.
+		Transform book = Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform;
+		Assert.Equal(0, book.position.y, 1);
+		Tap(book.Find("Close").gameObject);
+		Assert.Equal(-845, book.position.y, 1);
+		Start();
+		Assert.Equal(0, CurrentStar());
+		Assert.Equal(0, Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.position.y, 1);
+	}
+
+	// The daily tasks pane, opened from the menu after closing the reward book.
+	DailyTaskContoller OpenTasks()
+	{
+		Start();
+		Tap(Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.Find("Close").gameObject);
+		Tap(UnityEngine.Object.FindObjectOfType<ShowDailyTask>().gameObject);
+		return Scenes.MenuHub.dailyTaskContoller;
+	}
+
+	[Fact]
+	public void KillTasksPayOnceADayWhenDone()
+	{
+		Global.ZombieKilledToday = 120; // today's missions
+		DailyTaskContoller tasks = OpenTasks();
+		int silver = Silver;
+		Assert.Equal("KILL 100 ZOMBIES", tasks.dailyTask1.Name.text);
+		Assert.Equal("x1000", tasks.dailyTask1.Reward.text);
+		Assert.Equal("Reward", tasks.dailyTask1.ButtonText.text);
+		Assert.Equal("KILL 300 ZOMBIES", tasks.dailyTask2.Name.text);
+		Assert.Equal("40%", tasks.dailyTask2.Progress.text);
+		Assert.False(tasks.dailyTask2.Button.activeSelf);
+
+		Tap(tasks.dailyTask1.Button);
+		Assert.Equal(silver + 1000, Silver);
+		Assert.True(tasks.dailyTask1.Check.activeSelf);
+		Assert.False(tasks.dailyTask1.Button.activeSelf);
+		Assert.False(ShowDailyTask.ShowNewIco);
+
+		// 300 kills the same day: only the second task pays; the badge calls the player back.
+		Global.ZombieKilledToday = 300;
+		tasks = OpenTasks();
+		Assert.True(UnityEngine.Object.FindObjectOfType<ShowDailyTask>().NewIco.activeSelf);
+		Assert.True(tasks.dailyTask1.Check.activeSelf);
+		Tap(tasks.dailyTask2.Button);
+		Assert.Equal(silver + 3500, Silver);
+
+		// The next day the kills start again from zero.
+		PlayerPrefs.SetString("LastClean", Yesterday);
+		PlayerPrefs.SetString("Daily1", Yesterday);
+		tasks = OpenTasks();
+		Assert.Equal("0%", tasks.dailyTask1.Progress.text);
+		Assert.False(tasks.dailyTask1.Check.activeSelf);
+	}
+
+	[Fact]
+	public void ShareTaskPaysOnceADayAndNeedsTheInternet()
+	{
+		DailyTaskContoller tasks = OpenTasks();
+		int silver = Silver;
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Tap(tasks.dailyTask3.Button);
+		Assert.Equal("No internet connection.", Scenes.MenuHub.popupController.InfoPopupDesc.text);
+		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);
+		Tap(Scenes.MenuHub.popupController.InfoPupup.transform.Find("OK").gameObject);
+
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		SharePopup.canShare = true; // a mission won online
+		Tap(tasks.dailyTask3.Button);
+		Assert.True(tasks.sharePopupMenu.gameObject.activeSelf);
+		Tap(tasks.sharePopupMenu.transform.Find("Facebook").gameObject);
+		Assert.Single(Prime31.FacebookCombo.ShareDialogs);
+		Assert.Equal(silver + 5000, Silver);
+		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);
+
+		// Done for today: the task neither opens the share again nor pays again.
+		Tap(tasks.dailyTask3.Button);
+		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);
+		Assert.Equal(silver + 5000, Silver);
+	}
+}
