@@ -56,6 +56,9 @@ public static partial class Scenes
 		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 		popups.ExitPopup = Obj("ExitPopup", root, false);
 		popups.AppRater = Obj("AppRater", root, false);
+		Button<RateAppButton>("Rate", popups.AppRater.transform, new Vector3(-200, -100, -10)).popupController = popups;
+		Button<AppRaterThanksButton>("Thanks", popups.AppRater.transform, new Vector3(0, -100, -10)).popupController = popups;
+		Button<LaterButton>("Later", popups.AppRater.transform, new Vector3(200, -100, -10)).popupController = popups;
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);
 

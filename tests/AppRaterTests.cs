@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+using UnityEngine;
+using Xunit;
+
+// The app rater: its config downloaded from the address the parameters give, its conditions, its three buttons.
+public class AppRaterTests : GameTest
+{
+	const string Link = "http://bit.ly/1w89DO0";
+
+	// Writes the rater's config where the download will find it; returns its address.
+	string Write(string name, string json)
+	{
+		string path = Path.Combine(Prefs, name);
+		File.WriteAllText(path, json);
+		return "file://" + path;
+	}
+
+	// A config that shows the rater at the menu from the given session on, less the key `without`.
+	string Config(int sessions, int skips = 3, string without = null)
+	{
+		Dictionary<string, string> config = new Dictionary<string, string> {
+			{ "apprater_config_id", "test" }, { "apprater_enabled", "true" }, { "apprater_trigger", "show_apprater_2" },
+			{ "apprater_cond_gamesession", sessions.ToString() }, { "apprater_cond_game_counter", "0" },
+			{ "apprater_cond_minimum_game_balance", "0" }, { "apprater_cond_minimum_win_in_row", "0" },
+			{ "apprater_not_now_never_show", skips.ToString() }, { "apprater_config_url", "file://config" }, { "apprater_link", Link } };
+		if (without != null)
+			config.Remove(without);
+		return Write(without ?? "config", JsonSerializer.Serialize(config));
+	}
+
+	// A start of the game (the config served at `configUrl`, or at the parameters' address) up to the menu, closing the reward book.
+	void Start(string configUrl)
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.Save();
+		Restart();
+		if (configUrl != null)
+			StandartAppRaterNew.Instance.SetConfigUrlOverride(configUrl);
+		Scenes.Boot(s => { });
+		Run(1.5f);
+		Tap(Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.Find("Close").gameObject);
+	}
+
+	static void Tap(GameObject button)
+	{
+		Host.Tap(button);
+		Run(1.5f);
+	}
+
+	static GameObject Rater { get { return Scenes.MenuHub.popupController.AppRater; } }
+
+	[Fact]
+	public void ShowsFromTheSecondSessionAndRateOpensTheReviewOnce()
+	{
+		string config = Config(sessions: 2);
+		Start(config);
+		Assert.False(Rater.activeSelf);
+
+		Start(config);
+		Assert.True(Rater.activeSelf);
+		Tap(Rater.transform.Find("Rate").gameObject);
+		Assert.Equal(new[] { Link }, Application.OpenedURLs);
+		Assert.True(Rater.activeSelf);
+		Host.ApplicationPause(true); // the store is open
+		Host.ApplicationPause(false);
+		Host.Frame();
+		Assert.False(Rater.activeSelf);
+
+		Start(config);
+		Assert.False(Rater.activeSelf);
+	}
+
+	[Fact]
+	public void LaterSkipsUntilTooManyAndThanksCloses()
+	{
+		string config = Config(sessions: 0, skips: 2);
+		Start(config);
+		Tap(Rater.transform.Find("Later").gameObject);
+		Assert.False(Rater.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("RaterSkips"));
+
+		Start(config);
+		Tap(Rater.transform.Find("Later").gameObject);
+		Start(config);
+		Assert.False(Rater.activeSelf);
+
+		// Thanks: the rater closes with a thank-you and never shows again.
+		PlayerPrefs.DeleteKey("RaterSkips");
+		Start(config);
+		Tap(Rater.transform.Find("Thanks").gameObject);
+		Assert.False(Rater.activeSelf);
+		Assert.Equal("Thanks for rate.", Scenes.MenuHub.popupController.InfoPopupDesc.text);
+		Assert.Empty(Application.OpenedURLs);
+		Start(config);
+		Assert.False(Rater.activeSelf);
+	}
+
+	[Fact]
+	public void MissingOrBrokenConfigKeepsItHidden()
+	{
+		// Nothing served at the parameters' address, no file, text that is not JSON, a required key missing.
+		string[] urls = { null, "file://" + Path.Combine(Prefs, "none.json"), Write("broken", "{\"apprater_enabled\": \"true\","), Config(0, without: "apprater_link") };
+		foreach (string url in urls)
+		{
+			Start(url);
+			Assert.False(Rater.activeSelf);
+		}
+	}
+}
