@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 using Xunit;
@@ -17,11 +18,11 @@ public class AppRaterTests : GameTest
 		return "file://" + path;
 	}
 
-	// A config that shows the rater at the menu from the given session on, less the key `without`.
-	string Config(int sessions, int skips = 3, string without = null)
+	// A config that shows the rater at `trigger` (the menu) from the given session on, less the key `without`.
+	string Config(int sessions, int skips = 3, string without = null, string trigger = "show_apprater_2")
 	{
 		Dictionary<string, string> config = new Dictionary<string, string> {
-			{ "apprater_config_id", "test" }, { "apprater_enabled", "true" }, { "apprater_trigger", "show_apprater_2" },
+			{ "apprater_config_id", "test" }, { "apprater_enabled", "true" }, { "apprater_trigger", trigger },
 			{ "apprater_cond_gamesession", sessions.ToString() }, { "apprater_cond_game_counter", "0" },
 			{ "apprater_cond_minimum_game_balance", "0" }, { "apprater_cond_minimum_win_in_row", "0" },
 			{ "apprater_not_now_never_show", skips.ToString() }, { "apprater_config_url", "file://config" }, { "apprater_link", Link } };
@@ -95,6 +96,21 @@ public class AppRaterTests : GameTest
 		Assert.Empty(Application.OpenedURLs);
 		Start(config);
 		Assert.False(Rater.activeSelf);
+	}
+
+	[Fact]
+	public void BeforeTheArmoryItWaitsForTheAnswerThenTheArmoryOpens()
+	{
+		Start(Config(0, trigger: "show_apprater_3"));
+		Assert.False(Rater.activeSelf);
+		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
+		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
+		MissionArmory armory = Scenes.MenuHub.MissionArmory.GetComponent<MissionArmory>();
+		Assert.True(Rater.activeSelf);
+		Assert.False(armory.Fade.activeSelf);
+		Tap(Rater.transform.Find("Later").gameObject);
+		Assert.False(Rater.activeSelf);
+		Assert.True(armory.Fade.activeSelf);
 	}
 
 	[Fact]

@@ -1,12 +1,10 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The daily reward (login streak, next mission's bonus) and the daily tasks (kills of the day, share).
 public class DailyTests : GameTest
 {
-	static readonly string Today = DateTime.Now.Date.ToString();
 	static readonly string Yesterday = DateTime.Now.Date.AddDays(-1).ToString();
 
 	// A start of the game past the tutorial, up to the menu.
@@ -19,11 +17,12 @@ public class DailyTests : GameTest
 		Run(1.5f);
 	}
 
+	static DailyRewardController Reward { get { return Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>(); } }
+
 	// The star the reward book shows pulsing: today's reward.
 	static int CurrentStar()
 	{
-		SpriteRenderer[] stars = Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Stars;
-		return Array.FindIndex(stars, s => s.color == new Color(.8f, .61f, .01f));
+		return Array.FindIndex(Reward.Stars, s => s.color == new Color(.8f, .61f, .01f));
 	}
 
 	static void Tap(GameObject button)
@@ -45,24 +44,72 @@ public class DailyTests : GameTest
 		}
 		// Days 1 to 5, the fifth kept on the sixth day; a day skipped starts over.
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 4, 0 }, shown);
-		SpriteRenderer[] stars = Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Stars;
-		Assert.Equal(new Color(.45f, .02f, .01f), stars[1].color);
+		Assert.Equal(new Color(.45f, .02f, .01f), Reward.Stars[1].color);
 
 		// The book closes with its button; it opens again at the next start of the day, until a mission takes the reward.
-		Transform book = Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform;
-		Assert.Equal(0, book.position.y, 1);
-		Tap(book.Find("Close").gameObject);
-		Assert.Equal(-845, book.position.y, 1);
+		Assert.Equal(0, Reward.Book.transform.position.y, 1);
+		Tap(Reward.Book.transform.Find("Close").gameObject);
+		Assert.Equal(-845, Reward.Book.transform.position.y, 1);
 		Start();
 		Assert.Equal(0, CurrentStar());
-		Assert.Equal(0, Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.position.y, 1);
+		Assert.Equal(0, Reward.Book.transform.position.y, 1);
+	}
+
+	// A finger on a HUD button for a second.
+	static void Hold(GameObject button)
+	{
+		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
+		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
+		Host.Frame();
+		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Stationary });
+		Run(1);
+	}
+
+	// Fires the STG 44 until the mission is over, buying a clip whenever the button for it shows.
+	static void WinMission()
+	{
+		GameController game = Scenes.Mission;
+		Host.Tap(game.guicontroller.GameInterface.transform.Find("ChangeGun").gameObject);
+		for (int t = 0; t < 60 && !game.gameplayMissionStatus.gameObject.activeSelf; t++)
+		{
+			Hold(game.playercontroller.ShootSpritePosition);
+			if (game.playercontroller.BuyAmmoGO.ButtonBuyAmmo.activeSelf)
+				Hold(game.playercontroller.BuyAmmoGO.gameObject);
+		}
+	}
+
+	[Fact]
+	public void TodaysBonusDoublesTheNextMissionsSilverOnce()
+	{
+		UnityEngine.Random.seed = 7;
+		PlayerPrefs.SetInt("PrimaryWeapon", 1);
+		PlayerPrefs.SetInt("SecondaryWeapon", 4);
+		DistributedPrefs.SetInt("SecondaryWeaponUnlocked", 1);
+		Start();
+		Assert.Equal(0, CurrentStar());
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(3);
+		GameController game = Scenes.Mission;
+		Assert.True(game.guicontroller.Bonus.activeSelf);
+		Assert.Equal("Silver x2", game.guicontroller.BonusText.text);
+		WinMission();
+		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
+		Assert.Equal(100, game.playercontroller.HP);
+		Assert.Equal(((int)(MissionData.GetNormalCoinsReward(GameDifficultyEnum.Easy, 1) * 1.75f * 2)).ToString(), game.gameplayMissionStatus.RewardSilverCoins.text);
+
+		// Taken for today: the next mission has no bonus, and the menu no longer opens the book.
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(3);
+		Assert.False(Scenes.Mission.guicontroller.Bonus.activeSelf);
+		Start();
+		Assert.Equal(-845, Reward.Book.transform.position.y, 1);
 	}
 
 	// The daily tasks pane, opened from the menu after closing the reward book.
 	DailyTaskContoller OpenTasks()
 	{
 		Start();
-		Tap(Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.Find("Close").gameObject);
+		Tap(Reward.Book.transform.Find("Close").gameObject);
 		Tap(UnityEngine.Object.FindObjectOfType<ShowDailyTask>().gameObject);
 		return Scenes.MenuHub.dailyTaskContoller;
 	}
