@@ -64,6 +64,9 @@ public static partial class Scenes
 		Button<ExitFromGameButton>("OK", popups.ExitPopup.transform, new Vector3(-100, -150, -10));
 		Button<CloseExitFromGamePopup>("Cancel", popups.ExitPopup.transform, new Vector3(100, -150, -10)).ExitPopup = popups.ExitPopup;
 		popups.AppRater = Obj("AppRater", root, false);
+		Button<RateAppButton>("Rate", popups.AppRater.transform, new Vector3(-200, -100, -10)).popupController = popups;
+		Button<AppRaterThanksButton>("Thanks", popups.AppRater.transform, new Vector3(0, -100, -10)).popupController = popups;
+		Button<LaterButton>("Later", popups.AppRater.transform, new Vector3(200, -100, -10)).popupController = popups;
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);
 
