@@ -22,6 +22,7 @@ namespace UnityEngine
             Screen.width = 1280;
             Screen.height = 720;
             PlayerPrefs.Point(prefsFolder);
+            Random.seed = 0;
         }
 
         public static void RegisterScene(string name, Action build) { Runtime.scenes[name] = build; }
