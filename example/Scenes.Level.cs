@@ -33,6 +33,7 @@ public static partial class Scenes
 		game.playercontroller = Player(game);
 		game.guicontroller = Hud(game);
 		game.gameplayMissionStatus = EndScreen(game);
+		Share(game);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;

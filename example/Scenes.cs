@@ -24,6 +24,7 @@ public static partial class Scenes
 		Register("Loader", LoaderScene);
 		Register("Menu3.0", Menu);
 		Register("LoadGame", LoadGame);
+		Register("Fake", Fake);
 		foreach (string level in MissionData.MissionScenes)
 			Register(level, Level);
 	}

@@ -56,7 +56,7 @@ public class FakeScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        FacebookUnity.PostStory();
+        if (FacebookUnity.PostStory != null) FacebookUnity.PostStory();
         FacebookUnity.RunFromFaceBook = false;
 
         SharePopup.OnShareComplete = () =>

@@ -128,6 +128,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 	{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
 			SharePopup.canShare = true;
+			gameController.sharePopup.gameObject.SetActive (true);
 		}
 		SharePopup.Share = true;
 		MissionData.MissionComplete (gameController.Missiontxt, (gameController.gamemode == GameModeEnum.KillBoss));
