@@ -19,8 +19,13 @@ public static partial class Scenes
 		menu.popupController = Popups(menu);
 		Bank(bar);
 
-		menu.OptionsButton = Obj("OptionsButton", root);
-		menu.BackButton = Obj("BackButton", root);
+		OptionsButton options = Button<OptionsButton>("OptionsButton", root, new Vector3(-600, 330, 0));
+		options.menuController = menu;
+		menu.OptionsButton = options.gameObject;
+		BackButton back = Button<BackButton>("BackButton", root, new Vector3(-600, 330, 0));
+		back.menuController = menu;
+		menu.BackButton = back.gameObject;
+		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 		menu.levels = new Levels[17];
 		for (int i = 0; i < menu.levels.Length; i++)
 			menu.levels[i] = new Levels();
@@ -40,7 +45,6 @@ public static partial class Scenes
 		menu.OptionsController = OptionsPane(menu);
 		menu.GalleryController = GalleryPane(menu);
 		Map(menu);
-		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 	}
 
 	static PopupController Popups(MenuController menu)
@@ -57,7 +61,12 @@ public static partial class Scenes
 		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
 		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 		popups.ExitPopup = Obj("ExitPopup", root, false);
+		Button<ExitFromGameButton>("OK", popups.ExitPopup.transform, new Vector3(-100, -150, -10));
+		Button<CloseExitFromGamePopup>("Cancel", popups.ExitPopup.transform, new Vector3(100, -150, -10)).ExitPopup = popups.ExitPopup;
 		popups.AppRater = Obj("AppRater", root, false);
+		Button<RateAppButton>("Rate", popups.AppRater.transform, new Vector3(-200, -100, -10)).popupController = popups;
+		Button<AppRaterThanksButton>("Thanks", popups.AppRater.transform, new Vector3(0, -100, -10)).popupController = popups;
+		Button<LaterButton>("Later", popups.AppRater.transform, new Vector3(200, -100, -10)).popupController = popups;
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);
 
@@ -71,7 +80,8 @@ public static partial class Scenes
 		levelUp.FirstItemUnlockedSprite = Add<SpriteRenderer>("First", levelUp.UnlockItems.transform);
 		levelUp.SecondUnlockItems = Obj("SecondUnlockItems", levelUp.transform);
 		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
-		Button<CheckItButton>("CheckIt", levelUp.transform, new Vector3(0, -250, -10)).levelUP = levelUp;
+		Button<CheckItButton>("CheckIt", levelUp.transform, new Vector3(-100, -200, -10)).levelUP = levelUp;
+		Button<CloseLevelUpPopup>("Close", levelUp.transform, new Vector3(100, -200, -10)).levelUP = levelUp;
 		return popups;
 	}
 

@@ -12,7 +12,7 @@ public static partial class Scenes
 		pane.ShowHideAudio = Add<AudioSource>("Sound", root);
 		pane.Fade = Obj("Fade", root, false);
 
-		MercenaryButton open = Button<MercenaryButton>("MercenaryButton", menu.transform, new Vector3(150, -300, 5));
+		MercenaryButton open = Button<MercenaryButton>("MercenaryButton", menu.transform, new Vector3(-150, -340, 0));
 		open.menuController = menu;
 		open.NewIco = Obj("NewIco", open.transform);
 
@@ -30,7 +30,7 @@ public static partial class Scenes
 		MercenaryPhoto[] photos = new MercenaryPhoto[5];
 		for (int i = 0; i < photos.Length; i++)
 		{
-			MercenaryPhoto photo = photos[i] = Button<MercenaryPhoto>("Mercenary" + (i + 1), right, new Vector3(-300 + 150 * i, 250, 0));
+			MercenaryPhoto photo = photos[i] = Button<MercenaryPhoto>("Mercenary" + (i + 1), right, new Vector3(-160 + 110 * i, 250, 0));
 			photo.mercenaryController = pane;
 			photo.mercenaryEnum = (MercenaryEnum)i;
 			photo.MercenaryPlaceHolder = Add<SpriteRenderer>("Photo", photo.transform).gameObject;

@@ -263,6 +263,7 @@ public class MenuController : MonoBehaviour
 					Global.AddBoostAmount(temp.boostEnum, 3);
 				}
 				Global.LvlShowPopup++;
+				upperBarcontroller.UpdateStats();
 			}
 
 		}
@@ -509,5 +510,6 @@ public class MenuController : MonoBehaviour
 		AchievementData.SetAchievementCompleteProgress(28, Global.Lvl * 100 / 3);
 		AchievementData.SetAchievementCompleteProgress(29, Global.Lvl * 100 / 7);
 		AchievementData.SetAchievementCompleteProgress(30, Global.Lvl * 100 / 1);
+		ProfilButton.ShowNewIco = AchievementData.AnyAchievementToTake();
 	}
 }
