@@ -46,7 +46,7 @@ public class MercenariesTests : GameTest
 	}
 
 	[Fact]
-	public void UnlockUpgradeHireFree()
+	public void UnlockUpgradeHireThenFightInAMission()
 	{
 		Menu(5, 5500);
 		Assert.Equal("SARGE", pane.mercenaryDesc.Name.text);
