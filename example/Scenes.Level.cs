@@ -24,7 +24,6 @@ public static partial class Scenes
 		GameController game = Mission = Add<GameController>("GameController");
 		game.TestObjs = new GameObject[0];
 		game.TutorialPages = new GameObject[0];
-		game.HealMercenaryButton = Obj("HealMercenaryButton", game.transform, false);
 		game.SkipIntroOutroButton = Obj("SkipIntroOutroButton", game.transform, false);
 		game.Win = Add<AudioSource>("Win", game.transform);
 		game.Lose = Add<AudioSource>("Lose", game.transform);
@@ -33,6 +32,8 @@ public static partial class Scenes
 		game.playercontroller = Player(game);
 		game.guicontroller = Hud(game);
 		game.gameplayMissionStatus = EndScreen(game);
+		Share(game);
+		Mercenaries(game);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;
@@ -92,7 +93,9 @@ public static partial class Scenes
 		shake.gameController = game;
 		shake.CameraAnimations = new CameraAnim[GunData.GetGunCount()];
 		game.GunCamera = Obj("GunCamera", eye.transform);
+		game.GunCamera.transform.localPosition = Vector3.zero;
 		player.HandR = Obj("HandR", game.GunCamera.transform);
+		player.HandR.transform.localPosition = Vector3.zero;
 		player.Guns = new GameObject[GunData.GetGunCount()];
 		for (int i = 0; i < player.Guns.Length; i++)
 		{
@@ -304,6 +307,7 @@ public static partial class Scenes
 		end.Rank5ShineMaterial = Obj("Rank5Shine", end.Rank5.transform);
 		end.Rank51ShineMaterial = Obj("Rank51Shine", end.Rank5.transform);
 		end.shareButton = Add<ShareButton>("Share", root, false);
+		Button<NavToMenu>("Menu", root, new Vector3(-550, -330, 0));
 		return end;
 	}
 }

@@ -45,7 +45,6 @@ public static partial class Scenes
 		menu.OptionsController = OptionsPane(menu);
 		menu.GalleryController = GalleryPane(menu);
 		Map(menu);
-		Add<WatchVideo>("WatchVideo", root).menuController = menu;
 	}
 
 	static PopupController Popups(MenuController menu)
@@ -65,6 +64,9 @@ public static partial class Scenes
 		Button<ExitFromGameButton>("OK", popups.ExitPopup.transform, new Vector3(-100, -150, -10));
 		Button<CloseExitFromGamePopup>("Cancel", popups.ExitPopup.transform, new Vector3(100, -150, -10)).ExitPopup = popups.ExitPopup;
 		popups.AppRater = Obj("AppRater", root, false);
+		Button<RateAppButton>("Rate", popups.AppRater.transform, new Vector3(-200, -100, -10)).popupController = popups;
+		Button<AppRaterThanksButton>("Thanks", popups.AppRater.transform, new Vector3(0, -100, -10)).popupController = popups;
+		Button<LaterButton>("Later", popups.AppRater.transform, new Vector3(200, -100, -10)).popupController = popups;
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);
 
@@ -78,6 +80,8 @@ public static partial class Scenes
 		levelUp.FirstItemUnlockedSprite = Add<SpriteRenderer>("First", levelUp.UnlockItems.transform);
 		levelUp.SecondUnlockItems = Obj("SecondUnlockItems", levelUp.transform);
 		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
+		Button<CheckItButton>("CheckIt", levelUp.transform, new Vector3(-100, -200, -10)).levelUP = levelUp;
+		Button<CloseLevelUpPopup>("Close", levelUp.transform, new Vector3(100, -200, -10)).levelUP = levelUp;
 		return popups;
 	}
 
