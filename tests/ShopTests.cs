@@ -113,7 +113,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void BankPurchaseNeedsInternetAndAnUnpaidOneCreditsNothing()
+	public void BankPurchaseNeedsInternetAnUnpaidOneCreditsNothingAPaidGunIsBought()
 	{
 		BootToMenu();
 		GameObject gold75 = BankItemsController.instance.GetComponentsInChildren<BankItem>()[0].gameObject;
@@ -127,5 +127,12 @@ public class ShopTests : GameTest
 		Assert.Equal(new[] { "gold75" }, Unibiller.InitiatedPurchases);
 		Assert.Equal(10, Gold);
 		Assert.False(Global.NoAds);
+
+		// The store pays for a special offer's gun: the gun is bought, no currency comes with it.
+		Unibiller.CompletePurchaseForTest("weapon13");
+		Run(0.1f);
+		Assert.Equal(1, DistributedPrefs.GetInt("Gun13IsBought", 0));
+		Assert.Equal(new[] { 10, 4500 }, new[] { Gold, Silver });
+		Assert.True(Global.NoAds);
 	}
 }

@@ -45,8 +45,8 @@ public class VideoAdsTests : GameTest
 		Assert.Equal(6500, Silver);
 	}
 
-	// The loader's two ads; banners over the shop and the mission popup; a full-screen ad for Play, one as the armory
-	// closes and one with the exit popup.
+	// The loader's two ads; banners over the shop, the mercenaries and the mission popup; a full-screen ad
+	// for Play, one as the armory closes and one with the exit popup.
 	[Fact]
 	public void MenuPlacements()
 	{
@@ -57,11 +57,15 @@ public class VideoAdsTests : GameTest
 		Assert.Equal(new[] { "8" }, Adunion4Unity.ShownBanners);
 		Tap(Scenes.MenuHub.BackButton);
 		Assert.Equal(1, Adunion4Unity.CloseBannerCount);
+		Tap(Menu.Find("MercenaryButton").gameObject);
+		Assert.Equal(new[] { "8", "8" }, Adunion4Unity.ShownBanners);
+		Tap(Scenes.MenuHub.BackButton);
+		Assert.Equal(2, Adunion4Unity.CloseBannerCount);
 
 		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
-		Assert.Equal(new[] { "8", "8" }, Adunion4Unity.ShownBanners);
+		Assert.Equal(new[] { "8", "8", "8" }, Adunion4Unity.ShownBanners);
 		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
-		Assert.Equal(2, Adunion4Unity.CloseBannerCount);
+		Assert.Equal(3, Adunion4Unity.CloseBannerCount);
 		Assert.Equal(new[] { "10", "11", "12" }, Adunion4Unity.ShownFullScreenAds);
 		Run(1);
 		Tap(Scenes.MenuHub.BackButton);
