@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // A mission scene ("Level_*"): the game controller, the player with its camera, the HUD on the main (orthographic)
-// camera, the end screen, and the world (ground, railroad, spawners) far ahead of the HUD, at z = 1000.
+// camera, the end screen, the rater's popups, and the world (ground, railroad, spawners) far ahead of the HUD, at z = 1000.
 public static partial class Scenes
 {
 	public static GameController Mission;
@@ -34,6 +34,7 @@ public static partial class Scenes
 		game.gameplayMissionStatus = EndScreen(game);
 		Share(game);
 		Mercenaries(game);
+		RaterPopups(null);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;

@@ -49,24 +49,11 @@ public static partial class Scenes
 
 	static PopupController Popups(MenuController menu)
 	{
-		PopupController popups = Add<PopupController>("Popups");
+		PopupController popups = RaterPopups(menu);
 		Transform root = popups.transform;
-		popups.menuController = menu;
-		popups.BuyItemGoldPopup = PopupWithButtons("BuyItemGoldPopup", popups);
-		popups.BuyItemGoldPopupAmount = Text("Amount", popups.BuyItemGoldPopup.transform);
-		popups.BuyItemGoldPopupDesc = Text("Desc", popups.BuyItemGoldPopup.transform);
-		popups.BuyItemNormalPopup = PopupWithButtons("BuyItemNormalPopup", popups);
-		popups.BuyItemNormalPopupAmount = Text("Amount", popups.BuyItemNormalPopup.transform);
-		popups.BuyItemNormalPopupDesc = Text("Desc", popups.BuyItemNormalPopup.transform);
-		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
-		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 		popups.ExitPopup = Obj("ExitPopup", root, false);
 		Button<ExitFromGameButton>("OK", popups.ExitPopup.transform, new Vector3(-100, -150, -10));
 		Button<CloseExitFromGamePopup>("Cancel", popups.ExitPopup.transform, new Vector3(100, -150, -10)).ExitPopup = popups.ExitPopup;
-		popups.AppRater = Obj("AppRater", root, false);
-		Button<RateAppButton>("Rate", popups.AppRater.transform, new Vector3(-200, -100, -10)).popupController = popups;
-		Button<AppRaterThanksButton>("Thanks", popups.AppRater.transform, new Vector3(0, -100, -10)).popupController = popups;
-		Button<LaterButton>("Later", popups.AppRater.transform, new Vector3(200, -100, -10)).popupController = popups;
 		popups.SuggestionPopup = Obj("SuggestionPopup", root, false);
 		popups.SuggestionPopupPlaceHolder = Add<SpriteRenderer>("PlaceHolder", popups.SuggestionPopup.transform);
 
@@ -82,6 +69,26 @@ public static partial class Scenes
 		levelUp.SecondItemUnlockedSprite = Add<SpriteRenderer>("Second", levelUp.SecondUnlockItems.transform);
 		Button<CheckItButton>("CheckIt", levelUp.transform, new Vector3(-100, -200, -10)).levelUP = levelUp;
 		Button<CloseLevelUpPopup>("Close", levelUp.transform, new Vector3(100, -200, -10)).levelUP = levelUp;
+		return popups;
+	}
+
+	// The popups a mission has too: the buy and info popups that OK and Cancel hide, and the app rater with its three buttons.
+	static PopupController RaterPopups(MenuController menu)
+	{
+		PopupController popups = Add<PopupController>("Popups");
+		popups.menuController = menu;
+		popups.BuyItemGoldPopup = PopupWithButtons("BuyItemGoldPopup", popups);
+		popups.BuyItemGoldPopupAmount = Text("Amount", popups.BuyItemGoldPopup.transform);
+		popups.BuyItemGoldPopupDesc = Text("Desc", popups.BuyItemGoldPopup.transform);
+		popups.BuyItemNormalPopup = PopupWithButtons("BuyItemNormalPopup", popups);
+		popups.BuyItemNormalPopupAmount = Text("Amount", popups.BuyItemNormalPopup.transform);
+		popups.BuyItemNormalPopupDesc = Text("Desc", popups.BuyItemNormalPopup.transform);
+		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
+		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
+		popups.AppRater = Obj("AppRater", popups.transform, false);
+		Button<RateAppButton>("Rate", popups.AppRater.transform, new Vector3(-200, -100, -10)).popupController = popups;
+		Button<AppRaterThanksButton>("Thanks", popups.AppRater.transform, new Vector3(0, -100, -10)).popupController = popups;
+		Button<LaterButton>("Later", popups.AppRater.transform, new Vector3(200, -100, -10)).popupController = popups;
 		return popups;
 	}
 

@@ -114,6 +114,25 @@ public class AppRaterTests : GameTest
 	}
 
 	[Fact]
+	public void LeavingAWonMissionItWaitsForTheAnswerThenTheMenuLoads()
+	{
+		Start(Config(0, trigger: "show_apprater_1"));
+		MissionTests.Loadout(4);
+		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		Run(0.1f);
+		while (!MissionTests.Ended)
+			MissionTests.Fight(Host.FrameTime);
+		Run(6);
+		GameObject rater = PopupController.instance.AppRater;
+		Assert.False(rater.activeSelf);
+		Tap(Scenes.Mission.gameplayMissionStatus.gameObject);
+		Assert.True(rater.activeSelf);
+		Assert.StartsWith("Level_", Application.loadedLevelName);
+		Tap(rater.transform.Find("Later").gameObject);
+		Assert.Equal("Menu3.0", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void MissingOrBrokenConfigKeepsItHidden()
 	{
 		// Nothing served at the parameters' address, no file, text that is not JSON, a required key missing.
