@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // A mission scene ("Level_*"): the game controller, the player with its camera, the HUD on the main (orthographic)
-// camera, the end screen, and the world (ground, railroad, spawners) far ahead of the HUD, at z = 1000.
+// camera, the end screen, the rater's popups, and the world (ground, railroad, spawners) far ahead of the HUD, at z = 1000.
 public static partial class Scenes
 {
 	public static GameController Mission;
@@ -24,7 +24,6 @@ public static partial class Scenes
 		GameController game = Mission = Add<GameController>("GameController");
 		game.TestObjs = new GameObject[0];
 		game.TutorialPages = new GameObject[0];
-		game.HealMercenaryButton = Obj("HealMercenaryButton", game.transform, false);
 		game.SkipIntroOutroButton = Obj("SkipIntroOutroButton", game.transform, false);
 		game.Win = Add<AudioSource>("Win", game.transform);
 		game.Lose = Add<AudioSource>("Lose", game.transform);
@@ -33,6 +32,9 @@ public static partial class Scenes
 		game.playercontroller = Player(game);
 		game.guicontroller = Hud(game);
 		game.gameplayMissionStatus = EndScreen(game);
+		Share(game);
+		Mercenaries(game);
+		RaterPopups(null);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;
@@ -82,6 +84,7 @@ public static partial class Scenes
 		player.gamecontroller = game;
 		player.cameragui = hudCamera;
 		player.buffsController = Obj("Buffs", player.transform);
+		player.BoostPrefab = BoostIcon();
 
 		MouseLooking look = player.gameObject.AddComponent<MouseLooking>();
 		look.gameController = game;
@@ -103,6 +106,16 @@ public static partial class Scenes
 			player.Guns[i] = Gun(i + 1);
 		}
 		return player;
+	}
+
+	// The icon of an equipped boost, shown above the HUD.
+	static GameObject BoostIcon()
+	{
+		GameObject prefab = Host.Prefab("BoostIcon");
+		BoostItemInMenu icon = prefab.AddComponent<BoostItemInMenu>();
+		icon.BoostTexture = prefab.AddComponent<SpriteRenderer>();
+		icon.BoostSprites = new Sprite[System.Enum.GetValues(typeof(BoostEnum)).Length];
+		return prefab;
 	}
 
 	static GameObject Gun(int id)
@@ -297,6 +310,7 @@ public static partial class Scenes
 		end.Rank5ShineMaterial = Obj("Rank5Shine", end.Rank5.transform);
 		end.Rank51ShineMaterial = Obj("Rank51Shine", end.Rank5.transform);
 		end.shareButton = Add<ShareButton>("Share", root, false);
+		Button<NavToMenu>("Menu", root, new Vector3(-550, -330, 0));
 		return end;
 	}
 }

@@ -18,12 +18,14 @@ public static partial class Scenes
 		Prime31.FacebookCombo.Reset();
 		Prime31.TwitterCombo.Reset();
 		MIVEFEN.Notifications.Internal.DeviceNotificationService.Reset();
+		Global.BackAction = null; // a new run has no popup open from the last one
 		Host.ClearScenes();
 		Register("First", First);
 		Register("Intro_level1", Intro);
 		Register("Loader", LoaderScene);
 		Register("Menu3.0", Menu);
 		Register("LoadGame", LoadGame);
+		Register("Fake", Fake);
 		foreach (string level in MissionData.MissionScenes)
 			Register(level, Level);
 	}

@@ -1,0 +1,138 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The shop job: items and boosts for gold, the bank's in-app purchases.
+public class ShopTests : GameTest
+{
+	static ShopController Shop { get { return ShopController.instance; } }
+	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
+
+	// A later start, past the tutorial, the day's reward taken.
+	void BootToMenu(int level = 1)
+	{
+		DistributedPrefs.SetInt("PlayerLevel", level);
+		DistributedPrefs.SetInt("LvlShowPopup", level);
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.Save();
+		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
+		Scenes.Boot(s => { });
+		NoExceptions();
+	}
+
+	static void Tap(GameObject go)
+	{
+		Host.Tap(go);
+		Run(1);
+	}
+
+	static void TapOk(GameObject popup)
+	{
+		Tap(popup.transform.Find("OK").gameObject);
+	}
+
+	static GameObject Item(int id)
+	{
+		return Shop.GetComponentsInChildren<ShopItem>().Single(i => i.ID == id).gameObject;
+	}
+
+	static BoostItem[] Boosts { get { return Shop.GetComponentsInChildren<BoostItem>(); } }
+
+	static GameObject Boost(BoostEnum boost)
+	{
+		return Boosts.Single(b => b.boost == boost).gameObject;
+	}
+
+	// At level 5: a pack and two boosts for gold, one of them infinite, which the armory then equips.
+	[Fact]
+	public void BuyItemsAndBoostsForGold()
+	{
+		BootToMenu(5);
+		// The store pays for 450 gold.
+		Unibiller.CompletePurchaseForTest("gold450");
+		Assert.Equal("460", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
+		Assert.True(Global.NoAds);
+
+		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
+		Assert.True(Shop.ItemsMenu.activeInHierarchy);
+		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
+		Assert.Equal("x5", Shop.shopItemController.MedkitAmount.text);
+
+		Tap(Item(2));
+		Assert.Equal("33", Popups.BuyItemGoldPopupAmount.text);
+		TapOk(Popups.BuyItemGoldPopup);
+		Assert.Equal(427, Gold);
+		Assert.Equal("x15", Shop.shopItemController.GranadeAmount.text);
+		Assert.Equal("x5", Shop.shopItemController.MedkitAmount.text);
+
+		Tap(Shop.BoostIco);
+		Assert.Equal(8, Boosts.Length);
+		Tap(Boost(BoostEnum.DOUBLE_CASH));
+		TapOk(Popups.BuyItemGoldPopup);
+		Assert.Equal("x2", Shop.boostItemController.DoubleCashAmount.text);
+		Tap(Boost(BoostEnum.NO_RELOAD));
+		Assert.Equal("300", Popups.BuyItemGoldPopupAmount.text);
+		TapOk(Popups.BuyItemGoldPopup);
+		Assert.Equal(117, Gold);
+		Assert.Equal("117", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
+		Assert.Equal(7, Boosts.Length);
+		Assert.DoesNotContain(Boosts, b => b.boost == BoostEnum.NO_RELOAD);
+		// The shortened list still scrolls.
+		Vector3 from = Camera.main.WorldToScreenPoint(Boost(BoostEnum.POWER_UP).transform.position);
+		Host.Drag(from, from + new Vector3(0, 150, 0), 5);
+		Run(1);
+
+		// The armory equips it: from the map's first pin, its popup's Play, a double tap on the boost.
+		Tap(Scenes.MenuHub.BackButton);
+		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
+		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
+		MissionArmory armory = Scenes.MenuHub.MissionArmory.GetComponent<MissionArmory>();
+		Host.Tap(armory.transform.Find("RightBook/Boost1").gameObject);
+		Tap(armory.transform.Find("RightBook/Boost1").gameObject);
+		Assert.Equal("NO_RELOAD", armory.BoostSlots[0].BoostTexture.sprite.name);
+		Assert.Equal(117, Gold);
+	}
+
+	[Fact]
+	public void NotEnoughGoldOrALevelLockChargesNothing()
+	{
+		BootToMenu();
+		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
+		Tap(Item(0));
+		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
+		Assert.Equal("50", Popups.BuyItemGoldPopupAmount.text);
+		Tap(Popups.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+		Assert.False(Popups.BuyItemGoldPopup.activeSelf);
+
+		Tap(Shop.BoostIco);
+		Tap(Boost(BoostEnum.ARMOR_PIERCING_BULLET));
+		Assert.True(Popups.InfoPupup.activeSelf);
+		Assert.Equal("This extra item is \n unlocked at Level 6.\nYour Level is now 1.", Popups.InfoPopupDesc.text);
+		Assert.Equal(10, Gold);
+		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
+	}
+
+	[Fact]
+	public void BankPurchaseNeedsInternetAnUnpaidOneCreditsNothingAPaidGunIsBought()
+	{
+		BootToMenu();
+		GameObject gold75 = BankItemsController.instance.GetComponentsInChildren<BankItem>()[0].gameObject;
+		Application.internetReachability = NetworkReachability.NotReachable;
+		Tap(gold75);
+		Assert.Equal("No internet connection.", Popups.InfoPopupDesc.text);
+		Assert.Empty(Unibiller.InitiatedPurchases);
+
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Tap(gold75);
+		Assert.Equal(new[] { "gold75" }, Unibiller.InitiatedPurchases);
+		Assert.Equal(10, Gold);
+		Assert.False(Global.NoAds);
+
+		// The store pays for a special offer's gun: the gun is bought, no currency comes with it.
+		Unibiller.CompletePurchaseForTest("weapon13");
+		Run(0.1f);
+		Assert.Equal(1, DistributedPrefs.GetInt("Gun13IsBought", 0));
+		Assert.Equal(new[] { 10, 4500 }, new[] { Gold, Silver });
+		Assert.True(Global.NoAds);
+	}
+}
