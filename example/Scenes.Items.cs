@@ -1,10 +1,10 @@
 using UnityEngine;
 
 // A mission's items: the grenade and medkit buttons' sounds and blast, the in-game item shop (the HUD's InGameShop)
-// with its gold popups, over the HUD.
+// over the HUD, its purchases confirmed through the mission's popups.
 public static partial class Scenes
 {
-	static void Items(GameController game)
+	static void Items(GameController game, PopupController popups)
 	{
 		PlayerController player = game.playercontroller;
 		GUIController gui = game.guicontroller;
@@ -23,14 +23,6 @@ public static partial class Scenes
 		MedkitButton medkit = player.MedkitGO;
 		medkit.buyItemHUDController = shop;
 		medkit.Auido = medkit.gameObject.AddComponent<AudioSource>();
-
-		PopupController popups = Add<PopupController>("Popups");
-		popups.BuyItemGoldPopup = PopupWithButtons("BuyItemGoldPopup", popups);
-		popups.BuyItemGoldPopupAmount = Text("Amount", popups.BuyItemGoldPopup.transform);
-		popups.BuyItemGoldPopupDesc = Text("Desc", popups.BuyItemGoldPopup.transform);
-		popups.BuyItemNormalPopup = Obj("BuyItemNormalPopup", popups.transform, false);
-		popups.InfoPupup = PopupWithButtons("InfoPopup", popups);
-		popups.InfoPopupDesc = Text("Desc", popups.InfoPupup.transform);
 
 		Transform root = shop.transform;
 		Buy1Grenade grenade1 = ShopButton<Buy1Grenade>(root, -300, 100);

@@ -34,7 +34,7 @@ public static partial class Scenes
 		game.gameplayMissionStatus = EndScreen(game);
 		Share(game);
 		Mercenaries(game);
-		RaterPopups(null);
+		PopupController popups = RaterPopups(null);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;
@@ -54,7 +54,7 @@ public static partial class Scenes
 		hints.gameController = game;
 		hints.GrenadeHintView = game.GrenadeHint = Obj("GrenadeHint", hints.transform, false);
 		hints.MedkitHintView = Obj("MedkitHint", hints.transform, false);
-		Items(game);
+		Items(game, popups);
 		Crates(game);
 
 		game.Revive = Obj("Revive", null, false);

@@ -79,6 +79,7 @@ public class MercenariesTests : GameTest
 
 		// In a mission where the player never shoots, SARGE kills zombies; one hurts him, and a medkit heals him.
 		UnityEngine.Random.seed = 7;
+		PlayerPrefs.SetInt("CratesCounter", 1); // no crate this mission: its draw would shift the seeded run
 		GameController game = Mission(60, GameModeEnum.SurviveMode, GameDifficultyEnum.Hard);
 		MercenaryAIController sarge = game.MercenaryHired;
 		Assert.Equal(90, sarge.MAXHP);

@@ -76,6 +76,7 @@ public class MissionEndTests : GameTest
 	public void HurtWinRanksAXpDoubledExitRanksD()
 	{
 		UnityEngine.Random.seed = 7;
+		PlayerPrefs.SetInt("CratesCounter", 1); // no crate this mission: its draw would shift the seeded run
 		MissionTests.Loadout(4);
 		string yesterday = DateTime.Now.Date.AddDays(-1).ToString();
 		PlayerPrefs.SetString("LastLoginDailyReward", yesterday);
