@@ -45,7 +45,7 @@ public static partial class Scenes
 		{
 			waves.Spawners[i] = Add<ZombieSpawner>("Spawner" + i);
 			waves.Spawners[i].gameObject.AddComponent<MeshRenderer>();
-			waves.Spawners[i].transform.position = new Vector3(0, 0, 1020 + 3 * i);
+			waves.Spawners[i].transform.position = new Vector3(0, 0, 980 - 3 * i);
 		}
 
 		HintsController hints = game.hintsController = Add<HintsController>("Hints");
@@ -56,6 +56,7 @@ public static partial class Scenes
 		game.Revive = Obj("Revive", null, false);
 		Button<ReviveOk>("OK", game.Revive.transform, new Vector3(-100, -150, -10)).gameController = game;
 		Button<ReviveCancel>("Cancel", game.Revive.transform, new Vector3(100, -150, -10)).gameController = game;
+		Bosses(game);
 	}
 
 	// The ground and the railroad the enemies stand on, and the point their HP bars face.
@@ -98,6 +99,7 @@ public static partial class Scenes
 			shake.CameraAnimations[i] = new CameraAnim { ShotAC = new AnimationCurve(), ReloadAC = new AnimationCurve() };
 			player.Guns[i] = Gun(i + 1);
 		}
+		player.transform.rotation = Quaternion.Euler(0, 180, 0); // the scripts' enemies come from lower z (the boss jumps to the player's z - 4)
 		return player;
 	}
 

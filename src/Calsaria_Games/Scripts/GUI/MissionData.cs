@@ -67,7 +67,7 @@ public class MissionData : MonoBehaviour
     {
         if (boss)
         {
-            DistributedPrefs.SetInt("GetBossMission", PlayerPrefs.GetInt("GetBossMission", 1) + 1);
+            DistributedPrefs.SetInt("GetBossMission", DistributedPrefs.GetInt("GetBossMission", 1) + 1);
             Global.MissionToBoss = 5;
         }
         else
