@@ -7,12 +7,15 @@ public static partial class Scenes
 	public static GameController Mission;
 
 	// A mission started as the map, the armory and the loading screen leave it: the mission chosen, the loader closed.
-	// The loadout is what the saved keys hold.
-	public static void StartMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty)
+	// The loadout is what the saved keys hold. The scene was played before (its intro and outro are over),
+	// unless `playedBefore` is false: then its saved key decides.
+	public static void StartMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty, bool playedBefore = true)
 	{
 		MenuController.IsTutorial = DistributedPrefs.GetInt("TutorialDone", 0) == 0;
 		MissionData.StartMission(mission, mission, difficulty, mode);
 		GameController.isPause = false;
+		if (playedBefore)
+			PlayerPrefs.SetInt(MissionData.MissionScenes[0], 2);
 		Application.LoadLevel(MissionData.MissionScenes[0]);
 	}
 
@@ -57,6 +60,7 @@ public static partial class Scenes
 		Button<ReviveOk>("OK", game.Revive.transform, new Vector3(-100, -150, -10)).gameController = game;
 		Button<ReviveCancel>("Cancel", game.Revive.transform, new Vector3(100, -150, -10)).gameController = game;
 		Bosses(game);
+		IntroOutro(game);
 	}
 
 	// The ground and the railroad the enemies stand on, and the point their HP bars face.
@@ -79,6 +83,7 @@ public static partial class Scenes
 		player.tag = "Player";
 		player.transform.position = new Vector3(0, 0, 1000);
 		player.gamecontroller = game;
+		player.HP = 100; // as in the inspector: a skipped intro wakes the player mid-frame, before its Start sets HP
 		player.cameragui = hudCamera;
 		player.buffsController = Obj("Buffs", player.transform);
 

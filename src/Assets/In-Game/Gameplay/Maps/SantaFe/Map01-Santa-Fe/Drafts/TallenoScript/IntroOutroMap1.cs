@@ -98,7 +98,9 @@ public class IntroOutroMap1 : MonoBehaviour, IIntroOutro
 			Train.transform.position = new Vector3 (0f, 0f, -1f);
 		}
 		
-		CancelInvoke ("AnimationIntro");
+		CancelInvoke ("OffCamera");
+		CancelInvoke ("OffCamera2");
+		CancelInvoke ("OffCamera3");
 		
 		CancelInvoke ("StartMissionSoundPlay");
 		CancelInvoke ("EndMissionSoundPlay");

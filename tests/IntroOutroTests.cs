@@ -1,0 +1,121 @@
+using UnityEngine;
+using Xunit;
+
+// The mission intro and outro: the first play of a mission scene opens with the train coming in (camera cuts, a
+// voice line with subtitles), the first win of it closes with the "mission complete" banner and the train leaving
+// as the tunnel blows up; either can be skipped.
+public class IntroOutroTests : GameTest
+{
+	static void Loadout()
+	{
+		DistributedPrefs.SetInt("TutorialDone", 1);
+		DistributedPrefs.SetInt("GrenadeHint", 1);
+		PlayerPrefs.SetInt("PrimaryWeapon", 15);
+		DistributedPrefs.SetInt("Gun15UpgradeLv", 5);
+		Unibiller.CreditBalance("NormalCoins", 10000);
+	}
+
+	// A finger on a HUD button for `seconds` (at least a frame).
+	static void Hold(GameObject button, float seconds = 0)
+	{
+		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
+		double end = Time.unscaledTime + seconds;
+		TouchPhase phase = TouchPhase.Began;
+		do
+		{
+			Host.SetTouches(new Touch { position = at, phase = phase });
+			phase = TouchPhase.Stationary;
+			Host.Frame();
+		} while (Time.unscaledTime + 1e-6 < end);
+		Host.SetTouches();
+		NoExceptions();
+	}
+
+	[Fact]
+	public void IntroPlaysOnceOutroAtTheFirstWin()
+	{
+		UnityEngine.Random.seed = 7;
+		Loadout();
+		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
+		Run(1);
+		GameController game = Scenes.Mission;
+		IntroOutroMap1 io = game.IntroOutro.GetComponent<IntroOutroMap1>();
+		PlayerController player = game.playercontroller;
+		string scene = Application.loadedLevelName;
+
+		// The intro: the player waits, the train comes in under three cameras in turn, a voice line is subtitled.
+		Assert.Equal(1, PlayerPrefs.GetInt(scene));
+		Assert.True(game.SkipIntroOutroButton.activeSelf);
+		Assert.False(player.gameObject.activeSelf || game.guicontroller.gameObject.activeSelf);
+		Assert.True(io.cameraIntro.activeSelf);
+		Assert.Equal("Intro", io.Train.GetComponent<Animator>().lastPlayedState);
+		Run(0.5f);
+		Assert.True(io.TextPlaceHolder.gameObject.activeSelf);
+		Assert.Contains(io.TextPlaceHolder.text, io.StartMissionText);
+		Run(2);
+		Assert.Equal(new[] { false, true, false }, new[] { io.cameraIntro.activeSelf, io.cameraIntro2.activeSelf, io.cameraIntro3.activeSelf });
+		Run(2);
+		Assert.True(io.cameraIntro3.activeSelf);
+		Run(5);
+		Assert.True(player.gameObject.activeSelf && game.guicontroller.gameObject.activeSelf && game.wavemanager.gameObject.activeSelf);
+		Assert.False(game.SkipIntroOutroButton.activeSelf || io.cameraIntro3.activeSelf);
+
+		// The minute survived, firing: the banner comes down with the win sound, then the outro.
+		Transform banner = game.showMissionComplete.transform;
+		for (int t = 0; t < 75 && banner.position.y > 700; t++)
+		{
+			Hold(player.ShootSpritePosition, 1);
+			if (player.BuyAmmoGO.ButtonBuyAmmo.activeSelf)
+				Hold(player.BuyAmmoGO.gameObject);
+			if (player.PrimaryGun.Ammo == 0)
+				Hold(player.ReloadGO.gameObject);
+		}
+		Run(1.5f);
+		Assert.Equal(new Vector3(0, 0, -14), banner.position);
+		Assert.True(game.Win.isPlaying);
+		Assert.Equal(2, PlayerPrefs.GetInt(scene));
+		Run(1);
+		Assert.False(banner.gameObject.activeSelf || player.gameObject.activeSelf);
+		Assert.True(game.SkipIntroOutroButton.activeSelf && io.outro.CameraShake.gameObject.activeSelf);
+		Run(1);
+		Assert.Contains(io.TextPlaceHolder.text, io.EndMissionText);
+
+		// Escape skips the rest: the end screen of a win, the tunnel blown up behind the train.
+		Host.PressKey(KeyCode.Escape);
+		Run(0.1f);
+		Assert.False(game.SkipIntroOutroButton.activeSelf);
+		Run(1.5f);
+		Assert.True(game.gameplayMissionStatus.gameObject.activeSelf && game.gameplayMissionStatus.BlueFade.activeSelf);
+		Assert.True(io.outro.Fire.isPlaying && io.outro.SmallStones.activeSelf);
+
+		// Played again, the mission starts at once.
+		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
+		Run(1);
+		Assert.True(Scenes.Mission.playercontroller.gameObject.activeSelf);
+		Assert.False(Scenes.Mission.SkipIntroOutroButton.activeSelf);
+	}
+
+	// The skip button starts the mission at once, the only time: the intro's later camera cuts don't come back
+	// (they were left running), and its timer doesn't start the mission over.
+	[Fact]
+	public void SkippedIntroStaysSkipped()
+	{
+		Loadout();
+		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
+		Run(1);
+		GameController game = Scenes.Mission;
+		IntroOutroMap1 io = game.IntroOutro.GetComponent<IntroOutroMap1>();
+		Host.Tap(game.SkipIntroOutroButton);
+		Run(0.5f);
+		Assert.True(game.playercontroller.gameObject.activeSelf && game.guicontroller.gameObject.activeSelf && game.wavemanager.gameObject.activeSelf);
+		Assert.Equal(new Vector3(0, 0, -1), io.Train.transform.position);
+		Assert.Equal("Empty", io.Train.GetComponent<Animator>().lastPlayedState);
+		for (int t = 0; t < 10; t++)
+		{
+			Run(1);
+			Assert.False(io.cameraIntro.activeSelf || io.cameraIntro2.activeSelf || io.cameraIntro3.activeSelf);
+		}
+		Assert.InRange(game.TimeToSurvive, 48, 50);
+		Assert.Equal(100, game.playercontroller.HP);
+	}
+}
