@@ -119,9 +119,9 @@ public class WeaponsTests : GameTest
 		Assert.True(pane.EquipButton.activeSelf);
 
 		// The bombs tab hides the guns' books; the weapons tab brings them back.
-		Tap(pane.transform.Find("BombsTab").gameObject);
+		Tap(pane.Fade.transform.Find("BombsTab").gameObject);
 		Assert.False(pane.LeftBook.activeSelf);
-		Tap(pane.transform.Find("WeaponsTab").gameObject);
+		Tap(pane.Fade.transform.Find("WeaponsTab").gameObject);
 		Assert.True(pane.LeftBook.activeSelf && pane.RightBook.activeSelf);
 
 		// The next mission is fought with the gun equipped last.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // The weapons pane: the gun list on the left book, the chosen gun's description, stats and buttons on the right
-// book, the equip panel, the weapons/bombs/armors tabs; and the menu's button that opens it.
+// book, the equip panel, the weapons/bombs/armors tabs (shown with the pane's fade); and the menu's button that opens it.
 public static partial class Scenes
 {
 	static GameObject WeaponsPane(MenuController menu)
@@ -14,13 +14,14 @@ public static partial class Scenes
 		weapons.ShowHideSound = Add<AudioSource>("Sound", root);
 		weapons.Fade = Obj("Fade", root, false);
 
-		ShowWeaponPaneButton open = Button<ShowWeaponPaneButton>("ShowWeaponPaneButton", menu.transform, new Vector3(0, -300, 5));
+		ShowWeaponPaneButton open = Button<ShowWeaponPaneButton>("ShowWeaponPaneButton", menu.transform, new Vector3(-300, -340, 0));
 		open.menuController = menu;
 		open.NewIco = Obj("NewIco", open.transform);
 
 		// The books are composed where Show's tween brings them (16:9 screen), then moved out of sight, where Hide leaves them.
 		weapons.LeftBook = Obj("LeftBook", root);
 		GunSwipe swipe = weapons.gunSwipe = Add<GunSwipe>("GunSwipe", weapons.LeftBook.transform);
+		swipe.transform.position = new Vector3(-50, 0, 0);
 		swipe.weaponController = weapons;
 		swipe.WeaponsTexture = new Sprite[GunData.GetGunCount()];
 		for (int i = 0; i < swipe.WeaponsTexture.Length; i++)
@@ -32,7 +33,7 @@ public static partial class Scenes
 		gunItem.Lock = PrefabPart<Transform>("Lock", item).gameObject;
 		gunItem.Premium = PrefabPart<Transform>("Premium", item).gameObject;
 		gunItem.ClickSound = item.AddComponent<AudioSource>();
-		item.AddComponent<BoxCollider>().size = new Vector3(200, 140, 1);
+		item.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 
 		weapons.RightBook = Obj("RightBook", root);
 		Transform right = weapons.RightBook.transform;
@@ -107,15 +108,15 @@ public static partial class Scenes
 		tabs.BookRBombs = Obj("BookRBombs", root, false);
 		tabs.BookLArmor = Obj("BookLArmor", root, false);
 		tabs.BookRArmor = Obj("BookRArmor", root, false);
-		WeaponsButton weaponsTab = Button<WeaponsButton>("WeaponsTab", root, new Vector3(-200, 330, 0));
+		WeaponsButton weaponsTab = Button<WeaponsButton>("WeaponsTab", weapons.Fade.transform, new Vector3(-200, 330, 0));
 		weaponsTab.controller = tabs;
 		tabs.WeaponsButtonDark = Obj("Dark", weaponsTab.transform);
 		tabs.WeaponsButtonLight = Obj("Light", weaponsTab.transform);
-		BombsButton bombsTab = Button<BombsButton>("BombsTab", root, new Vector3(0, 330, 0));
+		BombsButton bombsTab = Button<BombsButton>("BombsTab", weapons.Fade.transform, new Vector3(0, 330, 0));
 		bombsTab.controller = tabs;
 		tabs.BombsButtonDark = Obj("Dark", bombsTab.transform);
 		tabs.BombsButtonLight = Obj("Light", bombsTab.transform);
-		ArmorsButton armorsTab = Button<ArmorsButton>("ArmorsTab", root, new Vector3(200, 330, 0));
+		ArmorsButton armorsTab = Button<ArmorsButton>("ArmorsTab", weapons.Fade.transform, new Vector3(200, 330, 0));
 		armorsTab.controller = tabs;
 		tabs.ArmorsButtonDark = Obj("Dark", armorsTab.transform);
 		tabs.ArmorsButtonLight = Obj("Light", armorsTab.transform);
