@@ -29,9 +29,7 @@ public static partial class Scenes
 		menu.levels = new Levels[17];
 		for (int i = 0; i < menu.levels.Length; i++)
 			menu.levels[i] = new Levels();
-		menu.TutorialPages = new GameObject[14];
-		for (int i = 0; i < menu.TutorialPages.Length; i++)
-			menu.TutorialPages[i] = Obj("TutorialPage" + i, root, false);
+		menu.TutorialPages = TutorialPages(menu);
 
 		menu.dailyRewardController = DailyRewardPane(menu);
 		menu.shopController = ShopPane(menu);

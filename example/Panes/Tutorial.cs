@@ -1,0 +1,20 @@
+using UnityEngine;
+
+// The menu's tutorial pages 0–13, shown one at a time by the MenuController on a first run. Pages 4 and 6 come
+// over the buy popup of the weapon being unlocked or upgraded: their `Button` over its OK confirms the purchase.
+public static partial class Scenes
+{
+	static GameObject[] TutorialPages(MenuController menu)
+	{
+		GameObject[] pages = new GameObject[14];
+		for (int i = 0; i < pages.Length; i++)
+			pages[i] = Obj("TutorialPage" + i, menu.transform, false);
+		foreach (int i in new[] { 4, 6 })
+		{
+			global::Button ok = Button<global::Button>("OK", pages[i].transform, new Vector3(-100, -150, -20));
+			ok.control = menu.popupController;
+			ok.methodToCall = "Button1";
+		}
+		return pages;
+	}
+}
