@@ -23,7 +23,6 @@ public static partial class Scenes
 		hudCamera = MainCamera();
 		GameController game = Mission = Add<GameController>("GameController");
 		game.TestObjs = new GameObject[0];
-		game.TutorialPages = new GameObject[0];
 		game.SkipIntroOutroButton = Obj("SkipIntroOutroButton", game.transform, false);
 		game.Win = Add<AudioSource>("Win", game.transform);
 		game.Lose = Add<AudioSource>("Lose", game.transform);
@@ -34,6 +33,7 @@ public static partial class Scenes
 		game.gameplayMissionStatus = EndScreen(game);
 		Share(game);
 		Mercenaries(game);
+		TutorialMission(game);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;
