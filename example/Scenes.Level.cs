@@ -1,18 +1,21 @@
 using UnityEngine;
 
 // A mission scene ("Level_*"): the game controller, the player with its camera, the HUD on the main (orthographic)
-// camera, the end screen, and the world (ground, railroad, spawners) far ahead of the HUD, at z = 1000.
+// camera, the end screen, the rater's popups, and the world (ground, railroad, spawners) far ahead of the HUD, at z = 1000.
 public static partial class Scenes
 {
 	public static GameController Mission;
 
 	// A mission started as the map, the armory and the loading screen leave it: the mission chosen, the loader closed.
-	// The loadout is what the saved keys hold.
-	public static void StartMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty)
+	// The loadout is what the saved keys hold. The scene was played before (its intro and outro are over),
+	// unless `playedBefore` is false: then its saved key decides.
+	public static void StartMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty, bool playedBefore = true)
 	{
 		MenuController.IsTutorial = DistributedPrefs.GetInt("TutorialDone", 0) == 0;
 		MissionData.StartMission(mission, mission, difficulty, mode);
 		GameController.isPause = false;
+		if (playedBefore)
+			PlayerPrefs.SetInt(MissionData.MissionScenes[0], 2);
 		Application.LoadLevel(MissionData.MissionScenes[0]);
 	}
 
@@ -33,6 +36,7 @@ public static partial class Scenes
 		game.gameplayMissionStatus = EndScreen(game);
 		Share(game);
 		Mercenaries(game);
+		RaterPopups(null);
 		TutorialMission(game);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
@@ -46,7 +50,7 @@ public static partial class Scenes
 		{
 			waves.Spawners[i] = Add<ZombieSpawner>("Spawner" + i);
 			waves.Spawners[i].gameObject.AddComponent<MeshRenderer>();
-			waves.Spawners[i].transform.position = new Vector3(0, 0, 1020 + 3 * i);
+			waves.Spawners[i].transform.position = new Vector3(0, 0, 980 - 3 * i);
 		}
 
 		HintsController hints = game.hintsController = Add<HintsController>("Hints");
@@ -57,6 +61,8 @@ public static partial class Scenes
 		game.Revive = Obj("Revive", null, false);
 		Button<ReviveOk>("OK", game.Revive.transform, new Vector3(-100, -150, -10)).gameController = game;
 		Button<ReviveCancel>("Cancel", game.Revive.transform, new Vector3(100, -150, -10)).gameController = game;
+		Bosses(game);
+		IntroOutro(game);
 	}
 
 	// The ground and the railroad the enemies stand on, and the point their HP bars face.
@@ -79,6 +85,7 @@ public static partial class Scenes
 		player.tag = "Player";
 		player.transform.position = new Vector3(0, 0, 1000);
 		player.gamecontroller = game;
+		player.HP = 100; // as in the inspector: a skipped intro wakes the player mid-frame, before its Start sets HP
 		player.cameragui = hudCamera;
 		player.buffsController = Obj("Buffs", player.transform);
 		player.BoostPrefab = BoostIcon();
@@ -102,6 +109,7 @@ public static partial class Scenes
 			shake.CameraAnimations[i] = new CameraAnim { ShotAC = new AnimationCurve(), ReloadAC = new AnimationCurve() };
 			player.Guns[i] = Gun(i + 1);
 		}
+		player.transform.rotation = Quaternion.Euler(0, 180, 0); // the scripts' enemies come from lower z (the boss jumps to the player's z - 4)
 		return player;
 	}
 
