@@ -98,18 +98,27 @@ public class TutorialTests : GameTest
 		Assert.True(Game.wavemanager.gameObject.activeSelf);
 	}
 
+	// The intro scene, and whether its skip button shows.
+	static bool IntroSkipShown()
+	{
+		Application.LoadLevel("Intro_level1");
+		Run(0.1f);
+		return Object.FindObjectOfType<StartScene>().SkipButton.activeSelf;
+	}
+
 	[Fact]
 	public void FirstRunWalksEveryPageThenTheNextStartSkipsIt()
 	{
+		Assert.False(IntroSkipShown());
 		FirstRunToTheArmory();
 		// Gun 1 unlocked, upgraded, a clip bought and equipped: 4500 − 1000 − 500 − 40 silver.
 		Assert.Equal(new[] { 2960, 1, 1, 1 }, new[] { Silver, DistributedPrefs.GetInt("Gun1IsBought"), GunData.GetGunUpgradeLv(1), GunData.GetPrimaryWeapon() });
 		PlayFromTheArmory();
-		// Rolls for two short waves, so that the alert (and its grenade hint) comes before the tenth kill.
+		// Rolls for two short waves, so that the alert comes before the tenth kill.
 		UnityEngine.Random.seed = 4;
 		MissionFirstPages();
 
-		// Two short waves: at the alert the grenade hint stops the game; the grenade resumes it for page 19.
+		// At the alert the grenade hint stops the game; the grenade resumes it until page 19.
 		for (int s = 0; s < 120 && !Game.GrenadeHint.activeSelf; s++)
 			MissionTests.Fight(1);
 		Assert.Equal(0, Time.timeScale);
@@ -148,9 +157,7 @@ public class TutorialTests : GameTest
 		// The next start: the intro's skip button, the menu without the tutorial, nothing wiped.
 		int silver = Silver;
 		Restart();
-		Application.LoadLevel("Intro_level1");
-		Run(0.1f);
-		Assert.True(Object.FindObjectOfType<StartScene>().SkipButton.activeSelf);
+		Assert.True(IntroSkipShown());
 		Scenes.Boot(s => { });
 		Run(2);
 		Assert.False(MenuController.IsTutorial);
