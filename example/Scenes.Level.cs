@@ -26,7 +26,6 @@ public static partial class Scenes
 		hudCamera = MainCamera();
 		GameController game = Mission = Add<GameController>("GameController");
 		game.TestObjs = new GameObject[0];
-		game.TutorialPages = new GameObject[0];
 		game.SkipIntroOutroButton = Obj("SkipIntroOutroButton", game.transform, false);
 		game.Win = Add<AudioSource>("Win", game.transform);
 		game.Lose = Add<AudioSource>("Lose", game.transform);
@@ -38,6 +37,7 @@ public static partial class Scenes
 		Share(game);
 		Mercenaries(game);
 		PopupController popups = RaterPopups(null);
+		TutorialMission(game);
 
 		WaveManagerv2 waves = game.wavemanager = Add<WaveManagerv2>("WaveManager", null, false);
 		waves.gameController = game;
