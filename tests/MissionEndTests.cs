@@ -86,7 +86,7 @@ public class MissionEndTests : GameTest
 		Run(0.1f);
 		GameController game = Scenes.Mission;
 		Assert.Equal("XP x2", game.guicontroller.BonusText.text);
-		while (game.playercontroller.HP > 90)
+		while (game.playercontroller.HP > 80)
 			Run(0.1f);
 		int reward = PlayToTheEnd();
 		Run(6);

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The first-run tutorial: the menu's pages 0–13, the tutorial mission's pages 14–22, its end and the later starts.
+// The first-run tutorial: the menu's pages 0–13, the tutorial mission's pages 14–23, its end and the later starts.
 public class TutorialTests : GameTest
 {
 	static MenuController Menu { get { return Scenes.MenuHub; } }
@@ -114,8 +114,6 @@ public class TutorialTests : GameTest
 		// Gun 1 unlocked, upgraded, a clip bought and equipped: 4500 − 1000 − 500 − 40 silver.
 		Assert.Equal(new[] { 2960, 1, 1, 1 }, new[] { Silver, DistributedPrefs.GetInt("Gun1IsBought"), GunData.GetGunUpgradeLv(1), GunData.GetPrimaryWeapon() });
 		PlayFromTheArmory();
-		// Rolls for two short waves, so that the alert comes before the tenth kill.
-		UnityEngine.Random.seed = 4;
 		MissionFirstPages();
 
 		// At the alert the grenade hint stops the game; the grenade resumes it until page 19.
@@ -142,7 +140,12 @@ public class TutorialTests : GameTest
 		Assert.Equal(22, MissionPage);
 		Assert.Equal(1, Time.timeScale);
 
-		// The alert wave brings the tenth kill: the outro, then the end screen; the tutorial is done.
+		// The alert wave cleared, the next wave comes (23) before the tenth kill; that wave brings it: the outro,
+		// then the end screen; the tutorial is done.
+		for (int s = 0; s < 60 && MissionPage != 23; s++)
+			MissionTests.Fight(1);
+		Assert.Equal(23, MissionPage);
+		Assert.False(MissionTests.Ended);
 		MissionTests.Fight(60);
 		Assert.True(MissionTests.Ended);
 		Assert.True(Game.IntroOutro.GetComponent<IntroOutroMap1>().outro.SmallStones.activeSelf);
