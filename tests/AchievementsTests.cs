@@ -8,23 +8,11 @@ public class AchievementsTests : GameTest
 	MenuController menu;
 	ProfilController profil;
 
-	void BootPastTutorial()
+	void Menu()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
-		Restart();
-		Scenes.Boot(s => { });
-		NoExceptions();
+		BootPastTutorial();
 		menu = Scenes.MenuHub;
 		profil = menu.ProfilController.GetComponent<ProfilController>();
-	}
-
-	static void Tap(GameObject button)
-	{
-		Assert.True(button.activeInHierarchy, button.name + " is shown");
-		Host.Tap(button);
-		Run(1f);
 	}
 
 	GameObject Badge { get { return menu.transform.Find("ProfilButton/New").gameObject; } }
@@ -35,7 +23,7 @@ public class AchievementsTests : GameTest
 		Tap(menu.transform.Find("ProfilButton").gameObject);
 		Tap(profil.AchievementsIco);
 		Transform page = profil.Achievements.transform;
-		Tap(page.Find(tab + "Tab").gameObject);
+		Press(page.gameObject, tab + "Tab");
 		return page.Find(tab);
 	}
 
@@ -51,7 +39,7 @@ public class AchievementsTests : GameTest
 		Global.ZombieKilledTotal = 500;
 		Global.MissionDone = 3;
 		Global.Headshots = 40;
-		BootPastTutorial();
+		Menu();
 		Assert.True(Badge.activeSelf);
 
 		Tap(menu.transform.Find("ProfilButton").gameObject);
@@ -68,8 +56,8 @@ public class AchievementsTests : GameTest
 		Assert.Equal("25%", Text(kills.GetChild(4), "RewardProgress"));
 		Assert.Equal("10%", Text(kills.GetChild(5), "RewardProgress"));
 
-		Tap(exterminator.Find("RewardButton").gameObject);
-		Tap(firstBlood.Find("RewardButton").gameObject);
+		Press(exterminator.gameObject, "RewardButton");
+		Press(firstBlood.gameObject, "RewardButton");
 		Assert.Equal((5000, 20), (Silver, Gold));
 		Assert.Equal("20", menu.upperBarcontroller.GoldCoins.text);
 		Assert.True(firstBlood.Find("RewardCheck").gameObject.activeSelf);
@@ -77,7 +65,7 @@ public class AchievementsTests : GameTest
 		Assert.True(Badge.activeSelf);
 
 		// A later start shows the rewards taken, and pays them no more.
-		BootPastTutorial();
+		Menu();
 		kills = OpenAchievements("Kills");
 		Host.Tap(kills.GetChild(0).Find("RewardButton").gameObject);
 		Run(1f);
@@ -89,7 +77,7 @@ public class AchievementsTests : GameTest
 	public void TheBadgeShowsWhileARewardWaits()
 	{
 		// Level 1 reached: RECRUIT waits, fifth in the boosts list, below the page.
-		BootPastTutorial();
+		Menu();
 		Assert.True(Badge.activeSelf);
 		Transform boosts = OpenAchievements("Boosts");
 		Assert.True(profil.NewIco.activeSelf);
@@ -99,14 +87,14 @@ public class AchievementsTests : GameTest
 		Vector2 at = Camera.main.WorldToScreenPoint(boosts.GetChild(1).position);
 		Host.Drag(at, at + new Vector2(0, 144), 20);
 		Run(1f);
-		Tap(recruit.Find("RewardButton").gameObject);
+		Press(recruit.gameObject, "RewardButton");
 		Assert.Equal(4600, Silver);
 		Assert.False(Badge.activeSelf);
 		Assert.False(profil.NewIco.activeSelf);
 
 		// The first zombie killed in a mission: back in the menu, the badge shows again.
 		Global.ZombieKilledTotal = 1;
-		BootPastTutorial();
+		Menu();
 		Assert.True(Badge.activeSelf);
 	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 using UnityEngine;
 using Xunit;
@@ -41,13 +40,7 @@ public class AppRaterTests : GameTest
 			StandartAppRaterNew.Instance.SetConfigUrlOverride(configUrl);
 		Scenes.Boot(s => { });
 		Run(1.5f);
-		Tap(Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.Find("Close").gameObject);
-	}
-
-	static void Tap(GameObject button)
-	{
-		Host.Tap(button);
-		Run(1.5f);
+		Press(Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book, "Close");
 	}
 
 	static GameObject Rater { get { return Scenes.MenuHub.popupController.AppRater; } }
@@ -61,7 +54,7 @@ public class AppRaterTests : GameTest
 
 		Start(config);
 		Assert.True(Rater.activeSelf);
-		Tap(Rater.transform.Find("Rate").gameObject);
+		Press(Rater, "Rate");
 		Assert.Equal(new[] { Link }, Application.OpenedURLs);
 		Assert.True(Rater.activeSelf);
 		Host.ApplicationPause(true); // the store is open
@@ -78,21 +71,21 @@ public class AppRaterTests : GameTest
 	{
 		string config = Config(sessions: 0, skips: 2);
 		Start(config);
-		Tap(Rater.transform.Find("Later").gameObject);
+		Press(Rater, "Later");
 		Assert.False(Rater.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("RaterSkips"));
 
 		Start(config);
-		Tap(Rater.transform.Find("Later").gameObject);
+		Press(Rater, "Later");
 		Start(config);
 		Assert.False(Rater.activeSelf);
 
 		// Thanks: the rater closes with a thank-you and never shows again.
 		PlayerPrefs.DeleteKey("RaterSkips");
 		Start(config);
-		Tap(Rater.transform.Find("Thanks").gameObject);
+		Press(Rater, "Thanks");
 		Assert.False(Rater.activeSelf);
-		Assert.Equal("Thanks for rate.", Scenes.MenuHub.popupController.InfoPopupDesc.text);
+		Assert.Equal("Thanks for rate.", Popups.InfoPopupDesc.text);
 		Assert.Empty(Application.OpenedURLs);
 		Start(config);
 		Assert.False(Rater.activeSelf);
@@ -103,12 +96,10 @@ public class AppRaterTests : GameTest
 	{
 		Start(Config(0, trigger: "show_apprater_3"));
 		Assert.False(Rater.activeSelf);
-		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
-		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
-		MissionArmory armory = Scenes.MenuHub.MissionArmory.GetComponent<MissionArmory>();
+		MissionArmory armory = OpenArmory();
 		Assert.True(Rater.activeSelf);
 		Assert.False(armory.Fade.activeSelf);
-		Tap(Rater.transform.Find("Later").gameObject);
+		Press(Rater, "Later");
 		Assert.False(Rater.activeSelf);
 		Assert.True(armory.Fade.activeSelf);
 	}
@@ -117,18 +108,16 @@ public class AppRaterTests : GameTest
 	public void LeavingAWonMissionItWaitsForTheAnswerThenTheMenuLoads()
 	{
 		Start(Config(0, trigger: "show_apprater_1"));
-		MissionTests.Loadout(4);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(0.1f);
-		while (!MissionTests.Ended)
-			MissionTests.Fight(Host.FrameTime);
+		Loadout(4);
+		StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 0.1f);
+		Fight(120);
 		Run(6);
 		GameObject rater = PopupController.instance.AppRater;
 		Assert.False(rater.activeSelf);
 		Tap(Scenes.Mission.gameplayMissionStatus.gameObject);
 		Assert.True(rater.activeSelf);
 		Assert.StartsWith("Level_", Application.loadedLevelName);
-		Tap(rater.transform.Find("Later").gameObject);
+		Press(rater, "Later");
 		Assert.Equal("Menu3.0", Application.loadedLevelName);
 	}
 

@@ -8,9 +8,7 @@ public class CratesTests : GameTest
 	// which pauses the game until the player closes it. The seed fixes the crate's draw.
 	static GameController Mission(int gun, int seed)
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.SetInt("GrenadeHint", 1);
-		PlayerPrefs.SetInt("PrimaryWeapon", gun);
+		Loadout(gun);
 		UnityEngine.Random.seed = seed;
 		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
 		GameController.isPause = true;
@@ -26,29 +24,13 @@ public class CratesTests : GameTest
 		Camera eye = Scenes.Mission.playercontroller.PlayerCamera;
 		Vector2 centre = new Vector2(Screen.width / 2, Screen.height / 2);
 		for (int i = 0; i < 10 && ((Vector2)eye.WorldToScreenPoint(point) - centre).magnitude > 2; i++)
-		{
-			Vector2 from = new Vector2(400, 400), by = (Vector2)eye.WorldToScreenPoint(point) - centre;
-			Host.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
-			Host.Frame();
-			for (int f = 0; f < 15; f++)
-			{
-				Host.SetTouches(new Touch { position = from + by, phase = TouchPhase.Moved });
-				Host.Frame();
-			}
-		}
-		NoExceptions();
+			Look((Vector2)eye.WorldToScreenPoint(point) - centre);
 	}
 
 	// A finger on the fire button for a few frames.
 	static void Fire()
 	{
-		GameObject button = Scenes.Mission.playercontroller.ShootSpritePosition;
-		for (int f = 0; f < 3; f++)
-		{
-			Host.SetTouches(new Touch { position = Camera.main.WorldToScreenPoint(button.transform.position), phase = f == 0 ? TouchPhase.Began : TouchPhase.Stationary });
-			Host.Frame();
-		}
-		NoExceptions();
+		Hold(Scenes.Mission.playercontroller.ShootSpritePosition, 0.1f);
 	}
 
 	[Fact]

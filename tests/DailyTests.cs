@@ -10,10 +10,7 @@ public class DailyTests : GameTest
 	// A start of the game past the tutorial, up to the menu.
 	void Start()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		Restart();
-		Scenes.Boot(s => { });
+		BootPastTutorial(rewardTaken: false);
 		Run(1.5f);
 	}
 
@@ -23,12 +20,6 @@ public class DailyTests : GameTest
 	static int CurrentStar()
 	{
 		return Array.FindIndex(Reward.Stars, s => s.color == new Color(.8f, .61f, .01f));
-	}
-
-	static void Tap(GameObject button)
-	{
-		Host.Tap(button);
-		Run(1.5f);
 	}
 
 	[Fact]
@@ -48,59 +39,32 @@ public class DailyTests : GameTest
 
 		// The book closes with its button; it opens again at the next start of the day, until a mission takes the reward.
 		Assert.Equal(0, Reward.Book.transform.position.y, 1);
-		Tap(Reward.Book.transform.Find("Close").gameObject);
+		Press(Reward.Book, "Close");
 		Assert.Equal(-845, Reward.Book.transform.position.y, 1);
 		Start();
 		Assert.Equal(0, CurrentStar());
 		Assert.Equal(0, Reward.Book.transform.position.y, 1);
 	}
 
-	// A finger on a HUD button for a second.
-	static void Hold(GameObject button)
-	{
-		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
-		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Began });
-		Host.Frame();
-		Host.SetTouches(new Touch { position = at, phase = TouchPhase.Stationary });
-		Run(1);
-	}
-
-	// Fires the STG 44 until the mission is over, buying a clip whenever the button for it shows.
-	static void WinMission()
-	{
-		GameController game = Scenes.Mission;
-		Host.Tap(game.guicontroller.GameInterface.transform.Find("ChangeGun").gameObject);
-		for (int t = 0; t < 60 && !game.gameplayMissionStatus.gameObject.activeSelf; t++)
-		{
-			Hold(game.playercontroller.ShootSpritePosition);
-			if (game.playercontroller.BuyAmmoGO.ButtonBuyAmmo.activeSelf)
-				Hold(game.playercontroller.BuyAmmoGO.gameObject);
-		}
-	}
-
 	[Fact]
 	public void TodaysBonusDoublesTheNextMissionsSilverOnce()
 	{
 		UnityEngine.Random.seed = 7;
-		PlayerPrefs.SetInt("PrimaryWeapon", 1);
-		PlayerPrefs.SetInt("SecondaryWeapon", 4);
-		DistributedPrefs.SetInt("SecondaryWeaponUnlocked", 1);
+		Loadout(1, 4);
 		Start();
 		Assert.Equal(0, CurrentStar());
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		Assert.True(game.guicontroller.Bonus.activeSelf);
 		Assert.Equal("Silver x2", game.guicontroller.BonusText.text);
-		WinMission();
+		// The STG 44 fires until the mission is over.
+		Host.Tap(game.guicontroller.GameInterface.transform.Find("ChangeGun").gameObject);
+		FireUntil(() => Ended, 60);
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
 		Assert.Equal(100, game.playercontroller.HP);
 		Assert.Equal(((int)(MissionData.GetNormalCoinsReward(GameDifficultyEnum.Easy, 1) * 1.75f * 2)).ToString(), game.gameplayMissionStatus.RewardSilverCoins.text);
 
 		// Taken for today: the next mission has no bonus, and the menu no longer opens the book.
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		Assert.False(Scenes.Mission.guicontroller.Bonus.activeSelf);
+		Assert.False(StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3).guicontroller.Bonus.activeSelf);
 		Start();
 		Assert.Equal(-845, Reward.Book.transform.position.y, 1);
 	}
@@ -109,7 +73,7 @@ public class DailyTests : GameTest
 	DailyTaskContoller OpenTasks()
 	{
 		Start();
-		Tap(Reward.Book.transform.Find("Close").gameObject);
+		Press(Reward.Book, "Close");
 		Tap(UnityEngine.Object.FindObjectOfType<ShowDailyTask>().gameObject);
 		return Scenes.MenuHub.dailyTaskContoller;
 	}
@@ -156,15 +120,15 @@ public class DailyTests : GameTest
 		int silver = Silver;
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Tap(tasks.dailyTask3.Button);
-		Assert.Equal("No internet connection.", Scenes.MenuHub.popupController.InfoPopupDesc.text);
+		Assert.Equal("No internet connection.", Popups.InfoPopupDesc.text);
 		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);
-		Tap(Scenes.MenuHub.popupController.InfoPupup.transform.Find("OK").gameObject);
+		Press(Popups.InfoPupup, "OK");
 
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		SharePopup.canShare = true; // a mission won online
 		Tap(tasks.dailyTask3.Button);
 		Assert.True(tasks.sharePopupMenu.gameObject.activeSelf);
-		Tap(tasks.sharePopupMenu.transform.Find("Facebook").gameObject);
+		Press(tasks.sharePopupMenu.gameObject, "Facebook");
 		Assert.Single(Prime31.FacebookCombo.ShareDialogs);
 		Assert.Equal(silver + 5000, Silver);
 		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);

@@ -7,16 +7,11 @@ public class GalleryTests : GameTest
 	[Fact]
 	public void ADragScrollsTheListAndATapShowsThePictureLarge()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
-		Restart();
-		Scenes.Boot(s => { });
+		BootPastTutorial();
 		MenuController menu = Scenes.MenuHub;
 		GalleryController gallery = menu.GalleryController.GetComponent<GalleryController>();
 		Transform list = gallery.LeftBook.transform.Find("List");
-		Host.Tap(menu.transform.Find("GalleryButton").gameObject);
-		Run(1.5f);
+		Press(menu.gameObject, "GalleryButton");
 		Assert.True(gallery.Fade.activeSelf);
 		Assert.Equal("Picture0", gallery.SpritePlaceHolder.sprite.name);
 		Assert.Equal(5, list.childCount);
@@ -29,8 +24,7 @@ public class GalleryTests : GameTest
 		Assert.Equal(20f, third.localPosition.y, 1);
 		Assert.Equal("Picture0", gallery.SpritePlaceHolder.sprite.name);
 
-		Host.Tap(third.gameObject);
-		Run(1f);
+		Tap(third.gameObject);
 		Assert.Equal("Picture2", gallery.SpritePlaceHolder.sprite.name);
 		Assert.Equal(0.45f, third.localScale.x, 3);
 		Assert.Equal(0.4f, list.GetChild(0).localScale.x, 3);
@@ -40,8 +34,7 @@ public class GalleryTests : GameTest
 		Run(1.5f);
 		Assert.Equal(-140f, list.GetChild(4).localPosition.y, 1);
 
-		Host.Tap(menu.BackButton);
-		Run(1.5f);
+		Tap(menu.BackButton);
 		Assert.False(gallery.Fade.activeSelf);
 		Assert.True(gallery.RightBook.transform.position.x > 682);
 	}

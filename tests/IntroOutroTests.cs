@@ -6,36 +6,13 @@ using Xunit;
 // as the tunnel blows up; either can be skipped.
 public class IntroOutroTests : GameTest
 {
-	static void Loadout()
-	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.SetInt("GrenadeHint", 1);
-		PlayerPrefs.SetInt("PrimaryWeapon", 15);
-		DistributedPrefs.SetInt("Gun15UpgradeLv", 5);
-		Unibiller.CreditBalance("NormalCoins", 10000);
-	}
-
-	// A finger on a HUD button for `seconds` (at least a frame).
-	static void Hold(GameObject button, float seconds = 0)
-	{
-		Vector2 at = Camera.main.WorldToScreenPoint(button.transform.position);
-		double end = Time.unscaledTime + seconds;
-		TouchPhase phase = TouchPhase.Began;
-		do
-		{
-			Host.SetTouches(new Touch { position = at, phase = phase });
-			phase = TouchPhase.Stationary;
-			Host.Frame();
-		} while (Time.unscaledTime + 1e-6 < end);
-		Host.SetTouches();
-		NoExceptions();
-	}
-
 	[Fact]
 	public void IntroPlaysOnceOutroAtTheFirstWin()
 	{
 		UnityEngine.Random.seed = 7;
-		Loadout();
+		Loadout(15);
+		DistributedPrefs.SetInt("Gun15UpgradeLv", 5);
+		Unibiller.CreditBalance("NormalCoins", 10000);
 		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
 		Run(1);
 		GameController game = Scenes.Mission;
@@ -62,14 +39,7 @@ public class IntroOutroTests : GameTest
 
 		// The minute survived, firing: the banner comes down with the win sound, then the outro.
 		Transform banner = game.showMissionComplete.transform;
-		for (int t = 0; t < 75 && banner.position.y > 700; t++)
-		{
-			Hold(player.ShootSpritePosition, 1);
-			if (player.BuyAmmoGO.ButtonBuyAmmo.activeSelf)
-				Hold(player.BuyAmmoGO.gameObject);
-			if (player.PrimaryGun.Ammo == 0)
-				Hold(player.ReloadGO.gameObject);
-		}
+		FireUntil(() => banner.position.y <= 700, 75);
 		Run(1.5f);
 		Assert.Equal(new Vector3(0, 0, -14), banner.position);
 		Assert.True(game.Win.isPlaying);
@@ -100,13 +70,12 @@ public class IntroOutroTests : GameTest
 	[Fact]
 	public void SkippedIntroStaysSkipped()
 	{
-		Loadout();
+		Loadout(15);
 		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
 		Run(1);
 		GameController game = Scenes.Mission;
 		IntroOutroMap1 io = game.IntroOutro.GetComponent<IntroOutroMap1>();
-		Host.Tap(game.SkipIntroOutroButton);
-		Run(0.5f);
+		Tap(game.SkipIntroOutroButton, 0.5f);
 		Assert.True(game.playercontroller.gameObject.activeSelf && game.guicontroller.gameObject.activeSelf && game.wavemanager.gameObject.activeSelf);
 		Assert.Equal(new Vector3(0, 0, -1), io.Train.transform.position);
 		Assert.Equal("Empty", io.Train.GetComponent<Animator>().lastPlayedState);

@@ -4,23 +4,6 @@ using Xunit;
 // The menu hub: panes, back button and key, popups, exit popup; the options pane.
 public class MenuTests : GameTest
 {
-	// A later start, past the tutorial.
-	void BootPastTutorial()
-	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		Restart();
-		Scenes.Boot(s => { });
-		NoExceptions();
-	}
-
-	static void Tap(GameObject button)
-	{
-		Assert.True(button.activeInHierarchy, button.name + " is shown");
-		Host.Tap(button);
-		Run(1.5f);
-	}
-
 	static void Escape()
 	{
 		Host.PressKey(KeyCode.Escape);
@@ -35,7 +18,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PanesOpenAndCloseWithBackAndEscapeAndTheExitPopupQuits()
 	{
-		BootPastTutorial();
+		BootPastTutorial(rewardTaken: false);
 		MenuController menu = Scenes.MenuHub;
 		// The day's first start opens the daily reward pane: the back button shows instead of options.
 		Assert.False(menu.OptionsButton.activeSelf);
@@ -46,7 +29,7 @@ public class MenuTests : GameTest
 		Tap(menu.OptionsButton);
 		Assert.True(OnScreen(menu.OptionsController));
 		GameObject galleryFade = menu.GalleryController.GetComponent<GalleryController>().Fade;
-		Tap(menu.transform.Find("GalleryButton").gameObject);
+		Press(menu.gameObject, "GalleryButton", 2);
 		Assert.False(OnScreen(menu.OptionsController));
 		Assert.True(galleryFade.activeSelf);
 		Escape();
@@ -59,30 +42,29 @@ public class MenuTests : GameTest
 		Escape();
 		Assert.True(exit.activeSelf);
 		Assert.Equal(ads + 1, Adunion4Unity.ShownFullScreenAds.Count);
-		Tap(exit.transform.Find("Cancel").gameObject);
+		Press(exit, "Cancel");
 		Assert.False(exit.activeSelf);
 		Tap(menu.OptionsButton);
 		Tap(menu.BackButton);
 		Assert.False(OnScreen(menu.OptionsController));
 		Escape();
 		Assert.True(exit.activeSelf);
-		Tap(exit.transform.Find("OK").gameObject);
+		Press(exit, "OK");
 		Assert.True(Application.QuitCalled);
 	}
 
 	[Fact]
 	public void OptionsChangeWhatTheyNameAndSurviveARestart()
 	{
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
 		BootPastTutorial();
 		MenuController menu = Scenes.MenuHub;
 		Transform options = menu.OptionsController.transform;
 		Tap(menu.OptionsButton);
 		Assert.Equal("Music ON", options.Find("Music/Text").GetComponent<TextMesh>().text);
 
-		Tap(options.Find("Music").gameObject);
-		Tap(options.Find("Sound").gameObject);
-		Tap(options.Find("Notification").gameObject);
+		Press(options.gameObject, "Music");
+		Press(options.gameObject, "Sound");
+		Press(options.gameObject, "Notification");
 		GameObject slider = options.Find("SensitivityBar/SensitivityButton").gameObject;
 		Assert.Equal("4", options.Find("SensitivityBar/Value").GetComponent<TextMesh>().text);
 		Vector2 at = Camera.main.WorldToScreenPoint(slider.transform.position);
@@ -107,10 +89,9 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PopupButtonsRunTheirActionsAndEscapeClosesThePopupBeforeThePane()
 	{
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
 		BootPastTutorial();
 		MenuController menu = Scenes.MenuHub;
-		PopupController popups = menu.popupController;
+		PopupController popups = Popups;
 		Tap(menu.OptionsButton);
 		int ok = 0, cancel = 0;
 
@@ -119,18 +100,18 @@ public class MenuTests : GameTest
 		Assert.False(popups.BuyItemGoldPopup.activeSelf);
 		Assert.True(OnScreen(menu.OptionsController));
 		popups.ShowBuyItemNormalPopup(100, () => ok++, () => cancel++, "Buy?");
-		Tap(popups.BuyItemNormalPopup.transform.Find("OK").gameObject);
+		Press(popups.BuyItemNormalPopup, "OK");
 		popups.ShowBuyItemGoldPopup(50, () => ok++, () => cancel++);
-		Tap(popups.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+		Press(popups.BuyItemGoldPopup, "Cancel");
 		Assert.Equal((1, 1), (ok, cancel));
 		popups.ShowInfoPopup("YOU NEED GUN!");
-		Tap(popups.InfoPupup.transform.Find("OK").gameObject);
+		Press(popups.InfoPupup, "OK");
 		Assert.False(popups.InfoPupup.activeSelf);
 
 		// Not enough gold: OK plays a video that pays 2 gold and 1000 silver, and the upper bar follows.
 		popups.ShowBuyItemNoEnoughtGoldPopup(50, () => ok++, null);
 		Assert.Equal("You don't have enough gold!", popups.BuyItemGoldPopupDesc.text);
-		Tap(popups.BuyItemGoldPopup.transform.Find("OK").gameObject);
+		Press(popups.BuyItemGoldPopup, "OK");
 		Assert.Equal(new[] { "18" }, Adunion4Unity.ShownVideoAds);
 		Assert.Equal((5500, 12, 1), (Silver, Gold, ok));
 		Assert.Equal("12", menu.upperBarcontroller.GoldCoins.text);

@@ -7,42 +7,16 @@ using Xunit;
 public class MercenariesTests : GameTest
 {
 	MercenaryController pane;
-	PopupController popups;
-
-	public MercenariesTests()
-	{
-		Scenes.Boot(s => { });
-	}
 
 	// A later start past the tutorial at `level` (its level-up popup seen), with `silver` more; the pane opened.
 	void Menu(int level, int silver = 0)
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.SetInt("PlayerLevel", level);
 		DistributedPrefs.SetInt("LvlShowPopup", level);
-		DistributedPrefs.Save();
 		Unibiller.CreditBalance("NormalCoins", silver);
-		Restart();
-		Scenes.Boot(s => { });
+		BootPastTutorial(rewardTaken: false);
 		pane = Scenes.MenuHub.MercenaryController.GetComponent<MercenaryController>();
-		popups = Scenes.MenuHub.popupController;
-		Tap(Scenes.MenuHub.transform.Find("MercenaryButton").gameObject);
-		Run(2);
-	}
-
-	void Tap(GameObject go)
-	{
-		Vector3 point = Camera.main.WorldToScreenPoint(go.GetComponent<Collider>().bounds.center);
-		Assert.True(go.activeInHierarchy && point.x > 0 && point.x < Screen.width, go.name + " is not shown");
-		Host.Tap(go);
-		Run(1);
-	}
-
-	void Confirm(GameObject popup, string amount)
-	{
-		Assert.True(popup.activeSelf);
-		Assert.Equal(amount, popup.GetComponentsInChildren<TextMesh>().First(t => t.name == "Amount").text);
-		Tap(popup.transform.Find("OK").gameObject);
+		Press(Scenes.MenuHub.gameObject, "MercenaryButton", 3);
 	}
 
 	[Fact]
@@ -55,8 +29,8 @@ public class MercenariesTests : GameTest
 		Assert.True(pane.Models[0].activeInHierarchy);
 
 		Tap(pane.ButtonUnlock);
-		Assert.Equal("Are you sure you want to \n unlock?", popups.BuyItemNormalPopupDesc.text);
-		Confirm(popups.BuyItemNormalPopup, "5000");
+		Assert.Equal("Are you sure you want to \n unlock?", Popups.BuyItemNormalPopupDesc.text);
+		Confirm(Popups.BuyItemNormalPopup, "5000");
 		Assert.Equal(5000, Silver);
 		Assert.Equal("5000", Scenes.MenuHub.upperBarcontroller.NormalCoins.text);
 		Assert.False(pane.Mercenary1.Lock.activeSelf);
@@ -65,7 +39,7 @@ public class MercenariesTests : GameTest
 		// An upgrade: the survive bar grows from 8 to 9 of 20.
 		Assert.Equal(0.24f, pane.mercenaryDesc.Survive.transform.localScale.x, 3);
 		Tap(pane.ButtonUpgrade);
-		Confirm(popups.BuyItemNormalPopup, "2500");
+		Confirm(Popups.BuyItemNormalPopup, "2500");
 		Assert.Equal(2500, Silver);
 		Assert.Equal(0.27f, pane.mercenaryDesc.Survive.transform.localScale.x, 3);
 		Assert.Equal("5000", pane.UpgradePrice.text);
@@ -80,33 +54,17 @@ public class MercenariesTests : GameTest
 		// In a mission where the player never shoots, SARGE kills zombies; one hurts him, and a medkit heals him.
 		UnityEngine.Random.seed = 7;
 		PlayerPrefs.SetInt("CratesCounter", 1); // no crate this mission: its draw would shift the seeded run
-		GameController game = Mission(60, GameModeEnum.SurviveMode, GameDifficultyEnum.Hard);
+		Loadout(1);
+		GameController game = StartMission(60, GameModeEnum.SurviveMode, GameDifficultyEnum.Hard, 1);
 		MercenaryAIController sarge = game.MercenaryHired;
 		Assert.Equal(90, sarge.MAXHP);
-		Until(() => sarge.HP < sarge.MAXHP, 60);
+		RunUntil(() => sarge.HP < sarge.MAXHP, 60);
 		Assert.True(game.EnemyKilled > 0);
 		Assert.Equal(0, game.Shots);
 		Tap(game.HealMercenaryButton);
 		Assert.Equal(sarge.MAXHP, sarge.HP);
 		Assert.Equal(4, Global.Medkit);
 		Assert.False(game.HealMercenaryButton.activeSelf);
-	}
-
-	// A mission started with a gun equipped and the mercenary hired, as the menu leaves them.
-	static GameController Mission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty)
-	{
-		PlayerPrefs.SetInt("PrimaryWeapon", 1);
-		Scenes.StartMission(mission, mode, difficulty);
-		Run(1);
-		return Scenes.Mission;
-	}
-
-	static void Until(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds / Host.FrameTime && !done(); i++)
-			Host.Frame();
-		NoExceptions();
-		Assert.True(done());
 	}
 
 	// Below level 5 the pane is locked; at 5, a mercenary of a higher level unlocks for gold only.
@@ -124,12 +82,12 @@ public class MercenariesTests : GameTest
 		Assert.Equal("at Lv. 7", pane.UnlockLv.text);
 		Assert.False(pane.ButtonUnlock.activeSelf);
 		Tap(pane.ButtonGoldUnlock);
-		Assert.Equal("You don't have enough gold!", popups.BuyItemGoldPopupDesc.text);
-		Tap(popups.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
+		Press(Popups.BuyItemGoldPopup, "Cancel");
 		Assert.Equal(10, Gold);
 		Unibiller.CreditBalance("GoldCoins", 15);
 		Tap(pane.ButtonGoldUnlock);
-		Confirm(popups.BuyItemGoldPopup, "25");
+		Confirm(Popups.BuyItemGoldPopup, "25");
 		Assert.Equal(0, Gold);
 		Assert.True(MercenaryData.MercenaryIsBought(2));
 		Assert.True(pane.ButtonHire.activeSelf);
@@ -140,14 +98,13 @@ public class MercenariesTests : GameTest
 	[Fact]
 	public void SkillsDoWhatTheyName()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.SetInt("GrenadeHint", 1);
+		Loadout(1);
 		for (int id = 2; id <= 5; id++)
 		{
 			UnityEngine.Random.seed = 7;
 			DistributedPrefs.SetInt("Mercenary" + id + "IsBought", 1);
 			PlayerPrefs.SetInt("MercenaryHired", id);
-			GameController game = Mission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy);
+			GameController game = StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, 1);
 			PlayerController player = game.playercontroller;
 			Assert.Equal(id, game.MercenaryHired.ID);
 			float hp = player.HP;
@@ -156,20 +113,20 @@ public class MercenariesTests : GameTest
 			switch (id)
 			{
 				case 2:
-					Until(() => player.HP < 100, 60);
+					RunUntil(() => player.HP < 100, 60);
 					hp = player.HP;
 					Host.Frame();
 					Assert.Equal(hp + Host.FrameTime * 20 / 60, player.HP, 3);
 					break;
 				case 3:
-					Until(() => (enemies = Attackers(game)).Length > 0 && player.HP < hp, 60);
+					RunUntil(() => (enemies = Attackers(game)).Length > 0 && player.HP < hp, 60);
 					Assert.Contains(enemies, e => Math.Abs(hp - player.HP - e.DMG * 0.8f) < 0.01f);
 					break;
 				case 4:
 					Assert.Equal(GunData.GetGunDMG(1, 0) * 1.2f, player.PrimaryGun.DMG, 3);
 					break;
 				case 5:
-					Until(() => game.EnemyKilled > 0, 60);
+					RunUntil(() => game.EnemyKilled > 0, 60);
 					EnemyController dead = game.wavemanager.EnemysOnMap.Where(e => e != null).Select(e => e.GetComponent<EnemyController>()).Single(e => e.AI == EnemyAI.Dying);
 					int cash = EnemysData.GetEnemySilverForKill(dead.enemysNormalType, dead.EnemyColor);
 					Assert.Equal(cash + cash * 40 / 100, Silver - silver);

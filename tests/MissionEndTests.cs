@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -12,9 +11,9 @@ public class MissionEndTests : GameTest
 	static int PlayToTheEnd()
 	{
 		while (!GameController.isPause)
-			MissionTests.Fight(Host.FrameTime);
+			Fight(Host.FrameTime);
 		int silver = Silver;
-		while (!MissionTests.Ended)
+		while (!Ended)
 			Run(0.1f);
 		return Silver - silver;
 	}
@@ -22,15 +21,11 @@ public class MissionEndTests : GameTest
 	[Fact]
 	public void WinRankedSThenLevelUpShownOnceInTheMenu()
 	{
-		UnityEngine.Random.seed = 7;
-		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.SetInt("PlayerExp", 40);
-		DistributedPrefs.Save();
-		Scenes.Boot(s => { });
-		MissionTests.Loadout(4);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(0.1f);
-		GameController game = Scenes.Mission;
+		BootPastTutorial(rewardTaken: false);
+		Loadout(4);
+		UnityEngine.Random.seed = 7;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 0.1f);
 		Assert.Equal("Silver x2", game.guicontroller.BonusText.text);
 		int reward = PlayToTheEnd();
 
@@ -52,8 +47,7 @@ public class MissionEndTests : GameTest
 
 		// A tap: the menu, its level-up popup paying 500 silver and 2 gold, the bar showing the balance and level 2.
 		int silver = Silver;
-		Host.Tap(end.gameObject);
-		Run(1);
+		Tap(end.gameObject);
 		Assert.Equal("Menu3.0", Application.loadedLevelName);
 		Assert.Equal(1, Adunion4Unity.CloseBannerCount);
 		LevelUP popup = Scenes.MenuHub.popupController.levelUP;
@@ -61,7 +55,7 @@ public class MissionEndTests : GameTest
 		Assert.Equal(new[] { "x500", "x2" }, new[] { popup.SilverReward.text, popup.GoldReward.text });
 		UpperBarcontroller bar = Scenes.MenuHub.upperBarcontroller;
 		Assert.Equal(new[] { (silver + 500).ToString(), "13", "2" }, new[] { bar.NormalCoins.text, bar.GoldCoins.text, bar.Lvl.text });
-		Host.Tap(popup.transform.Find("Close").gameObject);
+		Press(popup.gameObject, "Close");
 		Assert.False(popup.gameObject.activeSelf);
 
 		// Once per level: the next start shows no popup.
@@ -77,14 +71,12 @@ public class MissionEndTests : GameTest
 	{
 		UnityEngine.Random.seed = 7;
 		PlayerPrefs.SetInt("CratesCounter", 1); // no crate this mission: its draw would shift the seeded run
-		MissionTests.Loadout(4);
+		Loadout(4);
 		string yesterday = DateTime.Now.Date.AddDays(-1).ToString();
 		PlayerPrefs.SetString("LastLoginDailyReward", yesterday);
 		PlayerPrefs.SetString("LastTakenDailyReward", yesterday);
 		Unibiller.CreditBalance("NormalCoins", 1000);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(0.1f);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 0.1f);
 		Assert.Equal("XP x2", game.guicontroller.BonusText.text);
 		while (game.playercontroller.HP > 90)
 			Run(0.1f);
@@ -101,8 +93,7 @@ public class MissionEndTests : GameTest
 		Assert.Equal(40, Global.Exp);
 
 		DistributedPrefs.SetInt("Mission1Done", 0);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
+		StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		int silver = Silver;
 		Host.Tap(Scenes.Mission.guicontroller.GameInterface.transform.Find("Pause").gameObject);
 		Host.Tap(Scenes.Mission.guicontroller.PauseButton.transform.Find("Exit").gameObject);
@@ -114,8 +105,7 @@ public class MissionEndTests : GameTest
 		Assert.Equal(new[] { 1, 1, 0 }, new[] { Global.MissionDDone, Global.MissionDone, DistributedPrefs.GetInt("Mission1Done") });
 		Assert.False(end.Rank2.activeSelf);
 		Assert.True(end.TapToExit.activeSelf);
-		Host.Tap(end.transform.Find("Menu").gameObject);
-		Run(1);
+		Press(end.gameObject, "Menu");
 		Assert.Equal("Menu3.0", Application.loadedLevelName);
 		Assert.Contains("17", Adunion4Unity.ShownVideoAds);
 	}

@@ -10,42 +10,22 @@ public class MissionMapTests : GameTest
 	// A later start past the tutorial, at the menu, with guns 1 and 2 bought earlier.
 	void Menu()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.SetInt("Gun1IsBought", 1);
 		DistributedPrefs.SetInt("Gun2IsBought", 1);
-		DistributedPrefs.Save();
-		Restart();
-		Scenes.Boot(s => { });
+		BootPastTutorial(rewardTaken: false);
 		Run(1);
 		armory = Scenes.MenuHub.MissionArmory.GetComponent<MissionArmory>();
 	}
 
-	static MissionOnMapv2 Pin(int nr) { return Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == nr); }
 	static MissionPopup Popup { get { return Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>(); } }
-	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
 	Transform Armory(string path) { return armory.transform.Find(path); }
 
-	// A tap, then the touch lock it set runs out.
-	static void Tap(Component c)
-	{
-		Host.Tap(c.gameObject);
-		Run(1);
-	}
-
-	static void Press(GameObject popup, string button) { Tap(popup.transform.Find(button)); }
+	static void Tap(Component c) { Tap(c.gameObject); }
 
 	void DoubleTap(string path)
 	{
 		Host.Tap(Armory(path).gameObject);
 		Tap(Armory(path));
-	}
-
-	// From the pin to its popup (sliding in), then Play to the armory.
-	void OpenArmory(int nr)
-	{
-		Tap(Pin(nr));
-		Run(1);
-		Tap(Popup.Popup.transform.Find("Play"));
 	}
 
 	void ChooseGun(int gun) { Tap(armory.gunselect.Guns[gun - 1]); }

@@ -5,65 +5,6 @@ using Xunit;
 // The mission job: waves of zombies, aiming, shooting, reloading, clips, overheat, gun switch, pause, win and loss.
 public class MissionTests : GameTest
 {
-	// What the menu, the weapons pane and the armory leave saved: the tutorial done, the guns equipped.
-	internal static void Loadout(int primary, int secondary = 0)
-	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.SetInt("GrenadeHint", 1);
-		DistributedPrefs.SetInt("SecondaryWeaponUnlocked", secondary > 0 ? 1 : 0);
-		PlayerPrefs.SetInt("PrimaryWeapon", primary);
-		PlayerPrefs.SetInt("SecondaryWeapon", secondary);
-	}
-
-	// A finger on a HUD object for `seconds` (at least a frame): it begins, then stays.
-	internal static void Hold(GameObject go, float seconds = 0)
-	{
-		Vector2 at = Camera.main.WorldToScreenPoint(go.transform.position);
-		double end = Time.unscaledTime + seconds;
-		TouchPhase phase = TouchPhase.Began;
-		do
-		{
-			Host.SetTouches(new Touch { position = at, phase = phase });
-			phase = TouchPhase.Stationary;
-			Host.Frame();
-		} while (Time.unscaledTime + 1e-6 < end);
-		NoExceptions();
-	}
-
-	// A finger dragged sideways on the left of the screen turns the player.
-	static void Look(float dx)
-	{
-		Vector2 from = new Vector2(400, 400);
-		Host.SetTouches(new Touch { position = from, phase = TouchPhase.Began });
-		Host.Frame();
-		for (int i = 0; i < 15; i++)
-		{
-			Host.SetTouches(new Touch { position = from + new Vector2(dx, 0), phase = TouchPhase.Moved });
-			Host.Frame();
-		}
-	}
-
-	internal static bool Ended { get { return Scenes.Mission.gameplayMissionStatus.gameObject.activeSelf; } }
-
-	// Fires while a live zombie is in the crosshair (a player stops shooting the dead) until the mission ends,
-	// buying a clip whenever the button for it shows.
-	internal static void Fight(float seconds)
-	{
-		PlayerController player = Scenes.Mission.playercontroller;
-		for (double end = Time.unscaledTime + seconds; Time.unscaledTime < end && !Ended;)
-		{
-			if (player.BuyAmmoGO.ButtonBuyAmmo.activeSelf)
-				Hold(player.BuyAmmoGO.gameObject);
-			RaycastHit hit;
-			Ray aim = player.PlayerCamera.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height / 2, 0));
-			EnemyController zombie = Physics.Raycast(aim, out hit) ? hit.transform.root.GetComponent<EnemyController>() : null;
-			if (zombie != null && zombie.HP > 0)
-				Hold(player.ShootSpritePosition);
-			else
-				Run(Host.FrameTime);
-		}
-	}
-
 	[Fact]
 	public void KillMissionWonThenSurviveMissionLost()
 	{
@@ -72,15 +13,13 @@ public class MissionTests : GameTest
 		PlayerPrefs.SetInt("GunOVERHEATED1", 300);
 		PlayerPrefs.SetString("TimeOVERHEATED", DateTime.Now.ToString());
 		Unibiller.CreditBalance("NormalCoins", 1000);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		GUIController hud = game.guicontroller;
 		PlayerController player = game.playercontroller;
 		Assert.Equal(new[] { "0/10", "8/8", "100" }, new[] { hud.GameRequirement.text, hud.Ammo.text, hud.HP.text });
 
 		// Looking away from the zombie coming, three shots miss; the hot pistol goes over half and is cooled for silver.
-		Look(150);
+		Look(new Vector2(150, 0));
 		Hold(player.ShootSpritePosition, 1);
 		Assert.Equal(new[] { 3, 0 }, new[] { game.Shots, game.Hits });
 		Assert.True(hud.SkipOverheat.activeSelf);
@@ -92,7 +31,7 @@ public class MissionTests : GameTest
 		Assert.Equal(0, hud.OverheatBar.transform.localScale.x);
 
 		// Looking back, the shots hit; a reload refills the clip; the last clip bought for 40 silver.
-		Look(-150);
+		Look(new Vector2(-150, 0));
 		Hold(player.ShootSpritePosition, 0.5f);
 		Assert.True(game.Hits > 0);
 		Assert.Equal("3/8", hud.Ammo.text);
@@ -121,13 +60,9 @@ public class MissionTests : GameTest
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
 
 		// A survive mission: the player doesn't shoot, the zombies come and kill him before the minute is out.
-		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy);
-		Run(1);
-		game = Scenes.Mission;
+		game = StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, 1);
 		Assert.Equal("59s", game.guicontroller.GameRequirement.text);
-		for (int t = 0; t < 60 && !Ended; t++)
-			Run(1);
-		Assert.True(Ended);
+		RunUntil(() => Ended, 60);
 		Assert.Equal(0, game.playercontroller.HP);
 		Assert.True(game.gameplayMissionStatus.RedFade.activeSelf);
 		Assert.True(game.TimeToSurvive > 0);
@@ -139,19 +74,15 @@ public class MissionTests : GameTest
 		UnityEngine.Random.seed = 3;
 		Loadout(4);
 		Unibiller.CreditBalance("NormalCoins", 2000);
-		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy);
-		Run(0.1f);
+		GameController game = StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, 0.1f);
 		Fight(70);
-		GameController game = Scenes.Mission;
 		Assert.True(Ended);
 		Assert.True(game.TimeToSurvive <= 0);
 		Assert.True(game.playercontroller.HP > 0);
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
 		Assert.Equal("0 seconds left!", game.countingObj.text.text);
 
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		game = Scenes.Mission;
+		game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		Host.Tap(game.guicontroller.GameInterface.transform.Find("Pause").gameObject);
 		Host.Tap(game.guicontroller.PauseButton.transform.Find("Exit").gameObject);
 		Run(1);
@@ -166,9 +97,7 @@ public class MissionTests : GameTest
 	{
 		Loadout(1);
 		DistributedPrefs.SetInt("Gun1UpgradeLv", 5);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		EnemyController zombie = game.wavemanager.EnemysOnMap[0].GetComponent<EnemyController>();
 		Assert.Equal(new[] { 0, 2 }, new[] { zombie.ARMOR, zombie.EXP });
 		Hold(game.playercontroller.ShootSpritePosition);
@@ -181,13 +110,11 @@ public class MissionTests : GameTest
 	public void AutoAimGunHitsWhereThePlayerDoesNotLook()
 	{
 		Loadout(7);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		Assert.True(game.autoAimViewFinder.gameObject.activeSelf);
 		Assert.True(game.AutoAimSwitch.activeSelf);
 		Assert.False(game.NormalViewFinder.activeSelf);
-		Look(300);
+		Look(new Vector2(300, 0));
 		Run(1);
 		Hold(game.playercontroller.ShootSpritePosition, 3);
 		Assert.True(game.EnemyKilled > 0);
@@ -199,9 +126,7 @@ public class MissionTests : GameTest
 	{
 		UnityEngine.Random.seed = 5;
 		Loadout(10);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(17);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 17);
 		Assert.Equal(0, game.EnemyKilled);
 		Hold(game.playercontroller.ShootSpritePosition);
 		Run(1);
@@ -215,9 +140,7 @@ public class MissionTests : GameTest
 	{
 		Loadout(1);
 		PlayerPrefs.SetInt("Gun1Ammo", 8);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(1);
-		GameController game = Scenes.Mission;
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 1);
 		Assert.Equal("8/0", game.guicontroller.Ammo.text);
 		Assert.True(game.playercontroller.BuyAmmoGO.ButtonBuyAmmo.activeSelf);
 		Hold(game.playercontroller.BuyAmmoGO.gameObject);

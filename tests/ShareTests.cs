@@ -9,34 +9,20 @@ public class ShareTests : GameTest
 	public ShareTests()
 	{
 		SharePopup.canShare = false; // as in a new process
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.SetInt("GrenadeHint", 1);
+		Loadout(1);
 		DistributedPrefs.SetInt("Gun1UpgradeLv", 5);
-		PlayerPrefs.SetInt("PrimaryWeapon", 1);
 		PlayerPrefs.SetInt("Gun1Ammo", 200);
 	}
 
-	// Mission 1 (ten kills) won with a pistol that kills with a shot, held firing ahead; then the end screen counts.
+	// Mission 1 (ten kills) won with a pistol that kills with a shot; then the end screen counts.
 	static GameController WinMission()
 	{
 		UnityEngine.Random.seed = 3;
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Host.Frame();
-		GameController game = Scenes.Mission;
-		Vector2 fire = Camera.main.WorldToScreenPoint(game.playercontroller.ShootSpritePosition.transform.position);
-		for (int frame = 0; frame < 3000 && !game.gameplayMissionStatus.gameObject.activeSelf; frame++)
-		{
-			Host.SetTouches(new Touch { position = fire, phase = frame % 2 == 0 ? TouchPhase.Began : TouchPhase.Stationary });
-			Host.Frame();
-		}
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 0.1f);
+		Fight(120);
 		Run(8);
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
 		return game;
-	}
-
-	static GameObject ShareButton(GameController game, string name)
-	{
-		return game.sharePopup.transform.Find(name).gameObject;
 	}
 
 	[Fact]
@@ -49,8 +35,7 @@ public class ShareTests : GameTest
 		Assert.False(game.sharePopup.goldIcon.activeSelf);
 		int silver = Silver, gold = Gold;
 
-		Host.Tap(ShareButton(game, "Facebook"));
-		NoExceptions();
+		Press(game.sharePopup.gameObject, "Facebook");
 		Assert.Equal("Oh Yeah! Mission 1 Finished!", FacebookCombo.ShareDialogs[0]["title"]);
 		Assert.Equal("Zombies killed by Headshots: " + game.Headshots + ". Try to beat me here! play.example/zombie", FacebookCombo.ShareDialogs[0]["description"]);
 		Assert.Equal("social_button_clicked", FacebookCombo.LoggedEvents[0].Key);
@@ -83,8 +68,7 @@ public class ShareTests : GameTest
 		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
 		game = WinMission();
 		int silver = Silver;
-		Host.Tap(ShareButton(game, "Twitter"));
-		NoExceptions();
+		Press(game.sharePopup.gameObject, "Twitter");
 		Assert.Equal(1, TwitterCombo.LoginDialogCount);
 		Assert.Equal(new[] { "Mission 1 Finished! Zombies Killed Total Headshots: " + game.Headshots + " .Try to beat me! Get for Android smarturl.it/TheZombieCall #zombiecall" }, TwitterCombo.PostedStatuses);
 		Assert.Equal(silver + 1000, Silver);

@@ -6,30 +6,6 @@ using Xunit;
 public class ShopTests : GameTest
 {
 	static ShopController Shop { get { return ShopController.instance; } }
-	static PopupController Popups { get { return Scenes.MenuHub.popupController; } }
-
-	// A later start, past the tutorial, the day's reward taken.
-	void BootToMenu(int level = 1)
-	{
-		DistributedPrefs.SetInt("PlayerLevel", level);
-		DistributedPrefs.SetInt("LvlShowPopup", level);
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
-		Scenes.Boot(s => { });
-		NoExceptions();
-	}
-
-	static void Tap(GameObject go)
-	{
-		Host.Tap(go);
-		Run(1);
-	}
-
-	static void TapOk(GameObject popup)
-	{
-		Tap(popup.transform.Find("OK").gameObject);
-	}
 
 	static GameObject Item(int id)
 	{
@@ -47,20 +23,22 @@ public class ShopTests : GameTest
 	[Fact]
 	public void BuyItemsAndBoostsForGold()
 	{
-		BootToMenu(5);
+		DistributedPrefs.SetInt("PlayerLevel", 5);
+		DistributedPrefs.SetInt("LvlShowPopup", 5);
+		BootPastTutorial();
 		// The store pays for 450 gold.
 		Unibiller.CompletePurchaseForTest("gold450");
 		Assert.Equal("460", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 		Assert.True(Global.NoAds);
 
-		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
+		Press(Scenes.MenuHub.gameObject, "GoToShopButton");
 		Assert.True(Shop.ItemsMenu.activeInHierarchy);
 		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
 		Assert.Equal("x5", Shop.shopItemController.MedkitAmount.text);
 
 		Tap(Item(2));
 		Assert.Equal("33", Popups.BuyItemGoldPopupAmount.text);
-		TapOk(Popups.BuyItemGoldPopup);
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal(427, Gold);
 		Assert.Equal("x15", Shop.shopItemController.GranadeAmount.text);
 		Assert.Equal("x5", Shop.shopItemController.MedkitAmount.text);
@@ -68,25 +46,24 @@ public class ShopTests : GameTest
 		Tap(Shop.BoostIco);
 		Assert.Equal(8, Boosts.Length);
 		Tap(Boost(BoostEnum.DOUBLE_CASH));
-		TapOk(Popups.BuyItemGoldPopup);
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal("x2", Shop.boostItemController.DoubleCashAmount.text);
 		Tap(Boost(BoostEnum.NO_RELOAD));
 		Assert.Equal("300", Popups.BuyItemGoldPopupAmount.text);
-		TapOk(Popups.BuyItemGoldPopup);
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal(117, Gold);
 		Assert.Equal("117", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 		Assert.Equal(7, Boosts.Length);
 		Assert.DoesNotContain(Boosts, b => b.boost == BoostEnum.NO_RELOAD);
-		// The shortened list still scrolls.
+		// The shortened list still scrolls (the finger put on a boost opens its buy popup too).
 		Vector3 from = Camera.main.WorldToScreenPoint(Boost(BoostEnum.POWER_UP).transform.position);
 		Host.Drag(from, from + new Vector3(0, 150, 0), 5);
 		Run(1);
+		Press(Popups.BuyItemGoldPopup, "Cancel");
 
 		// The armory equips it: from the map's first pin, its popup's Play, a double tap on the boost.
 		Tap(Scenes.MenuHub.BackButton);
-		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
-		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
-		MissionArmory armory = Scenes.MenuHub.MissionArmory.GetComponent<MissionArmory>();
+		MissionArmory armory = OpenArmory();
 		Host.Tap(armory.transform.Find("RightBook/Boost1").gameObject);
 		Tap(armory.transform.Find("RightBook/Boost1").gameObject);
 		Assert.Equal("NO_RELOAD", armory.BoostSlots[0].BoostTexture.sprite.name);
@@ -96,12 +73,12 @@ public class ShopTests : GameTest
 	[Fact]
 	public void NotEnoughGoldOrALevelLockChargesNothing()
 	{
-		BootToMenu();
-		Tap(Scenes.MenuHub.transform.Find("GoToShopButton").gameObject);
+		BootPastTutorial();
+		Press(Scenes.MenuHub.gameObject, "GoToShopButton");
 		Tap(Item(0));
 		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
 		Assert.Equal("50", Popups.BuyItemGoldPopupAmount.text);
-		Tap(Popups.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+		Press(Popups.BuyItemGoldPopup, "Cancel");
 		Assert.False(Popups.BuyItemGoldPopup.activeSelf);
 
 		Tap(Shop.BoostIco);
@@ -115,7 +92,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void BankPurchaseNeedsInternetAnUnpaidOneCreditsNothingAPaidGunIsBought()
 	{
-		BootToMenu();
+		BootPastTutorial();
 		GameObject gold75 = BankItemsController.instance.GetComponentsInChildren<BankItem>()[0].gameObject;
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Tap(gold75);

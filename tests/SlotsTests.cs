@@ -11,23 +11,14 @@ public class SlotsTests : GameTest
 
 	void BootToSlots()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
-		Scenes.Boot(s => { });
-		Tap(Scenes.MenuHub.transform.Find("SlotButton").gameObject);
-	}
-
-	static void Tap(GameObject go)
-	{
-		Host.Tap(go);
-		Run(1);
+		BootPastTutorial();
+		Press(Scenes.MenuHub.gameObject, "SlotButton");
 	}
 
 	// Spins a wheel with its button, waits for the wheel to stop and gives the item shown in its window.
 	static RewardItem Spin(string button, int weel)
 	{
-		Tap(Slots.Find(button + weel).gameObject);
+		Press(Slots.gameObject, button + weel);
 		Run(5);
 		return Slots.Find("Drum" + weel).GetComponentsInChildren<RewardItem>().OrderBy(i => Mathf.Abs(i.transform.position.y)).First();
 	}
@@ -70,7 +61,6 @@ public class SlotsTests : GameTest
 		Assert.Equal(10 - 5 + int.Parse(shown.Amount.text), Gold);
 
 		// Later today: the first wheel's free spin is gone, the others still wait.
-		Restart();
 		BootToSlots();
 		Assert.False(Slots.Find("FreeSpin1").gameObject.activeSelf);
 		Assert.True(Slots.Find("FreeSpin2").gameObject.activeSelf);
@@ -93,11 +83,11 @@ public class SlotsTests : GameTest
 		{
 			if (Gold < 5)
 			{
-				Tap(Slots.Find("Spin3").gameObject);
-				Assert.Equal("You don't have enough gold!", Scenes.MenuHub.popupController.BuyItemGoldPopupDesc.text);
+				Press(Slots.gameObject, "Spin3");
+				Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
 				Assert.False(Slots.Find("Drum3").GetComponent<DrumController>().spinBlocked);
 				Run(5); // the spin button's touch lock
-				Tap(Scenes.MenuHub.popupController.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+				Press(Popups.BuyItemGoldPopup, "Cancel");
 				Unibiller.CompletePurchaseForTest("gold75");
 				noGold = true;
 			}

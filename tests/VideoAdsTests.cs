@@ -7,26 +7,11 @@ public class VideoAdsTests : GameTest
 {
 	static Transform Menu { get { return Scenes.MenuHub.transform; } }
 
-	void BootToMenu()
-	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
-		PlayerPrefs.SetString("LastTakenDailyReward", System.DateTime.Now.Date.ToString());
-		Scenes.Boot(s => { });
-		NoExceptions();
-	}
-
-	static void Tap(GameObject go)
-	{
-		Host.Tap(go);
-		Run(1);
-	}
-
 	[Fact]
 	public void AWatchedVideoPaysOnceFromTheButtonAndFromANotEnoughPopup()
 	{
-		BootToMenu();
-		Tap(Menu.Find("WatchVideo").gameObject);
+		BootPastTutorial();
+		Press(Menu.gameObject, "WatchVideo");
 		Assert.Equal(new[] { "18" }, Adunion4Unity.ShownVideoAds);
 		Run(2);
 		Assert.Equal(12, Gold);
@@ -34,11 +19,10 @@ public class VideoAdsTests : GameTest
 		Assert.Equal("12", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 
 		// 50 gold for a pack: not enough, and the popup's OK shows the video instead.
-		Tap(Menu.Find("GoToShopButton").gameObject);
+		Press(Menu.gameObject, "GoToShopButton");
 		Tap(ShopController.instance.GetComponentsInChildren<ShopItem>().Single(i => i.ID == 0).gameObject);
-		PopupController popups = Scenes.MenuHub.popupController;
-		Assert.Equal("You don't have enough gold!", popups.BuyItemGoldPopupDesc.text);
-		Tap(popups.BuyItemGoldPopup.transform.Find("OK").gameObject);
+		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
+		Press(Popups.BuyItemGoldPopup, "OK");
 		Run(2);
 		Assert.Equal(new[] { "18", "18" }, Adunion4Unity.ShownVideoAds);
 		Assert.Equal(14, Gold);
@@ -50,21 +34,21 @@ public class VideoAdsTests : GameTest
 	[Fact]
 	public void MenuPlacements()
 	{
-		BootToMenu();
+		BootPastTutorial();
 		Assert.Equal(new[] { "10", "11" }, Adunion4Unity.ShownFullScreenAds);
 
-		Tap(Menu.Find("GoToShopButton").gameObject);
+		Press(Menu.gameObject, "GoToShopButton");
 		Assert.Equal(new[] { "8" }, Adunion4Unity.ShownBanners);
 		Tap(Scenes.MenuHub.BackButton);
 		Assert.Equal(1, Adunion4Unity.CloseBannerCount);
-		Tap(Menu.Find("MercenaryButton").gameObject);
+		Press(Menu.gameObject, "MercenaryButton");
 		Assert.Equal(new[] { "8", "8" }, Adunion4Unity.ShownBanners);
 		Tap(Scenes.MenuHub.BackButton);
 		Assert.Equal(2, Adunion4Unity.CloseBannerCount);
 
-		Tap(Object.FindObjectOfType<MissionController>().missionOnMapv2.First(p => p.NrTxt == 1).gameObject);
+		Tap(Pin(1).gameObject, 2);
 		Assert.Equal(new[] { "8", "8", "8" }, Adunion4Unity.ShownBanners);
-		Tap(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup.transform.Find("Play").gameObject);
+		Press(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup, "Play");
 		Assert.Equal(3, Adunion4Unity.CloseBannerCount);
 		Assert.Equal(new[] { "10", "11", "12" }, Adunion4Unity.ShownFullScreenAds);
 		Run(1);
@@ -75,7 +59,7 @@ public class VideoAdsTests : GameTest
 		Run(1);
 		Host.PressKey(KeyCode.Escape);
 		Run(1);
-		Assert.True(Scenes.MenuHub.popupController.ExitPopup.activeSelf);
+		Assert.True(Popups.ExitPopup.activeSelf);
 		Assert.Equal(new[] { "10", "11", "12", "13", "10" }, Adunion4Unity.ShownFullScreenAds);
 	}
 
@@ -83,14 +67,11 @@ public class VideoAdsTests : GameTest
 	[Fact]
 	public void MissionPlacements()
 	{
-		DistributedPrefs.SetInt("TutorialDone", 1);
-		PlayerPrefs.SetInt("PrimaryWeapon", 1);
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(3);
-		GUIController hud = Scenes.Mission.guicontroller;
+		Loadout(1);
+		GUIController hud = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3).guicontroller;
 		Host.Tap(hud.GameInterface.transform.Find("Pause").gameObject);
 		Assert.Equal(new[] { "10" }, Adunion4Unity.ShownFullScreenAds);
-		Tap(hud.PauseButton.transform.Find("Exit").gameObject);
+		Press(hud.PauseButton, "Exit");
 		Assert.True(Scenes.Mission.gameplayMissionStatus.gameObject.activeSelf);
 		Assert.Equal(new[] { "10", "10" }, Adunion4Unity.ShownFullScreenAds);
 		Assert.Equal(new[] { "8" }, Adunion4Unity.ShownBanners);

@@ -10,40 +10,20 @@ public class WeaponsTests : GameTest
 	// A later start past the tutorial, at the menu with the first run's 4500 silver and 10 gold.
 	void Menu(int level = 1)
 	{
-		Scenes.Boot(s => { });
-		DistributedPrefs.SetInt("TutorialDone", 1);
 		DistributedPrefs.SetInt("PlayerLevel", level);
-		DistributedPrefs.Save();
-		Restart();
-		Scenes.Boot(s => { });
+		BootPastTutorial(rewardTaken: false);
 		pane = Scenes.MenuHub.weaponController;
 	}
 
 	// The menu's weapons button: the pane that was open hides, then the books slide in.
-	void OpenPane()
+	static void OpenPane()
 	{
-		Tap(Scenes.MenuHub.transform.Find("ShowWeaponPaneButton").gameObject);
-		Run(2);
-	}
-
-	void Tap(GameObject go)
-	{
-		Vector3 point = Camera.main.WorldToScreenPoint(go.GetComponent<Collider>().bounds.center);
-		Assert.True(go.activeInHierarchy && point.x > 0 && point.x < Screen.width, go.name + " is not shown");
-		Host.Tap(go);
-		Run(1);
+		Press(Scenes.MenuHub.gameObject, "ShowWeaponPaneButton", 3);
 	}
 
 	void TapGun(int id)
 	{
 		Tap(pane.gunSwipe.GetComponentsInChildren<GunItem>().First(g => g.ID == id).gameObject);
-	}
-
-	void Confirm(GameObject popup, string amount)
-	{
-		Assert.True(popup.activeSelf);
-		Assert.Equal(amount, popup.GetComponentsInChildren<TextMesh>().First(t => t.name == "Amount").text);
-		Tap(popup.transform.Find("OK").gameObject);
 	}
 
 	int Bars(GameObject stat) { return stat.transform.GetChild(stat.transform.childCount - 1).childCount; }
@@ -52,7 +32,6 @@ public class WeaponsTests : GameTest
 	public void UnlockUpgradeEquipAmmoCoolDown()
 	{
 		Menu();
-		PopupController popups = Scenes.MenuHub.popupController;
 		OpenPane();
 		Assert.Equal("MAKAROV PM", pane.gunDesc.Name.text);
 		Assert.True(pane.Locked.activeSelf);
@@ -60,10 +39,10 @@ public class WeaponsTests : GameTest
 
 		// Unlock for silver: the equip panel opens; equip it as the primary gun.
 		Tap(pane.UnlockButton);
-		Confirm(popups.BuyItemNormalPopup, "1000");
+		Confirm(Popups.BuyItemNormalPopup, "1000");
 		Assert.Equal(3500, Silver);
 		Assert.Equal("3500", Scenes.MenuHub.upperBarcontroller.NormalCoins.text);
-		Tap(pane.equipGunController.transform.Find("Primary").gameObject);
+		Press(pane.equipGunController.gameObject, "Primary");
 		Assert.False(pane.equipGunController.gameObject.activeSelf);
 		Assert.True(pane.Equipped.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("PrimaryWeapon"));
@@ -72,11 +51,11 @@ public class WeaponsTests : GameTest
 		Assert.Equal(3, Bars(pane.statisticsController.Damage));
 		Assert.Equal("500", pane.UpgradeCost.text);
 		Tap(pane.UpgradeButton);
-		Confirm(popups.BuyItemNormalPopup, "500");
+		Confirm(Popups.BuyItemNormalPopup, "500");
 		Assert.Equal(4, Bars(pane.statisticsController.Damage));
 		Assert.Equal("1000", pane.UpgradeCost.text);
 		Tap(pane.UpgradeButton);
-		Confirm(popups.BuyItemNormalPopup, "1000");
+		Confirm(Popups.BuyItemNormalPopup, "1000");
 		Assert.Equal(5, Bars(pane.statisticsController.Damage));
 		Assert.Equal(2, pane.gunDesc.Stars.Count(s => s.activeSelf));
 		Assert.Equal(2000, Silver);
@@ -92,9 +71,9 @@ public class WeaponsTests : GameTest
 		TapGun(1);
 		Assert.Equal(30, Bars(pane.statisticsController.Overheat));
 		Tap(pane.coolDownWeaponButton.gameObject);
-		Assert.Equal("Are you sure\n you want to cool down?", popups.BuyItemNormalPopupDesc.text);
-		int cost = int.Parse(popups.BuyItemNormalPopupAmount.text);
-		Tap(popups.BuyItemNormalPopup.transform.Find("OK").gameObject);
+		Assert.Equal("Are you sure\n you want to cool down?", Popups.BuyItemNormalPopupDesc.text);
+		int cost = int.Parse(Popups.BuyItemNormalPopupAmount.text);
+		Press(Popups.BuyItemNormalPopup, "OK");
 		Assert.InRange(cost, 190, 200);
 		Assert.Equal(1960 - cost, Silver);
 		Assert.Equal(0, Bars(pane.statisticsController.Overheat));
@@ -105,30 +84,29 @@ public class WeaponsTests : GameTest
 		Assert.Equal("at Lv. 2", pane.Lv.text);
 		Assert.False(pane.UnlockButton.activeSelf);
 		Tap(pane.UnlockGoldButton);
-		Confirm(popups.BuyItemGoldPopup, "10");
+		Confirm(Popups.BuyItemGoldPopup, "10");
 		Assert.Equal(0, Gold);
-		Tap(pane.equipGunController.transform.Find("UnlockSecondary").gameObject);
-		Assert.Equal("You don't have enough gold!", popups.BuyItemGoldPopupDesc.text);
-		Assert.Equal("25", popups.BuyItemGoldPopupAmount.text);
-		Tap(popups.BuyItemGoldPopup.transform.Find("Cancel").gameObject);
+		Press(pane.equipGunController.gameObject, "UnlockSecondary");
+		Assert.Equal("You don't have enough gold!", Popups.BuyItemGoldPopupDesc.text);
+		Assert.Equal("25", Popups.BuyItemGoldPopupAmount.text);
+		Press(Popups.BuyItemGoldPopup, "Cancel");
 		Assert.Equal(0, Gold);
 		Assert.False(GunData.SecondaryGunIsUnlocked());
-		Tap(pane.equipGunController.transform.Find("Primary").gameObject);
+		Press(pane.equipGunController.gameObject, "Primary");
 		Assert.Equal(2, PlayerPrefs.GetInt("PrimaryWeapon"));
 		TapGun(1);
 		Assert.True(pane.EquipButton.activeSelf);
 
 		// The bombs tab hides the guns' books; the weapons tab brings them back.
-		Tap(pane.Fade.transform.Find("BombsTab").gameObject);
+		Press(pane.Fade.gameObject, "BombsTab");
 		Assert.False(pane.LeftBook.activeSelf);
-		Tap(pane.Fade.transform.Find("WeaponsTab").gameObject);
+		Press(pane.Fade.gameObject, "WeaponsTab");
 		Assert.True(pane.LeftBook.activeSelf && pane.RightBook.activeSelf);
 
 		// The next mission is fought with the gun equipped last.
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
-		Run(1);
-		Assert.Equal(2, Scenes.Mission.playercontroller.PrimaryGun.ID);
-		Assert.Equal("30/30", Scenes.Mission.guicontroller.Ammo.text);
+		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 1);
+		Assert.Equal(2, game.playercontroller.PrimaryGun.ID);
+		Assert.Equal("30/30", game.guicontroller.Ammo.text);
 	}
 
 	// Level 2 reached: the level-up popup's "Check it" opens the pane on the gun it unlocked, for silver now.
@@ -137,7 +115,7 @@ public class WeaponsTests : GameTest
 	{
 		Menu(2);
 		LevelUP levelUp = Scenes.MenuHub.popupController.levelUP;
-		Tap(levelUp.transform.Find("CheckIt").gameObject);
+		Press(levelUp.gameObject, "CheckIt");
 		Assert.False(levelUp.gameObject.activeSelf);
 		Assert.True(pane.Fade.activeSelf);
 		Assert.Equal("M3 GREASE GUN", pane.gunDesc.Name.text);
@@ -150,16 +128,15 @@ public class WeaponsTests : GameTest
 	public void SecondarySlotAndShortOfSilver()
 	{
 		Menu();
-		PopupController popups = Scenes.MenuHub.popupController;
 		Unibiller.CreditBalance("GoldCoins", 15);
 		OpenPane();
 		Tap(pane.UnlockButton);
-		Tap(popups.BuyItemNormalPopup.transform.Find("OK").gameObject);
-		Tap(pane.equipGunController.transform.Find("UnlockSecondary").gameObject);
-		Assert.Equal("Do you want buy secondary slot?", popups.BuyItemGoldPopupDesc.text);
-		Confirm(popups.BuyItemGoldPopup, "25");
+		Press(Popups.BuyItemNormalPopup, "OK");
+		Press(pane.equipGunController.gameObject, "UnlockSecondary");
+		Assert.Equal("Do you want buy secondary slot?", Popups.BuyItemGoldPopupDesc.text);
+		Confirm(Popups.BuyItemGoldPopup, "25");
 		Assert.Equal(0, Gold);
-		Tap(pane.equipGunController.transform.Find("Secondary").gameObject);
+		Press(pane.equipGunController.gameObject, "Secondary");
 		Assert.Equal(1, PlayerPrefs.GetInt("SecondaryWeapon"));
 		Assert.True(pane.Equipped.activeSelf);
 		Tap(pane.UnequipButton);
@@ -168,12 +145,12 @@ public class WeaponsTests : GameTest
 
 		Unibiller.DebitBalance("NormalCoins", Silver - 30);
 		Tap(pane.UpgradeButton);
-		Assert.Equal("You don't have enough silver!", popups.BuyItemNormalPopupDesc.text);
-		Tap(popups.BuyItemNormalPopup.transform.Find("Cancel").gameObject);
+		Assert.Equal("You don't have enough silver!", Popups.BuyItemNormalPopupDesc.text);
+		Press(Popups.BuyItemNormalPopup, "Cancel");
 		Tap(pane.AmmoButton);
-		Assert.True(popups.BuyItemNormalPopup.activeSelf);
-		Assert.Equal("40", popups.BuyItemNormalPopupAmount.text);
-		Tap(popups.BuyItemNormalPopup.transform.Find("Cancel").gameObject);
+		Assert.True(Popups.BuyItemNormalPopup.activeSelf);
+		Assert.Equal("40", Popups.BuyItemNormalPopupAmount.text);
+		Press(Popups.BuyItemNormalPopup, "Cancel");
 		Assert.Equal(30, Silver);
 		Assert.Equal(0, GunData.GetGunUpgradeLv(1));
 		Assert.Equal("16", pane.Ammo.text);
