@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Text.Json;
 using MIVEFEN.LitJson;
 using MIVEFEN.LitJson.Extensions;
@@ -9,21 +8,8 @@ using UnityEngine;
 using Xunit;
 
 // The game's own core classes: the touch dispatcher, the second prefs store and the JSON calls.
-public class CoreClassesTests : IDisposable
+public class CoreClassesTests : GameTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "core-classes-" + Guid.NewGuid().ToString("N"));
-
-    public CoreClassesTests()
-    {
-        Directory.CreateDirectory(prefs);
-        Host.Reset(prefs);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(prefs, true);
-    }
-
     class CountingButton : MonoBehaviour, IClickable
     {
         public int clicks;
@@ -75,7 +61,7 @@ public class CoreClassesTests : IDisposable
         PlayerPrefs.Save();
         Assert.Equal(1, DistributedPrefs.GetInt("TutorialDone"));
 
-        Host.Reset(prefs);
+        Host.Reset(Prefs);
         DistributedPrefs.Init();
         Assert.Equal(1, DistributedPrefs.GetInt("TutorialDone"));
         Assert.Equal(5, DistributedPrefs.GetInt("Missing", 5));

@@ -1,24 +1,8 @@
-using System;
-using System.IO;
-using UnityEngine;
 using Xunit;
 
 // The data readers read the shipped tables (Resources/Data/*.txt) through Resources.Load.
-public class DataTablesTests : IDisposable
+public class DataTablesTests : GameTest
 {
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "data-tables-" + Guid.NewGuid().ToString("N"));
-
-    public DataTablesTests()
-    {
-        Directory.CreateDirectory(prefs);
-        Host.Reset(prefs);
-    }
-
-    public void Dispose()
-    {
-        Directory.Delete(prefs, true);
-    }
-
     [Fact]
     public void EnemiesAndBosses()
     {
