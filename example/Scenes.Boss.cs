@@ -29,12 +29,12 @@ public static partial class Scenes
 		head.size = new Vector3(1, 1, 1);
 		boss.BodyShotPlaceHolder = body.gameObject;
 		boss.HeadShotPlaceHolder = head.gameObject;
-		boss.HPBarBG = PrefabPart<Transform>("HPBarBG", prefab).gameObject;
-		boss.HPBar = PrefabPart<Transform>("HPBar", prefab).gameObject;
-		boss.ThrowPosition = PrefabPart<Transform>("ThrowPosition", prefab).gameObject;
+		boss.HPBarBG = PrefabObj("HPBarBG", prefab);
+		boss.HPBar = PrefabObj("HPBar", prefab);
+		boss.ThrowPosition = PrefabObj("ThrowPosition", prefab);
 		boss.particle = boss.HeadShotParticle = Host.Prefab("BossBlood");
 		ThrowObject stone = Host.Prefab("BossStone").AddComponent<ThrowObject>();
-		stone.Object = PrefabPart<Transform>("Stone", stone.gameObject).gameObject;
+		stone.Object = PrefabObj("Stone", stone.gameObject);
 		stone.animationCurve = new AnimationCurve();
 		stone.DestroyParticle = boss.particle;
 		stone.gameObject.AddComponent<SphereCollider>();

@@ -20,9 +20,9 @@ public static partial class Scenes
 			mercenary.mercenaryEnum = (MercenaryEnum)i;
 			mercenary.mercenaryEnumSkill = MercenarySkills[i];
 			mercenary.animator = prefab.AddComponent<Animator>();
-			mercenary.BarHP = PrefabPart<Transform>("BarHP", prefab).gameObject;
-			mercenary.HPBarBG = PrefabPart<Transform>("HPBarBG", mercenary.BarHP).gameObject;
-			mercenary.HPBar = PrefabPart<Transform>("HPBar", mercenary.BarHP).gameObject;
+			mercenary.BarHP = PrefabObj("BarHP", prefab);
+			mercenary.HPBarBG = PrefabObj("HPBarBG", mercenary.BarHP);
+			mercenary.HPBar = PrefabObj("HPBar", mercenary.BarHP);
 		}
 
 		MedkitButton medkit = game.playercontroller.MedkitGO;

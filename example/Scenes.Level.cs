@@ -131,7 +131,7 @@ public static partial class Scenes
 		GunController gun = prefab.AddComponent<GunController>();
 		gun.ID = id;
 		gun.Animator = prefab.AddComponent<Animator>();
-		gun.PositionOut = PrefabPart<Transform>("PositionOut", prefab).gameObject;
+		gun.PositionOut = PrefabObj("PositionOut", prefab);
 		if (GunData.GetGunSkill(id) == GunsSkill.MASSDESTRUCTION)
 		{
 			gun.Bullet = Host.Prefab("Rocket");
@@ -163,14 +163,14 @@ public static partial class Scenes
 		head.size = new Vector3(0.4f, 0.4f, 0.4f);
 		enemy.HeadShotPlaceHolder = head.gameObject;
 		enemy.BodyShotPlaceHolder = body.gameObject;
-		enemy.HPBAR = PrefabPart<Transform>("HPBAR", prefab).gameObject;
-		enemy.HPBarBG = PrefabPart<Transform>("HPBarBG", enemy.HPBAR).gameObject;
-		enemy.HPBar = PrefabPart<Transform>("HPBar", enemy.HPBAR).gameObject;
-		enemy.Shadow = PrefabPart<Transform>("Shadow", prefab).gameObject;
-		enemy.ThrowPosition = PrefabPart<Transform>("ThrowPosition", prefab).gameObject;
+		enemy.HPBAR = PrefabObj("HPBAR", prefab);
+		enemy.HPBarBG = PrefabObj("HPBarBG", enemy.HPBAR);
+		enemy.HPBar = PrefabObj("HPBar", enemy.HPBAR);
+		enemy.Shadow = PrefabObj("Shadow", prefab);
+		enemy.ThrowPosition = PrefabObj("ThrowPosition", prefab);
 		enemy.SmallBlood = enemy.particle = enemy.HeadShotParticle = enemy.FatalParticle = enemy.StunParticle = Host.Prefab("Blood");
 		ThrowObject thrown = Host.Prefab("Thrown").AddComponent<ThrowObject>();
-		thrown.Object = PrefabPart<Transform>("Stone", thrown.gameObject).gameObject;
+		thrown.Object = PrefabObj("Stone", thrown.gameObject);
 		thrown.animationCurve = new AnimationCurve();
 		thrown.DestroyParticle = enemy.SmallBlood;
 		thrown.gameObject.AddComponent<SphereCollider>();
@@ -179,7 +179,7 @@ public static partial class Scenes
 		{
 			enemy.AttackAnim = "Kamikaze";
 			KamikazeController kamikaze = prefab.AddComponent<KamikazeController>();
-			kamikaze.TnT = PrefabPart<Transform>("TnT", prefab).gameObject;
+			kamikaze.TnT = PrefabObj("TnT", prefab);
 			kamikaze.off1 = body.gameObject;
 			kamikaze.off2 = head.gameObject;
 		}

@@ -110,18 +110,10 @@ public static partial class Scenes
 		item.RealCurrency = PrefabPart<TextMesh>("RealCurrency", prefab);
 		item.FakeCurrency = PrefabPart<TextMesh>("FakeCurrency", prefab);
 		item.Cost = PrefabPart<TextMesh>("Cost", prefab);
-		item.BigSale = PrefabPart<Transform>("BigSale", prefab).gameObject;
-		item.MostPopular = PrefabPart<Transform>("MostPopular", prefab).gameObject;
-		item.BgColored = PrefabPart<Transform>("BgColored", prefab).gameObject;
+		item.BigSale = PrefabObj("BigSale", prefab);
+		item.MostPopular = PrefabObj("MostPopular", prefab);
+		item.BgColored = PrefabObj("BgColored", prefab);
 		prefab.AddComponent<BoxCollider>();
 		bank.BankItemPrefab = prefab;
-	}
-
-	// A child of a prefab, itself part of the asset.
-	public static T PrefabPart<T>(string name, GameObject prefab) where T : Component
-	{
-		GameObject part = Host.Prefab(name);
-		part.transform.parent = prefab.transform;
-		return part.GetComponent<T>() ?? part.AddComponent<T>();
 	}
 }

@@ -80,6 +80,20 @@ public static partial class Scenes
 		return Add<TextMesh>(name, parent);
 	}
 
+	// A child of a prefab, itself part of the asset.
+	public static GameObject PrefabObj(string name, GameObject prefab)
+	{
+		GameObject part = Host.Prefab(name);
+		part.transform.parent = prefab.transform;
+		return part;
+	}
+
+	public static T PrefabPart<T>(string name, GameObject prefab) where T : Component
+	{
+		GameObject part = PrefabObj(name, prefab);
+		return part.GetComponent<T>() ?? part.AddComponent<T>();
+	}
+
 	public static Camera MainCamera()
 	{
 		Camera camera = Add<Camera>("Main Camera");

@@ -46,7 +46,7 @@ public class VideoAdsTests : GameTest
 		Tap(Scenes.MenuHub.BackButton);
 		Assert.Equal(2, Adunion4Unity.CloseBannerCount);
 
-		Tap(Pin(1).gameObject, 2);
+		Tap(Pin(1).gameObject);
 		Assert.Equal(new[] { "8", "8", "8" }, Adunion4Unity.ShownBanners);
 		Press(Scenes.MenuHub.MissionPopup.GetComponent<MissionPopup>().Popup, "Play");
 		Assert.Equal(3, Adunion4Unity.CloseBannerCount);

@@ -36,7 +36,7 @@ public static partial class Scenes
 
 	static GameObject Pin(string name, GameObject prefab)
 	{
-		GameObject part = PrefabPart<Transform>(name, prefab).gameObject;
+		GameObject part = PrefabObj(name, prefab);
 		part.SetActive(false);
 		return part;
 	}

@@ -104,8 +104,8 @@ public static partial class Scenes
 		GunChoosenStamp stamp = prefab.AddComponent<GunChoosenStamp>();
 		stamp.GunName = PrefabPart<TextMesh>("GunName", prefab);
 		stamp.GunTexture = PrefabPart<SpriteRenderer>("GunTexture", prefab);
-		stamp.LockIco = PrefabPart<Transform>("LockIco", prefab).gameObject;
-		stamp.UnlockIco = PrefabPart<Transform>("UnlockIco", prefab).gameObject;
+		stamp.LockIco = PrefabObj("LockIco", prefab);
+		stamp.UnlockIco = PrefabObj("UnlockIco", prefab);
 		prefab.AddComponent<BoxCollider>().size = new Vector3(200, 100, 1);
 		select.GunPrefab = prefab;
 		return select;

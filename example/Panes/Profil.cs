@@ -66,9 +66,9 @@ public static partial class Scenes
 		item.AchievementName = PrefabPart<TextMesh>("Name", prefab);
 		item.AchievementDesc = PrefabPart<TextMesh>("Desc", prefab);
 		item.Reward = PrefabPart<TextMesh>("Reward", prefab);
-		item.NormalCoinsIco = PrefabPart<Transform>("NormalCoinsIco", prefab).gameObject;
-		item.GoldCoinIco = PrefabPart<Transform>("GoldCoinIco", prefab).gameObject;
-		item.RewardCheck = PrefabPart<Transform>("RewardCheck", prefab).gameObject;
+		item.NormalCoinsIco = PrefabObj("NormalCoinsIco", prefab);
+		item.GoldCoinIco = PrefabObj("GoldCoinIco", prefab);
+		item.RewardCheck = PrefabObj("RewardCheck", prefab);
 		item.RewardProgress = PrefabPart<TextMesh>("RewardProgress", prefab);
 		item.PlaceHolder = PrefabPart<SpriteRenderer>("PlaceHolder", prefab);
 		AchievementRewardButton reward = PrefabPart<AchievementRewardButton>("RewardButton", prefab);

@@ -44,11 +44,11 @@ public static partial class Scenes
 		ShopItem item = itemPrefab.AddComponent<ShopItem>();
 		item.ShopItemPlaceHolderFirst = PrefabPart<SpriteRenderer>("First", itemPrefab);
 		item.ShopItemAmountFirst = PrefabPart<TextMesh>("FirstAmount", itemPrefab);
-		item.SecondGameObject = PrefabPart<Transform>("Second", itemPrefab).gameObject;
+		item.SecondGameObject = PrefabObj("Second", itemPrefab);
 		item.ShopItemPlaceHolderSecond = PrefabPart<SpriteRenderer>("SecondSprite", item.SecondGameObject);
 		item.ShopItemAmountSecond = PrefabPart<TextMesh>("SecondAmount", item.SecondGameObject);
 		item.Cost = PrefabPart<TextMesh>("Cost", itemPrefab);
-		item.ColorBg = PrefabPart<Transform>("ColorBg", itemPrefab).gameObject;
+		item.ColorBg = PrefabObj("ColorBg", itemPrefab);
 		item.ColorBg.SetActive(false);
 		itemPrefab.AddComponent<BoxCollider>().size = new Vector3(300, 110, 1);
 		items.ShopItemPrefab = itemPrefab;
@@ -74,8 +74,8 @@ public static partial class Scenes
 		boost.Desc = PrefabPart<TextMesh>("Desc", boostPrefab);
 		boost.Cost = PrefabPart<TextMesh>("Cost", boostPrefab);
 		boost.Amount = PrefabPart<TextMesh>("Amount", boostPrefab);
-		boost.InfiniteIco = PrefabPart<Transform>("InfiniteIco", boostPrefab).gameObject;
-		boost.ColorBg = PrefabPart<Transform>("ColorBg", boostPrefab).gameObject;
+		boost.InfiniteIco = PrefabObj("InfiniteIco", boostPrefab);
+		boost.ColorBg = PrefabObj("ColorBg", boostPrefab);
 		boostPrefab.AddComponent<BoxCollider>().size = new Vector3(300, 110, 1);
 		boosts.BoostItemPrefab = boostPrefab;
 

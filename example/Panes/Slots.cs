@@ -17,9 +17,9 @@ public static partial class Scenes
 		RewardItem item = prefab.AddComponent<RewardItem>();
 		item.texture = PrefabPart<SpriteRenderer>("Texture", prefab);
 		item.Amount = PrefabPart<TextMesh>("Amount", prefab);
-		item.Infini = PrefabPart<Transform>("Infini", prefab).gameObject;
+		item.Infini = PrefabObj("Infini", prefab);
 		item.Infini.SetActive(false);
-		item.Separator = PrefabPart<Transform>("Separator", prefab).gameObject;
+		item.Separator = PrefabObj("Separator", prefab);
 
 		for (int weel = 1; weel <= 3; weel++)
 		{

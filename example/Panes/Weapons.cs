@@ -30,8 +30,8 @@ public static partial class Scenes
 		GunItem gunItem = item.AddComponent<GunItem>();
 		gunItem.name = PrefabPart<TextMesh>("Name", item);
 		gunItem.PlaceHolder = PrefabPart<SpriteRenderer>("PlaceHolder", item);
-		gunItem.Lock = PrefabPart<Transform>("Lock", item).gameObject;
-		gunItem.Premium = PrefabPart<Transform>("Premium", item).gameObject;
+		gunItem.Lock = PrefabObj("Lock", item);
+		gunItem.Premium = PrefabObj("Premium", item);
 		gunItem.ClickSound = item.AddComponent<AudioSource>();
 		item.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
 
