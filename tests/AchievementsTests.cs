@@ -8,6 +8,7 @@ public class AchievementsTests : GameTest
 	MenuController menu;
 	ProfilController profil;
 
+	// A later start past the tutorial, at the menu.
 	void Menu()
 	{
 		BootPastTutorial();
