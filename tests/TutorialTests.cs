@@ -12,13 +12,6 @@ public class TutorialTests : GameTest
 	static GameController Game { get { return Scenes.Mission; } }
 	static PlayerController Player { get { return Scenes.Mission.playercontroller; } }
 
-	// A tap, then the touch lock and the slides it started run out.
-	static void Tap(GameObject go, float seconds = 2)
-	{
-		Host.Tap(go);
-		Run(seconds);
-	}
-
 	// What each menu page waits for, from the reward book (page 0) to the mission popup's Play (page 12).
 	static IEnumerable<GameObject> MenuTaps()
 	{
@@ -47,7 +40,7 @@ public class TutorialTests : GameTest
 		foreach (GameObject next in MenuTaps())
 		{
 			Assert.Equal(page++, MenuPage);
-			Tap(next);
+			Tap(next, 2);
 		}
 		Assert.Equal(13, MenuPage);
 	}
@@ -212,7 +205,7 @@ public class TutorialTests : GameTest
 		Scenes.Boot(s => { });
 		Run(2);
 		foreach (GameObject next in MenuTaps().Take(5))
-			Tap(next);
+			Tap(next, 2);
 		Assert.Equal(5, MenuPage);
 		Assert.Equal(new[] { 3500, 1 }, new[] { Silver, DistributedPrefs.GetInt("Gun1IsBought") });
 		Host.PressKey(KeyCode.Escape);
