@@ -17,7 +17,7 @@ public class AppRaterTests : GameTest
 		return "file://" + path;
 	}
 
-	// A config that shows the rater at `trigger` (the menu) from the given session on, less the key `without`.
+	// A config that shows the rater at `trigger` (the menu by default) from the given session on, less the key `without`.
 	string Config(int sessions, int skips = 3, string without = null, string trigger = "show_apprater_2")
 	{
 		Dictionary<string, string> config = new Dictionary<string, string> {
