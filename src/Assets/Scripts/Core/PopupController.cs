@@ -57,11 +57,7 @@ public class PopupController : MonoBehaviour
 
 
 
-    public void ShowBuyItemGoldPopup(int Amount, System.Action b1)
-    {
-        ShowBuyItemGoldPopup(Amount, b1, null);
-    }
-    public void ShowBuyItemGoldPopup(int Amount, System.Action b1, System.Action b2)
+    public void ShowBuyItemGoldPopup(int Amount, System.Action b1, System.Action b2 = null)
     {
         PlayCoins = true;
         BuyItemGoldPopupDesc.text = "Do you want to buy this item? \n It cost:";
@@ -95,11 +91,7 @@ public class PopupController : MonoBehaviour
         Global.BackAction = () => { BuyItemNormalPopup.SetActive(false); };
     }
 
-    public void ShowBuyItemNoEnoughtGoldPopup(int Amount, System.Action b1)
-    {
-        ShowBuyItemNoEnoughtGoldPopup(Amount, b1, null);
-    }
-    public void ShowBuyItemNoEnoughtGoldPopup(int Amount, System.Action b1, System.Action b2)
+    public void ShowBuyItemNoEnoughtGoldPopup(int Amount, System.Action b1, System.Action b2 = null)
     {
         PlayCoins = false;
         BankItemsController.BankFocus = 1;
@@ -135,11 +127,7 @@ public class PopupController : MonoBehaviour
         BuyItemNormalPopup.SetActive(true);
         Global.BackAction = () => { BuyItemNormalPopup.SetActive(false); };
     }
-    public void ShowInfoPopup(string desc)
-    {
-        ShowInfoPopup(desc, null);
-    }
-    public void ShowInfoPopup(string desc, System.Action b1)
+    public void ShowInfoPopup(string desc, System.Action b1 = null)
     {
         InfoPopupDesc.text = desc;
         Button1Action = b1;
