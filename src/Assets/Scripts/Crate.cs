@@ -52,35 +52,35 @@ public class Crate : MonoBehaviour, IShootingDown
 
             case ItemEnum.INFINITE_BULLETS:
                 
-                Global.SetBoostAmount(BoostEnum.INFINITE_BULLETS, Global.GetBoostAmount(BoostEnum.INFINITE_BULLETS) + Reward);
+                Global.AddBoostAmount(BoostEnum.INFINITE_BULLETS, Reward);
                 break;
 
             case ItemEnum.NO_RELOAD:
-                Global.SetBoostAmount(BoostEnum.NO_RELOAD, Global.GetBoostAmount(BoostEnum.NO_RELOAD) + Reward);
+                Global.AddBoostAmount(BoostEnum.NO_RELOAD, Reward);
                 break;
 
             case ItemEnum.ARMOR_PIERCING_BULLET:
-                Global.SetBoostAmount(BoostEnum.ARMOR_PIERCING_BULLET, Global.GetBoostAmount(BoostEnum.ARMOR_PIERCING_BULLET) + Reward);
+                Global.AddBoostAmount(BoostEnum.ARMOR_PIERCING_BULLET, Reward);
                 break;
 
             case ItemEnum.POWER_UP:
-                Global.SetBoostAmount(BoostEnum.POWER_UP, Global.GetBoostAmount(BoostEnum.POWER_UP) + Reward);
+                Global.AddBoostAmount(BoostEnum.POWER_UP, Reward);
                 break;
 
             case ItemEnum.FIRE_RATE_UP:
-                Global.SetBoostAmount(BoostEnum.FIRE_RATE_UP, Global.GetBoostAmount(BoostEnum.FIRE_RATE_UP) + Reward);
+                Global.AddBoostAmount(BoostEnum.FIRE_RATE_UP, Reward);
                 break;
 
             case ItemEnum.DOUBLE_CASH:
-                Global.SetBoostAmount(BoostEnum.DOUBLE_CASH, Global.GetBoostAmount(BoostEnum.DOUBLE_CASH) + Reward);
+                Global.AddBoostAmount(BoostEnum.DOUBLE_CASH, Reward);
                 break;
 
 
             case ItemEnum.DOUBLE_EXPERIENCE:
-                Global.SetBoostAmount(BoostEnum.DOUBLE_EXPERIENCE, Global.GetBoostAmount(BoostEnum.DOUBLE_EXPERIENCE) + Reward);
+                Global.AddBoostAmount(BoostEnum.DOUBLE_EXPERIENCE, Reward);
                 break;
             case ItemEnum.DOUBLE_FATAL:
-                Global.SetBoostAmount(BoostEnum.DOUBLE_FATAL, Global.GetBoostAmount(BoostEnum.DOUBLE_FATAL) + Reward);
+                Global.AddBoostAmount(BoostEnum.DOUBLE_FATAL, Reward);
                 break;
         }
     }
