@@ -210,7 +210,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
                 break;
             case 3:
 
-                if (PlayerPrefs.GetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString()) == 1)
+                if (Global.DoneTaskForDailyTask())
                 {
                     menuController.upperBarcontroller.UpdateStats();
                     PlayerPrefs.SetInt("DoneTaskForDailyTask", 0);
