@@ -18,10 +18,7 @@ public static partial class Scenes
 		start.Delay = 3f;
 		start.SoundDelay = 0.5f;
 		start.Sound = Add<AudioSource>("Sound", start.transform);
-		global::Button skip = Button<global::Button>("Skip", start.transform, new Vector3(500, -300, 0));
-		skip.control = start;
-		skip.methodToCall = "Skip";
-		start.SkipButton = skip.gameObject;
+		start.SkipButton = MethodButton("Skip", start.transform, new Vector3(500, -300, 0), start, "Skip").gameObject;
 	}
 
 	static void LoaderScene()

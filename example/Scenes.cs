@@ -75,6 +75,15 @@ public static partial class Scenes
 		return button;
 	}
 
+	// A `Button`: its OnMouseUp calls `method` of `control` by name, as set in the Inspector.
+	public static global::Button MethodButton(string name, Transform parent, Vector3 position, MonoBehaviour control, string method)
+	{
+		global::Button button = Button<global::Button>(name, parent, position);
+		button.control = control;
+		button.methodToCall = method;
+		return button;
+	}
+
 	public static TextMesh Text(string name, Transform parent)
 	{
 		return Add<TextMesh>(name, parent);

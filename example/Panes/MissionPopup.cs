@@ -23,13 +23,4 @@ public static partial class Scenes
 		popup.position = new Vector3(0, -1000, 0);
 		return pane.gameObject;
 	}
-
-	// A Button that calls a method by name (as set in the Inspector).
-	static global::Button MethodButton(string name, Transform parent, Vector3 position, MonoBehaviour control, string method)
-	{
-		global::Button button = Button<global::Button>(name, parent, position);
-		button.control = control;
-		button.methodToCall = method;
-		return button;
-	}
 }

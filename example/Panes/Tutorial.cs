@@ -10,11 +10,7 @@ public static partial class Scenes
 		for (int i = 0; i < pages.Length; i++)
 			pages[i] = Obj("TutorialPage" + i, menu.transform, false);
 		foreach (int i in new[] { 4, 6 })
-		{
-			global::Button ok = Button<global::Button>("OK", pages[i].transform, new Vector3(-100, -150, -20));
-			ok.control = menu.popupController;
-			ok.methodToCall = "Button1";
-		}
+			MethodButton("OK", pages[i].transform, new Vector3(-100, -150, -20), menu.popupController, "Button1");
 		return pages;
 	}
 }

@@ -98,8 +98,8 @@ public static partial class Scenes
 		equip.PrimaryGunPlaceHolder = Add<SpriteRenderer>("PrimaryGun", equip.transform);
 		equip.SecondaryGunPlaceHolder = Add<SpriteRenderer>("SecondaryGun", equip.transform);
 		MethodButton("Primary", equip.transform, new Vector3(0, 100, -5), equip, "PrimaryGun");
-		equip.WeaponSecondary = MethodButton("Secondary", equip.transform, new Vector3(0, -50, -5), equip, "SecondaryGun");
-		equip.SecondaryUnlock = MethodButton("UnlockSecondary", equip.transform, new Vector3(0, -50, -5), equip, "UnlockSecondary");
+		equip.WeaponSecondary = MethodButton("Secondary", equip.transform, new Vector3(0, -50, -5), equip, "SecondaryGun").gameObject;
+		equip.SecondaryUnlock = MethodButton("UnlockSecondary", equip.transform, new Vector3(0, -50, -5), equip, "UnlockSecondary").gameObject;
 
 		WeaponsController tabs = weapons.gameObject.AddComponent<WeaponsController>();
 		tabs.BookLGun = weapons.LeftBook;
@@ -124,14 +124,5 @@ public static partial class Scenes
 		weapons.LeftBook.transform.position = new Vector3(-700, 0, 0);
 		right.position = new Vector3(1060, 70, 0);
 		return weapons.gameObject;
-
-		// A `Button`: its OnMouseUp calls `method` of `control` by name, as set in the Inspector.
-		GameObject MethodButton(string name, Transform parent, Vector3 position, MonoBehaviour control, string method)
-		{
-			Button button = Button<Button>(name, parent, position);
-			button.control = control;
-			button.methodToCall = method;
-			return button.gameObject;
-		}
 	}
 }
