@@ -25,8 +25,6 @@ public static partial class Scenes
 			mercenary.HPBar = PrefabObj("HPBar", mercenary.BarHP);
 		}
 
-		MedkitButton medkit = game.playercontroller.MedkitGO;
-		medkit.Auido = medkit.gameObject.AddComponent<AudioSource>();
 		game.HealMercenaryButton = Button<MercenaryHealButton>("HealMercenary", game.guicontroller.GameInterface.transform, new Vector3(-550, 150, 0), false).gameObject;
 		game.HealMercenaryButton.GetComponent<MercenaryHealButton>().gameController = game;
 	}
