@@ -19,26 +19,13 @@ public static partial class Scenes
 		boss.renderer = prefab.AddComponent<MeshRenderer>();
 		boss.anim = prefab.AddComponent<Animator>();
 		boss.loop = new AnimationCurve();
-		BoxCollider body = PrefabPart<BoxCollider>("Body", prefab);
-		body.tag = "Body";
-		body.transform.localPosition = new Vector3(0, 2, 0);
-		body.size = new Vector3(2, 4, 1.2f);
-		BoxCollider head = PrefabPart<BoxCollider>("Head", prefab);
-		head.tag = "Head";
-		head.transform.localPosition = new Vector3(0, 4.5f, 0);
-		head.size = new Vector3(1, 1, 1);
-		boss.BodyShotPlaceHolder = body.gameObject;
-		boss.HeadShotPlaceHolder = head.gameObject;
+		boss.BodyShotPlaceHolder = HitBox("Body", prefab, new Vector3(0, 2, 0), new Vector3(2, 4, 1.2f)).gameObject;
+		boss.HeadShotPlaceHolder = HitBox("Head", prefab, new Vector3(0, 4.5f, 0), new Vector3(1, 1, 1)).gameObject;
 		boss.HPBarBG = PrefabObj("HPBarBG", prefab);
 		boss.HPBar = PrefabObj("HPBar", prefab);
 		boss.ThrowPosition = PrefabObj("ThrowPosition", prefab);
 		boss.particle = boss.HeadShotParticle = Host.Prefab("BossBlood");
-		ThrowObject stone = Host.Prefab("BossStone").AddComponent<ThrowObject>();
-		stone.Object = PrefabObj("Stone", stone.gameObject);
-		stone.animationCurve = new AnimationCurve();
-		stone.DestroyParticle = boss.particle;
-		stone.gameObject.AddComponent<SphereCollider>();
-		boss.ThrowObject = stone.gameObject;
+		boss.ThrowObject = Thrown("BossStone", boss.particle);
 		return prefab;
 	}
 }

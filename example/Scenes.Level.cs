@@ -153,14 +153,8 @@ public static partial class Scenes
 		prefab.AddComponent<Animator>();
 		enemy.WalkAudio = enemy.AttackAudio = enemy.DyingAudio = new AudioSource[0];
 		enemy.loop = new AnimationCurve();
-		BoxCollider body = PrefabPart<BoxCollider>("Body", prefab);
-		body.tag = "Body";
-		body.transform.localPosition = new Vector3(0, 0.8f, 0);
-		body.size = new Vector3(0.8f, 1.4f, 0.5f);
-		BoxCollider head = PrefabPart<BoxCollider>("Head", prefab);
-		head.tag = "Head";
-		head.transform.localPosition = new Vector3(0, 1.7f, 0);
-		head.size = new Vector3(0.4f, 0.4f, 0.4f);
+		BoxCollider body = HitBox("Body", prefab, new Vector3(0, 0.8f, 0), new Vector3(0.8f, 1.4f, 0.5f));
+		BoxCollider head = HitBox("Head", prefab, new Vector3(0, 1.7f, 0), new Vector3(0.4f, 0.4f, 0.4f));
 		enemy.HeadShotPlaceHolder = head.gameObject;
 		enemy.BodyShotPlaceHolder = body.gameObject;
 		enemy.HPBAR = PrefabObj("HPBAR", prefab);
@@ -169,12 +163,7 @@ public static partial class Scenes
 		enemy.Shadow = PrefabObj("Shadow", prefab);
 		enemy.ThrowPosition = PrefabObj("ThrowPosition", prefab);
 		enemy.SmallBlood = enemy.particle = enemy.HeadShotParticle = enemy.FatalParticle = enemy.StunParticle = Host.Prefab("Blood");
-		ThrowObject thrown = Host.Prefab("Thrown").AddComponent<ThrowObject>();
-		thrown.Object = PrefabObj("Stone", thrown.gameObject);
-		thrown.animationCurve = new AnimationCurve();
-		thrown.DestroyParticle = enemy.SmallBlood;
-		thrown.gameObject.AddComponent<SphereCollider>();
-		enemy.ThrowObject = thrown.gameObject;
+		enemy.ThrowObject = Thrown("Thrown", enemy.SmallBlood);
 		if (enemy.enemysNormalType == EnemysNormalType.EnemyT7)
 		{
 			enemy.AttackAnim = "Kamikaze";
@@ -184,6 +173,27 @@ public static partial class Scenes
 			kamikaze.off2 = head.gameObject;
 		}
 		return prefab;
+	}
+
+	// A part of an enemy or boss that shots hit, tagged with its name ("Body" or "Head").
+	static BoxCollider HitBox(string name, GameObject prefab, Vector3 position, Vector3 size)
+	{
+		BoxCollider box = PrefabPart<BoxCollider>(name, prefab);
+		box.tag = name;
+		box.transform.localPosition = position;
+		box.size = size;
+		return box;
+	}
+
+	// What an enemy or boss throws: a stone that leaves `particle` where it breaks.
+	static GameObject Thrown(string name, GameObject particle)
+	{
+		ThrowObject thrown = Host.Prefab(name).AddComponent<ThrowObject>();
+		thrown.Object = PrefabObj("Stone", thrown.gameObject);
+		thrown.animationCurve = new AnimationCurve();
+		thrown.DestroyParticle = particle;
+		thrown.gameObject.AddComponent<SphereCollider>();
+		return thrown.gameObject;
 	}
 
 	// The HUD, on the main camera (screen point = 640 + x·0.9375, 360 + y·0.9375).
