@@ -103,6 +103,15 @@ public static partial class Scenes
 		return part.GetComponent<T>() ?? part.AddComponent<T>();
 	}
 
+	// `count` blank sprites named "<name> 1", "<name> 2", ...
+	static Sprite[] Sprites(string name, int count)
+	{
+		Sprite[] sprites = new Sprite[count];
+		for (int i = 0; i < count; i++)
+			sprites[i] = new Sprite { name = name + " " + (i + 1) };
+		return sprites;
+	}
+
 	public static Camera MainCamera()
 	{
 		Camera camera = Add<Camera>("Main Camera");

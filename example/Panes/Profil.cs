@@ -53,9 +53,9 @@ public static partial class Scenes
 	{
 		AchievementsController achievements = Add<AchievementsController>("AchievementsPage", right, false);
 		Transform page = achievements.transform;
-		achievements.AchievementsSpritesWeapons = Blanks("Weapon", 15);
-		achievements.AchievementsSpritesKills = Blanks("Kills", 10);
-		achievements.AchievementsSpritesBoosts = Blanks("Boost", 8);
+		achievements.AchievementsSpritesWeapons = Sprites("Weapon", 15);
+		achievements.AchievementsSpritesKills = Sprites("Kills", 10);
+		achievements.AchievementsSpritesBoosts = Sprites("Boost", 8);
 		achievements.KillsButton = AchievementsTab("KillsTab", achievements, AchievementsEnum.KILLS, -100);
 		achievements.WeaponsButton = AchievementsTab("WeaponsTab", achievements, AchievementsEnum.WEAPONS, 0);
 		achievements.BoostsButton = AchievementsTab("BoostsTab", achievements, AchievementsEnum.BOOSTS, 100);
@@ -100,13 +100,5 @@ public static partial class Scenes
 		list.upperBarcontroller = menu.upperBarcontroller;
 		list.AchievementItemPrefab = prefab;
 		return list;
-	}
-
-	static Sprite[] Blanks(string name, int count)
-	{
-		Sprite[] sprites = new Sprite[count];
-		for (int i = 0; i < count; i++)
-			sprites[i] = new Sprite { name = name + i };
-		return sprites;
 	}
 }

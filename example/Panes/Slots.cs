@@ -47,12 +47,4 @@ public static partial class Scenes
 		button.NewIco = Obj("NewIco", button.transform, false);
 		return slots.gameObject;
 	}
-
-	static Sprite[] Sprites(string name, int count)
-	{
-		Sprite[] sprites = new Sprite[count];
-		for (int i = 0; i < count; i++)
-			sprites[i] = new Sprite { name = name + " " + (i + 1) };
-		return sprites;
-	}
 }

@@ -23,9 +23,7 @@ public static partial class Scenes
 		GunSwipe swipe = weapons.gunSwipe = Add<GunSwipe>("GunSwipe", weapons.LeftBook.transform);
 		swipe.transform.position = new Vector3(-50, 0, 0);
 		swipe.weaponController = weapons;
-		swipe.WeaponsTexture = new Sprite[GunData.GetGunCount()];
-		for (int i = 0; i < swipe.WeaponsTexture.Length; i++)
-			swipe.WeaponsTexture[i] = new Sprite();
+		swipe.WeaponsTexture = Sprites("Gun", GunData.GetGunCount());
 		GameObject item = swipe.GunItemPrefab = Host.Prefab("GunItem");
 		GunItem gunItem = item.AddComponent<GunItem>();
 		gunItem.name = PrefabPart<TextMesh>("Name", item);
