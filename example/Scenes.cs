@@ -18,7 +18,6 @@ public static partial class Scenes
 		Prime31.FacebookCombo.Reset();
 		Prime31.TwitterCombo.Reset();
 		MIVEFEN.Notifications.Internal.DeviceNotificationService.Reset();
-		Global.BackAction = null; // a new run has no popup open from the last one
 		Host.ClearScenes();
 		Register("First", First);
 		Register("Intro_level1", Intro);
