@@ -11,7 +11,6 @@ using UnityEngine;
 public static class DistributedPrefs
 {
     private static Dictionary<string, int> values;
-    private static string loadedFrom;
 
     private static string FilePath
     {
@@ -22,7 +21,7 @@ public static class DistributedPrefs
     {
         get
         {
-            if (values == null || loadedFrom != FilePath)
+            if (values == null)
             {
                 Init();
             }
@@ -33,13 +32,12 @@ public static class DistributedPrefs
     // Reads the store from its file (a new run starts from what was saved).
     public static void Init()
     {
-        loadedFrom = FilePath;
         values = new Dictionary<string, int>();
-        if (!File.Exists(loadedFrom))
+        if (!File.Exists(FilePath))
         {
             return;
         }
-        foreach (string line in File.ReadAllLines(loadedFrom, Encoding.UTF8))
+        foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8))
         {
             int separator = line.LastIndexOf('=');
             if (separator > 0)
@@ -87,7 +85,7 @@ public static class DistributedPrefs
         {
             text.Append(kvp.Key).Append('=').Append(kvp.Value.ToString(CultureInfo.InvariantCulture)).Append('\n');
         }
-        Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
-        File.WriteAllText(loadedFrom, text.ToString(), Encoding.UTF8);
+        Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+        File.WriteAllText(FilePath, text.ToString(), Encoding.UTF8);
     }
 }
