@@ -5,9 +5,9 @@ namespace UnityEngine
 {
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+    public enum RuntimePlatform { OSXEditor = 0, Android = 11 }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum ThreadPriority { Low = 0 }
 
     public static class Application
     {
@@ -18,9 +18,8 @@ namespace UnityEngine
         public static string loadedLevelName { get; internal set; } = "";
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
+        public static int targetFrameRate { set { } }
+        public static ThreadPriority backgroundLoadingPriority { set { } }
 
         public static void LoadLevel(string name) { Runtime.RequestLoad(name, null); }
 
@@ -45,22 +44,19 @@ namespace UnityEngine
             QuitCalled = false;
             loadedLevelName = "";
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            targetFrameRate = -1;
-            backgroundLoadingPriority = ThreadPriority.Normal;
         }
     }
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+        public static int sleepTimeout { set { } }
     }
 
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class SystemInfo

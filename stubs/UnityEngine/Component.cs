@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }
 
-        public T[] GetComponents<T>() where T : Component { return go.GetComponents<T>(); }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : Component { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 

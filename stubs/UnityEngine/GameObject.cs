@@ -27,12 +27,10 @@ namespace UnityEngine
         }
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform { get { return tr; } }
         public GameObject gameObject { get { return this; } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public bool activeSelf { get { return activeSelfValue; } }
 
         public bool activeInHierarchy
@@ -77,15 +75,13 @@ namespace UnityEngine
             foreach (Transform child in tr.children) child.go.AddInChildren(list, includeInactive);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-        public Component AddComponent(Type componentType)
+        public T AddComponent<T>() where T : Component
         {
-            Component c = Runtime.NewComponent(componentType);
+            Component c = Runtime.NewComponent(typeof(T));
             c.go = this;
             components.Add(c);
             if (!isAsset && activeInHierarchy) Runtime.Activate(c);
-            return c;
+            return (T)c;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -19,8 +19,6 @@ namespace UnityEngine
             Log.Clear();
             Exceptions.Clear();
             Application.Clear();
-            Screen.width = 1280;
-            Screen.height = 720;
             PlayerPrefs.Point(prefsFolder);
             Random.seed = 0;
         }

@@ -12,36 +12,24 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
 
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
+        public Coroutine StartCoroutine(string methodName)
         {
-            MethodInfo m = Runtime.FindMethod(GetType(), methodName, 1) ?? Runtime.FindMethod(GetType(), methodName, 0);
+            MethodInfo m = Runtime.FindMethod(GetType(), methodName, 0);
             if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new object[] { value } : null);
-            return Runtime.StartCoroutine(this, routine, methodName);
+            return Runtime.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
 
-        public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, methodName, null); }
+        public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, methodName); }
 
-        public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, null, routine); }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.state.done = true;
-        }
-
-        public void StopAllCoroutines() { Runtime.StopCoroutines(this, null, null); }
+        public void StopAllCoroutines() { Runtime.StopCoroutines(this, null); }
 
         public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
-
-        public void CancelInvoke() { Runtime.CancelInvokes(this, null); }
 
         public void CancelInvoke(string methodName) { Runtime.CancelInvokes(this, methodName); }
     }
@@ -65,6 +53,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
     }
 }

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int lastId;
-        [NonSerialized] internal int id = ++lastId;
         [NonSerialized] internal bool destroyed;
         [NonSerialized] internal string nameValue = "";
 
@@ -15,8 +13,6 @@ namespace UnityEngine
             get { return this is Component c && (object)c.go != null ? c.go.nameValue : nameValue; }
             set { if (this is Component c && (object)c.go != null) c.go.nameValue = value; else nameValue = value; }
         }
-
-        public int GetInstanceID() { return id; }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
 
@@ -37,7 +33,7 @@ namespace UnityEngine
             return this == (Object)other;
         }
 
-        public override int GetHashCode() { return id; }
+        public override int GetHashCode() { return base.GetHashCode(); }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -61,20 +57,14 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Runtime.Instantiate(original, null, null); }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Runtime.Instantiate(original, position, rotation); }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Runtime.Instantiate(original, null, null); }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Runtime.Instantiate(original, position, rotation); }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object FindObjectOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (Object o in Runtime.FindObjects(type)) return o;
+            foreach (Object o in Runtime.FindObjects(typeof(T))) return (T)o;
             return null;
         }
-
-        internal virtual Object CloneAsset() { Object o = (Object)MemberwiseClone(); o.id = ++lastId; return o; }
     }
 }

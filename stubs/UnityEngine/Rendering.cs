@@ -56,8 +56,6 @@ namespace UnityEngine
         public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
         public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
         public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
-
-        internal override Object CloneAsset() { return new Material(this); }
     }
 
     public class Renderer : Component

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string name;
-        internal IEnumerator routine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal double waitUntil;
@@ -134,7 +133,7 @@ namespace UnityEngine
                     else
                     {
                         if (b.enabled) Send(b, "OnDisable");
-                        StopCoroutines(b, null, null);
+                        StopCoroutines(b, null);
                     }
                 }
             }
@@ -226,7 +225,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            CoroutineState st = new CoroutineState { owner = owner, name = name, routine = routine };
+            CoroutineState st = new CoroutineState { owner = owner, name = name };
             st.stack.Push(routine);
             coroutines.Add(st);
             Step(st);
@@ -280,10 +279,10 @@ namespace UnityEngine
             coroutines.RemoveAll(s => s.done);
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner, string name, IEnumerator routine)
+        internal static void StopCoroutines(MonoBehaviour owner, string name)
         {
             foreach (CoroutineState st in coroutines)
-                if (st.owner == (object)owner && (name == null || st.name == name) && (routine == null || st.routine == routine))
+                if (st.owner == (object)owner && (name == null || st.name == name))
                     st.done = true;
         }
 
@@ -302,7 +301,7 @@ namespace UnityEngine
         internal static void CancelInvokes(MonoBehaviour owner, string name)
         {
             foreach (InvokeEntry e in invokes)
-                if (e.owner == (object)owner && (name == null || e.name == name)) e.cancelled = true;
+                if (e.owner == (object)owner && e.name == name) e.cancelled = true;
         }
 
         static void RunInvokes()
@@ -443,8 +442,7 @@ namespace UnityEngine
         internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
         {
             if ((object)original == null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.go;
-            if ((object)source == null) return original.CloneAsset();
+            GameObject source = original as GameObject ?? ((Component)original).go;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             List<GameObject> clones = new List<GameObject>();
             GameObject root = CloneTree(source, map, clones);
@@ -483,7 +481,6 @@ namespace UnityEngine
             GameObject g = new GameObject(src.nameValue, false);
             g.isAsset = false;
             g.tag = src.tag;
-            g.layer = src.layer;
             g.activeSelfValue = src.activeSelfValue;
             g.tr.localPos = src.tr.localPos;
             g.tr.localRot = src.tr.localRot;

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static float unscaledTime { get { return (float)unscaledTimeD; } }
         public static float unscaledDeltaTime { get; internal set; } = 1f / 30f;
         public static float realtimeSinceStartup { get { return (float)unscaledTimeD; } }
-        public static int frameCount { get; internal set; }
 
         internal static void Advance(float frameTime)
         {
@@ -20,7 +19,6 @@ namespace UnityEngine
             unscaledDeltaTime = frameTime;
             timeD += (double)frameTime * timeScale;
             unscaledTimeD += frameTime;
-            frameCount++;
         }
 
         internal static void Reset(float frameTime)
@@ -30,7 +28,6 @@ namespace UnityEngine
             timeScale = 1f;
             deltaTime = frameTime;
             unscaledDeltaTime = frameTime;
-            frameCount = 0;
         }
     }
 }

@@ -1,13 +1,12 @@
 // Stand-in for the Unity engine: Transform (local and world position, rotation, scale; parent and children).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 localPos;
         internal Quaternion localRot = Quaternion.identity;
@@ -38,7 +37,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
         public Vector3 lossyScale
         {
@@ -46,10 +44,30 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
-        public Transform parent { get { return parentT; } set { SetParent(value); } }
+        // The world position, rotation and scale stay, as with SetParent(parent, true).
+        public Transform parent
+        {
+            set
+            {
+                if (ReferenceEquals(value, parentT)) return;
+                for (Transform p = value; (object)p != null; p = p.parentT)
+                    if (ReferenceEquals(p, this)) { Debug.LogError("Can't parent a transform to its own child"); return; }
+                Vector3 wp = position;
+                Quaternion wr = rotation;
+                Vector3 ws = lossyScale;
+                Runtime.ChangeActivation(go, () =>
+                {
+                    if ((object)parentT != null) parentT.children.Remove(this);
+                    parentT = value;
+                    if ((object)value != null) value.children.Add(this);
+                    position = wp;
+                    rotation = wr;
+                    Vector3 ps = (object)value == null ? Vector3.one : value.lossyScale;
+                    localScl = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+                });
+            }
+        }
 
         public Transform root
         {
@@ -65,8 +83,6 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
-        public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-
         public Transform Find(string name)
         {
             Transform t = this;
@@ -79,31 +95,6 @@ namespace UnityEngine
                 t = found;
             }
             return t;
-        }
-
-        public void SetParent(Transform parent) { SetParent(parent, true); }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
-        {
-            if (ReferenceEquals(parent, parentT)) return;
-            for (Transform p = parent; (object)p != null; p = p.parentT)
-                if (ReferenceEquals(p, this)) { Debug.LogError("Can't parent a transform to its own child"); return; }
-            Vector3 wp = position;
-            Quaternion wr = rotation;
-            Vector3 ws = lossyScale;
-            Runtime.ChangeActivation(go, () =>
-            {
-                if ((object)parentT != null) parentT.children.Remove(this);
-                parentT = parent;
-                if ((object)parent != null) parent.children.Add(this);
-                if (worldPositionStays)
-                {
-                    position = wp;
-                    rotation = wr;
-                    Vector3 ps = (object)parent == null ? Vector3.one : parent.lossyScale;
-                    localScl = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
-                }
-            });
         }
 
         static float Div(float a, float b) { return Math.Abs(b) < 1e-12f ? a : a / b; }

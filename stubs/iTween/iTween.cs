@@ -148,7 +148,7 @@ internal class iTweenRunner : MonoBehaviour
     private void Begin()
     {
         running = true;
-        foreach (var other in GetComponents<iTweenRunner>())
+        foreach (var other in gameObject.GetComponents<iTweenRunner>())
             if (other != this && other.running && !other.finished && Group(other.kind) == Group(kind))
                 other.Finish();
 
