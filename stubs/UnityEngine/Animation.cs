@@ -1,21 +1,14 @@
 // Stand-in for the Unity engine: Animator and ParticleSystem (they keep their state; nothing is animated).
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        public float speed { get; set; } = 1f;
+        public float speed { set { } }
         public string lastPlayedState { get; private set; }
-        public List<string> playedStates { get; } = new List<string>();
 
-        public void Play(string stateName) { Play(stateName, -1); }
+        public void Play(string stateName) { lastPlayedState = stateName; }
 
-        public void Play(string stateName, int layer)
-        {
-            lastPlayedState = stateName;
-            playedStates.Add(stateName);
-        }
+        public void Play(string stateName, int layer) { lastPlayedState = stateName; }
     }
 
     public class ParticleSystem : Component
@@ -25,7 +18,5 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
 
         public void Play(bool withChildren) { isPlaying = true; }
-
-        public void Stop() { isPlaying = false; }
     }
 }

@@ -7,16 +7,6 @@ namespace UnityEngine
     [Serializable]
     public struct Keyframe
     {
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            this.time = time;
-            this.value = value;
-            this.inTangent = inTangent;
-            this.outTangent = outTangent;
-        }
-
         public float time { get; set; }
         public float value { get; set; }
         public float inTangent { get; set; }
@@ -28,21 +18,6 @@ namespace UnityEngine
     {
         List<Keyframe> keyList = new List<Keyframe>();
 
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            foreach (Keyframe k in keys) AddKey(k);
-        }
-
-        public Keyframe[] keys
-        {
-            get { return keyList.ToArray(); }
-            set { keyList = new List<Keyframe>(); foreach (Keyframe k in value) AddKey(k); }
-        }
-
-        public int length { get { return keyList.Count; } }
-
-        public Keyframe this[int index] { get { return keyList[index]; } }
-
         public int AddKey(Keyframe key)
         {
             int i = 0;
@@ -51,8 +26,6 @@ namespace UnityEngine
             keyList.Insert(i, key);
             return i;
         }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
 
         public void SmoothTangents(int index, float weight)
         {

@@ -14,15 +14,13 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
 
         public bool isPlaying
         {
             get
             {
                 if (!playing) return false;
-                if (loop || (object)clip == null || clip.length <= 0f) return true;
+                if ((object)clip == null || clip.length <= 0f) return true;
                 return Time.unscaledTimeD - startedAt < clip.length / System.Math.Max(System.Math.Abs(pitch), 0.01f);
             }
         }
@@ -35,10 +33,6 @@ namespace UnityEngine
             startedAt = Time.unscaledTimeD + delay;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
-
         public void Stop() { playing = false; }
-
-        public void Pause() { playing = false; }
     }
 }

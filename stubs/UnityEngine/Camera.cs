@@ -5,20 +5,15 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        float aspectValue = -1f;
+        const float nearClipPlane = 0.3f;
 
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        public float nearClipPlane { get; set; } = 0.3f;
         public int pixelWidth { get { return Screen.width; } }
         public int pixelHeight { get { return Screen.height; } }
 
-        public float aspect
-        {
-            get { return aspectValue > 0f ? aspectValue : (float)Screen.width / Screen.height; }
-            set { aspectValue = value; }
-        }
+        float aspect { get { return (float)Screen.width / Screen.height; } }
 
         public static Camera main
         {

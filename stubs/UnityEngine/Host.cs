@@ -46,11 +46,11 @@ namespace UnityEngine
         public static void Tap(Vector2 screenPoint)
         {
             Input.mousePos = screenPoint;
-            Input.mouseDown[0] = true;
-            Input.mouseHeld[0] = true;
+            Input.mouseDown = true;
+            Input.mouseHeld = true;
             Runtime.Frame();
-            Input.mouseHeld[0] = false;
-            Input.mouseUp[0] = true;
+            Input.mouseHeld = false;
+            Input.mouseUp = true;
             Runtime.Frame();
         }
 
@@ -67,25 +67,23 @@ namespace UnityEngine
         public static void Drag(Vector2 from, Vector2 to, int frames)
         {
             Input.mousePos = from;
-            Input.mouseDown[0] = true;
-            Input.mouseHeld[0] = true;
+            Input.mouseDown = true;
+            Input.mouseHeld = true;
             Runtime.Frame();
             for (int i = 1; i <= frames; i++)
             {
                 Input.mousePos = Vector2.Lerp(from, to, (float)i / frames);
-                Input.mouseHeld[0] = true;
                 Runtime.Frame();
             }
             Input.mousePos = to;
-            Input.mouseHeld[0] = false;
-            Input.mouseUp[0] = true;
+            Input.mouseHeld = false;
+            Input.mouseUp = true;
             Runtime.Frame();
         }
 
         public static void PressKey(KeyCode key)
         {
             Input.keysDown.Add(key);
-            Input.keysHeld.Add(key);
         }
 
         public static void SetTouches(params Touch[] touches) { Input.touchList = touches ?? new Touch[0]; }

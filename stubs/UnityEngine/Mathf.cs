@@ -8,11 +8,7 @@ namespace UnityEngine
         public const float PI = 3.14159274f;
 
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int i) { return Math.Abs(i); }
-        public static float Min(float a, float b) { return a < b ? a : b; }
-        public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
         public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
@@ -24,15 +20,8 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-        static int seedValue;
 
-        public static int seed
-        {
-            get { return seedValue; }
-            set { seedValue = value; rng = new System.Random(value); }
-        }
-
-        public static float value { get { return (float)rng.NextDouble(); } }
+        public static int seed { set { rng = new System.Random(value); } }
 
         public static float Range(float min, float max) { return min + (max - min) * (float)(rng.Next(0, 16777217) / 16777216.0); }
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-
     public struct Bounds
     {
         public Vector3 center;
@@ -13,7 +11,6 @@ namespace UnityEngine
 
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
-        public Vector3 size { get { return extents * 2f; } set { extents = value * 0.5f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
 
@@ -40,13 +37,14 @@ namespace UnityEngine
             return true;
         }
 
-        internal static Bounds Around(Transform t, Vector3 localCenter, Vector3 localExtents)
+        // The world bounds of a local box centred on the transform.
+        internal static Bounds Around(Transform t, Vector3 localExtents)
         {
             Vector3 lo = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
             Vector3 hi = -lo;
             for (int i = 0; i < 8; i++)
             {
-                Vector3 corner = localCenter + new Vector3((i & 1) == 0 ? -localExtents.x : localExtents.x, (i & 2) == 0 ? -localExtents.y : localExtents.y, (i & 4) == 0 ? -localExtents.z : localExtents.z);
+                Vector3 corner = new Vector3((i & 1) == 0 ? -localExtents.x : localExtents.x, (i & 2) == 0 ? -localExtents.y : localExtents.y, (i & 4) == 0 ? -localExtents.z : localExtents.z);
                 Vector3 w = t.TransformPoint(corner);
                 lo = Vector3.Min(lo, w);
                 hi = Vector3.Max(hi, w);
@@ -57,15 +55,12 @@ namespace UnityEngine
 
     public struct Ray
     {
-        Vector3 originValue;
-        Vector3 directionValue;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 
-        public Ray(Vector3 origin, Vector3 direction) { originValue = origin; directionValue = direction.normalized; }
+        public Vector3 origin { get; }
+        public Vector3 direction { get; }
 
-        public Vector3 origin { get { return originValue; } set { originValue = value; } }
-        public Vector3 direction { get { return directionValue; } set { directionValue = value.normalized; } }
-
-        public Vector3 GetPoint(float distance) { return originValue + directionValue * distance; }
+        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -94,75 +89,42 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = Vector3.one;
 
-        public override Bounds bounds { get { return Bounds.Around(transform, center, size * 0.5f); } }
+        public override Bounds bounds { get { return Bounds.Around(transform, size * 0.5f); } }
     }
 
+    // Unity's default sphere: radius 0.5, centred on the transform.
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-
         public override Bounds bounds
         {
             get
             {
                 Vector3 s = transform.lossyScale;
-                float r = radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-                return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r) * 2f);
+                float r = 0.5f * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
+                return new Bounds(transform.position, new Vector3(r, r, r) * 2f);
             }
         }
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public int direction { get; set; } = 1;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 e = new Vector3(radius, radius, radius);
-                e[direction] = Math.Max(radius, height * 0.5f);
-                return Bounds.Around(transform, center, e);
-            }
-        }
-    }
-
+    // A body of mass 1; nothing simulates it, so drag and rotation settings are not kept.
     public class Rigidbody : Component
     {
-        public Vector3 velocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
-        public bool freezeRotation { get; set; }
+        public Vector3 velocity { get; private set; }
+        public float drag { set { } }
+        public float angularDrag { set { } }
+        public bool freezeRotation { set { } }
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force * (0.02f / mass); break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-                default: velocity += force * 0.02f; break;
-            }
-        }
-
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
+        // One physics step (0.02 s) of the force, falling off with the distance from the centre.
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
         {
             Vector3 centre = explosionPosition - new Vector3(0f, upwardsModifier, 0f);
             Vector3 dir = transform.position - centre;
             float dist = dir.magnitude;
             if (explosionRadius > 0f && dist > explosionRadius) return;
             float falloff = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
-            AddForce((dist > 1e-6f ? dir / dist : Vector3.up) * (explosionForce * falloff), mode);
+            velocity += (dist > 1e-6f ? dir / dist : Vector3.up) * (explosionForce * falloff * 0.02f);
         }
     }
 
@@ -175,12 +137,6 @@ namespace UnityEngine
                 Collider c = (Collider)o;
                 if (c.enabled) yield return c;
             }
-        }
-
-        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity)
-        {
-            RaycastHit hit;
-            return Raycast(ray, out hit, maxDistance);
         }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)

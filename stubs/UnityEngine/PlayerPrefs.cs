@@ -42,7 +42,6 @@ namespace UnityEngine
                 if (parts.Length != 3) continue;
                 string key = Unescape(parts[1]), v = Unescape(parts[2]);
                 if (parts[0] == "i") values[key] = int.Parse(v, CultureInfo.InvariantCulture);
-                else if (parts[0] == "f") values[key] = float.Parse(v, CultureInfo.InvariantCulture);
                 else values[key] = v;
             }
         }
@@ -54,8 +53,8 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> p in v)
             {
-                string type = p.Value is int ? "i" : p.Value is float ? "f" : "s";
-                string text = p.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(p.Value, CultureInfo.InvariantCulture);
+                string type = p.Value is int ? "i" : "s";
+                string text = Convert.ToString(p.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append('\t').Append(Escape(p.Key)).Append('\t').Append(Escape(text)).Append('\n');
             }
             File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
@@ -87,14 +86,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Values[key] = value; }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            object v;
-            return Values.TryGetValue(key, out v) && v is float f ? f : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value) { Values[key] = value; }
-
         public static string GetString(string key, string defaultValue = "")
         {
             object v;
@@ -102,8 +93,6 @@ namespace UnityEngine
         }
 
         public static void SetString(string key, string value) { Values[key] = value ?? ""; }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
         public static void DeleteKey(string key) { Values.Remove(key); }
 

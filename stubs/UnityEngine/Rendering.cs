@@ -12,15 +12,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        static readonly Dictionary<string, Shader> shaders = new Dictionary<string, Shader>();
-
-        public static Shader Find(string name)
-        {
-            Shader s;
-            if (!shaders.TryGetValue(name, out s) || s == null) shaders[name] = s = new Shader { name = name };
-            return s;
-        }
-
         public static void WarmupAllShaders() { }
     }
 
@@ -28,34 +19,27 @@ namespace UnityEngine
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
-        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
-        public Material(Shader shader) { this.shader = shader; }
+        internal Material() { }
 
         public Material(Material source)
         {
             nameValue = source.nameValue;
-            shader = source.shader;
             floats = new Dictionary<string, float>(source.floats);
             colors = new Dictionary<string, Color>(source.colors);
-            textures = new Dictionary<string, Texture>(source.textures);
-            offsets = new Dictionary<string, Vector2>(source.offsets);
         }
 
-        public Shader shader { get; set; }
+        // Nothing is drawn: the shader and the textures are not kept.
+        public Shader shader { set { } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
+        public Texture mainTexture { set { } }
 
         public float GetFloat(string propertyName) { float v; return floats.TryGetValue(propertyName, out v) ? v : 0f; }
         public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
         public Color GetColor(string propertyName) { Color v; return colors.TryGetValue(propertyName, out v) ? v : Color.white; }
         public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
-        public Texture GetTexture(string propertyName) { Texture v; return textures.TryGetValue(propertyName, out v) ? v : null; }
-        public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-        public Vector2 GetTextureOffset(string propertyName) { Vector2 v; return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero; }
-        public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }
+        public void SetTexture(string propertyName, Texture texture) { }
+        public void SetTextureOffset(string propertyName, Vector2 offset) { }
     }
 
     public class Renderer : Component
@@ -63,26 +47,20 @@ namespace UnityEngine
         Material mat;
         [NonSerialized] bool ownMaterial;
 
-        public bool enabled { get; set; } = true;
+        public bool enabled { set { } }
 
-        public Material sharedMaterial
-        {
-            get { return mat; }
-            set { mat = value; ownMaterial = false; }
-        }
-
+        // The first use gives the renderer its own material (a copy of the one an instantiated renderer came with).
         public Material material
         {
             get
             {
                 if (!ownMaterial)
                 {
-                    mat = (object)mat != null ? new Material(mat) { name = mat.name + " (Instance)" } : new Material((Shader)null);
+                    mat = (object)mat != null ? new Material(mat) { name = mat.name + " (Instance)" } : new Material();
                     ownMaterial = true;
                 }
                 return mat;
             }
-            set { mat = value; ownMaterial = true; }
         }
     }
 
@@ -98,6 +76,5 @@ namespace UnityEngine
     {
         public string text { get; set; } = "";
         public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
     }
 }

@@ -7,15 +7,9 @@ namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        readonly string content;
+        public TextAsset(string text) { this.text = text; }
 
-        public TextAsset() : this("") { }
-
-        public TextAsset(string text) { content = text; }
-
-        public string text { get { return content; } }
-
-        public override string ToString() { return content; }
+        public string text { get; }
     }
 
     public static class Resources

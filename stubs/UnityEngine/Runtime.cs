@@ -185,7 +185,7 @@ namespace UnityEngine
 
         static void MouseMessages()
         {
-            if (Input.mouseDown[0])
+            if (Input.mouseDown)
             {
                 mouseTarget = null;
                 Camera cam = Camera.main;
@@ -196,11 +196,11 @@ namespace UnityEngine
                     SendMouse("OnMouseDown");
                 }
             }
-            else if (Input.mouseHeld[0] && mouseTarget != null)
+            else if (Input.mouseHeld && mouseTarget != null)
             {
                 SendMouse("OnMouseDrag");
             }
-            if (Input.mouseUp[0] && mouseTarget != null)
+            if (Input.mouseUp && mouseTarget != null)
             {
                 SendMouse("OnMouseUp");
                 mouseTarget = null;

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public WWW(string url)
         {
-            this.url = url;
             text = "";
             try
             {
@@ -41,11 +40,9 @@ namespace UnityEngine
             isDone = true;
         }
 
-        public string url { get; }
         public bool isDone { get; }
         public string text { get; }
         public string error { get; }
-        public float progress { get { return isDone ? 1f : 0f; } }
 
         public void Dispose() { }
     }
