@@ -26,8 +26,9 @@ namespace MIVEFEN.MoPubLib
             }
         }
 
-        public static event Action InterstitialDismissedEvent;
-        public static event Action RewardedVideoReceivedRewardEvent;
+        // No interstitial or rewarded video is ever shown, so these never fire.
+        public static event Action InterstitialDismissedEvent { add { } remove { } }
+        public static event Action RewardedVideoReceivedRewardEvent { add { } remove { } }
 
         // Games played since the last in-game interstitial.
         public static int gameCount;
@@ -36,11 +37,8 @@ namespace MIVEFEN.MoPubLib
         // First session that may show the entry interstitial.
         public static int EntrySesionCounter = 2;
 
-        public bool Initialized { get; private set; }
-
         public void Init()
         {
-            Initialized = true;
         }
 
         public static bool IsInterstitialReady()
@@ -65,14 +63,6 @@ namespace MIVEFEN.MoPubLib
         public static void ResetGameCounter()
         {
             gameCount = 0;
-        }
-
-        // For tests: the game counter back to 0 and no event subscribers.
-        public static void ResetForTests()
-        {
-            gameCount = 0;
-            InterstitialDismissedEvent = null;
-            RewardedVideoReceivedRewardEvent = null;
         }
     }
 }

@@ -1,12 +1,7 @@
-// Stand-in for the Google AdWords conversion-tracking plugin: records the conversions reported.
-using System.Collections.Generic;
-
+// Stand-in for the Google AdWords conversion-tracking plugin: a conversion reported goes nowhere.
 public static class AdWordsPlugin
 {
-    public static readonly List<(string conversionId, string label, string value, bool isRepeatable)> Conversions = new List<(string, string, string, bool)>();
-
     public static void ReportConversion(string conversionId, string label, string value, bool isRepeatable)
     {
-        Conversions.Add((conversionId, label, value, isRepeatable));
     }
 }

@@ -1,12 +1,7 @@
-// Stand-in for the Google AdWords remarketing plugin: records the purchase events sent.
-using System.Collections.Generic;
-
+// Stand-in for the Google AdWords remarketing plugin: a purchase event sent goes nowhere.
 public static class RemarketingManager
 {
-    public static readonly List<string> PurchaseEvents = new List<string>();
-
     public static void SendPurchaseEvent(string value)
     {
-        PurchaseEvents.Add(value);
     }
 }

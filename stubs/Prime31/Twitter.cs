@@ -1,8 +1,6 @@
 // Stand-in for the Prime31 Twitter plugin: sign-in succeeds at once, posted tweets are recorded and reported as finished.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 namespace Prime31
@@ -10,10 +8,11 @@ namespace Prime31
     public static class TwitterManager
     {
         public static event Action<string> loginSucceededEvent;
-        public static event Action<string> loginFailedEvent;
         public static event Action<object> requestDidFinishEvent;
-        public static event Action<string> requestDidFailEvent;
-        public static event Action<bool> tweetSheetCompletedEvent;
+        // Sign-in and posting always succeed and no tweet sheet is shown, so these never fire.
+        public static event Action<string> loginFailedEvent { add { } remove { } }
+        public static event Action<string> requestDidFailEvent { add { } remove { } }
+        public static event Action<bool> tweetSheetCompletedEvent { add { } remove { } }
 
         internal static void LoginSucceeded(string username)
         {
@@ -30,21 +29,12 @@ namespace Prime31
         internal static void Reset()
         {
             loginSucceededEvent = null;
-            loginFailedEvent = null;
             requestDidFinishEvent = null;
-            requestDidFailEvent = null;
-            tweetSheetCompletedEvent = null;
         }
     }
 
     public static class TwitterCombo
     {
-        public const string Username = "player";
-
-        // The keys given to init.
-        public static string ConsumerKey;
-        public static string ConsumerSecret;
-
         // How many times the login dialog was shown.
         public static int LoginDialogCount;
 
@@ -55,8 +45,6 @@ namespace Prime31
 
         public static void init(string consumerKey, string consumerSecret)
         {
-            ConsumerKey = consumerKey;
-            ConsumerSecret = consumerSecret;
         }
 
         public static bool isLoggedIn()
@@ -68,7 +56,7 @@ namespace Prime31
         {
             LoginDialogCount++;
             loggedIn = true;
-            TwitterManager.LoginSucceeded(Username);
+            TwitterManager.LoginSucceeded("player");
         }
 
         public static void postStatusUpdate(string status)
@@ -80,8 +68,6 @@ namespace Prime31
         // For tests: logs out, clears the records and the TwitterManager event subscribers.
         public static void Reset()
         {
-            ConsumerKey = null;
-            ConsumerSecret = null;
             LoginDialogCount = 0;
             PostedStatuses.Clear();
             loggedIn = false;
@@ -93,22 +79,7 @@ namespace Prime31
     {
         public static void logObject(object obj)
         {
-            Debug.Log(Describe(obj));
-        }
-
-        private static string Describe(object obj)
-        {
-            var dictionary = obj as IDictionary;
-            if (dictionary == null)
-                return obj == null ? "null" : obj.ToString();
-            var text = new StringBuilder("{");
-            foreach (DictionaryEntry entry in dictionary)
-            {
-                if (text.Length > 1)
-                    text.Append(", ");
-                text.Append(entry.Key).Append(": ").Append(Describe(entry.Value));
-            }
-            return text.Append("}").ToString();
+            Debug.Log(obj);
         }
     }
 }

@@ -22,11 +22,10 @@ public class PurchasableItem
     public PurchasableItem(string id)
     {
         Id = id;
-        localizedPriceString = "$0.99";
     }
 
-    public string Id { get; private set; }
-    public string localizedPriceString { get; private set; }
+    public string Id { get; }
+    public string localizedPriceString { get { return "$0.99"; } }
 }
 
 namespace Unibill
@@ -36,23 +35,13 @@ namespace Unibill
         public ProductDefinition(string id, PurchaseType type)
         {
             Id = id;
-            Type = type;
         }
 
-        public string Id { get; private set; }
-        public PurchaseType Type { get; private set; }
+        public string Id { get; }
     }
 
     public class PurchaseFailedEvent
     {
-        public PurchaseFailedEvent(PurchasableItem purchasedItem, string message)
-        {
-            PurchasedItem = purchasedItem;
-            Message = message;
-        }
-
-        public PurchasableItem PurchasedItem { get; private set; }
-        public string Message { get; private set; }
     }
 }
 
@@ -63,9 +52,10 @@ public static class Unibiller
 
     public static event Action<UnibillState> onBillerReady;
     public static event Action<PurchasableItem> onPurchaseComplete;
-    public static event Action<PurchasableItem> onPurchaseDeferred;
     public static event Action<Unibill.PurchaseFailedEvent> onPurchaseFailed;
-    public static event Action<bool> onTransactionsRestored;
+    // No purchase is deferred and nothing is restored, so these never fire.
+    public static event Action<PurchasableItem> onPurchaseDeferred { add { } remove { } }
+    public static event Action<bool> onTransactionsRestored { add { } remove { } }
 
     public static PurchasableItem[] AllPurchasableItems { get; private set; } = new PurchasableItem[0];
 
@@ -95,7 +85,7 @@ public static class Unibiller
     {
         InitiatedPurchases.Add(item.Id);
         if (onPurchaseFailed != null)
-            onPurchaseFailed(new Unibill.PurchaseFailedEvent(item, "The purchase was not paid."));
+            onPurchaseFailed(new Unibill.PurchaseFailedEvent());
     }
 
     // For tests only: the store reports the registered product as paid.
@@ -115,9 +105,7 @@ public static class Unibiller
         InitiatedPurchases.Clear();
         onBillerReady = null;
         onPurchaseComplete = null;
-        onPurchaseDeferred = null;
         onPurchaseFailed = null;
-        onTransactionsRestored = null;
     }
 
     public static decimal GetCurrencyBalance(string currencyId)
