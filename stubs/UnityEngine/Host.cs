@@ -13,7 +13,6 @@ namespace UnityEngine
         public static void Reset(string prefsFolder)
         {
             Runtime.Clear();
-            Resources.Clear();
             Time.Reset(FrameTime);
             Input.Clear();
             Log.Clear();

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine;
 
 public static class iTween
@@ -171,7 +170,7 @@ internal class iTweenRunner : MonoBehaviour
                     var sprite = renderer as SpriteRenderer;
                     if (sprite != null)
                         AddColorSetter(sprite.color, c => sprite.color = c, alphaOnly, alpha, target);
-                    else if (renderer.material != null)
+                    else
                     {
                         var material = renderer.material;
                         AddColorSetter(material.color, c => material.color = c, alphaOnly, alpha, target);
@@ -245,14 +244,7 @@ internal class iTweenRunner : MonoBehaviour
                 MethodInfo info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (info == null)
                     continue;
-                try
-                {
-                    info.Invoke(behaviour, null);
-                }
-                catch (TargetInvocationException e)
-                {
-                    ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                }
+                info.Invoke(behaviour, null);
                 break;
             }
         }
