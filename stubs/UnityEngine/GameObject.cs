@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: GameObject (name, tag, layer, active state, components).
+// Stand-in for the Unity engine: GameObject (name, tag, active state, components).
 using System;
 using System.Collections.Generic;
 

@@ -22,7 +22,7 @@ namespace UnityEngine
 
         internal Material() { }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
             nameValue = source.nameValue;
             floats = new Dictionary<string, float>(source.floats);
