@@ -18,7 +18,12 @@ public class BootTests : GameTest
 		Assert.True(MenuController.IsTutorial);
 		Assert.Equal(1, DistributedPrefs.GetInt("TutorialStart", 0));
 		Assert.Equal(new[] { "0", "1", "2", "3" }, DeviceNotificationService.Scheduled.Select(n => n.id));
-		Assert.All(DeviceNotificationService.Scheduled, n => Assert.Equal(17, n.timeToFire.Hour));
+		Assert.All(DeviceNotificationService.Scheduled, n =>
+		{
+			Assert.Equal(17, n.timeToFire.Hour);
+			Assert.Equal(604800000, n.millisToRepeat);
+			Assert.Equal("YOUR COUNTRY NEEDS YOU", n.title);
+		});
 
 		// The tutorial was finished and some silver spent: a later start keeps all of it.
 		DistributedPrefs.SetInt("TutorialDone", 1);

@@ -34,7 +34,7 @@ namespace MIVEFEN.Notifications.Internal
         public void SetRepeatingNotification(int id, DateTime timeToFire, Int64 millisToRepeat, string status, string title, string content)
         {
             Scheduled.RemoveAll(n => n.id == id.ToString());
-            Scheduled.Add(new Notification { id = id.ToString(), timeToFire = timeToFire });
+            Scheduled.Add(new Notification { id = id.ToString(), timeToFire = timeToFire, millisToRepeat = millisToRepeat, status = status, title = title, content = content });
         }
 
         public void RemoveAll(bool clearExisting = true)
