@@ -60,6 +60,14 @@ public class WeaponsTests : GameTest
 		Assert.Equal(2, pane.gunDesc.Stars.Count(s => s.activeSelf));
 		Assert.Equal(2000, Silver);
 
+		// The game closed with no mission played: the next start shows the gun bought and upgraded.
+		Restart();
+		Scenes.Boot(s => { });
+		pane = Scenes.MenuHub.weaponController;
+		OpenPane();
+		Assert.True(pane.Equipped.activeSelf);
+		Assert.Equal(2, pane.gunDesc.Stars.Count(s => s.activeSelf));
+
 		// A clip: one more magazine (8) for 40 silver.
 		Assert.Equal("16", pane.Ammo.text);
 		Tap(pane.AmmoButton);

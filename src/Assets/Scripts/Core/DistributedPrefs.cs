@@ -6,7 +6,7 @@ using System.Text;
 using UnityEngine;
 
 // The game's second key-value store, kept apart from PlayerPrefs in its own file
-// (DistributedPrefs.txt, beside the PlayerPrefs file). Its cloud copy can't be had here,
+// (DistributedPrefs.txt, beside the PlayerPrefs file), written as each value is set. Its cloud copy can't be had here,
 // so asking for permission answers at once.
 public static class DistributedPrefs
 {
@@ -71,6 +71,7 @@ public static class DistributedPrefs
     public static void SetInt(string key, int value)
     {
         Values[key] = value;
+        Save();
     }
 
     public static void DeleteAll()
