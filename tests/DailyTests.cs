@@ -125,7 +125,6 @@ public class DailyTests : GameTest
 		Press(Popups.InfoPupup, "OK");
 
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		SharePopup.canShare = true; // a mission won online
 		Tap(tasks.dailyTask3.Button);
 		Assert.True(tasks.sharePopupMenu.gameObject.activeSelf);
 		Press(tasks.sharePopupMenu.gameObject, "Facebook");

@@ -270,7 +270,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
 
     void ShowSharePopup()
     {
-        
+        SharePopup.canShare = true;
         sharePopupMenu.gameObject.SetActive(true);
         SharePopup.OnShareComplete = () =>
         {
