@@ -36,6 +36,9 @@ public class BossTests : GameTest
 		Assert.Equal(0, boss.HP);
 		Assert.True(game.playercontroller.HP < 100);
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
+		Run(6);
+		// Won at 87 HP: the boss table's 12000 silver, half of it again as the bonus line shows.
+		Assert.Equal(new[] { "18000", "+ 6000" }, new[] { game.gameplayMissionStatus.RewardSilverCoins.text, game.gameplayMissionStatus.Bonus.text });
 		// S-4: the next boss pin is the third boss (the counter was stuck at 2).
 		Assert.Equal(new[] { 3, 1, 4 }, new[] { MissionData.GetBossMission(), Global.BossKilled, Global.MissionToBoss });
 

@@ -62,7 +62,7 @@ public class MissionMapTests : GameTest
 		Tap(Armory("LeftBook/Secondary"));
 		Assert.Equal("Do you want buy secondary slot?", Popups.BuyItemGoldPopupDesc.text);
 		Press(Popups.BuyItemGoldPopup, "OK");
-		Assert.Equal(25, Gold);
+		Assert.Equal("25", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 		Tap(Armory("LeftBook/Secondary"));
 		ChooseGun(2);
 		Assert.Equal(GunData.GetGunName(2), armory.SecondaryGunName.text);
@@ -71,6 +71,7 @@ public class MissionMapTests : GameTest
 		Assert.Equal("DOUBLE CASH", armory.BoostDesc.text);
 		Press(Popups.BuyItemGoldPopup, "OK");
 		Assert.Equal("x2", Armory("RightBook/Boost5/Count").GetComponent<TextMesh>().text);
+		Assert.Equal("15", Scenes.MenuHub.upperBarcontroller.GoldCoins.text);
 		DoubleTap("RightBook/Boost5");
 		Assert.Equal("DOUBLE_CASH", armory.BoostSlots[0].BoostTexture.sprite.name);
 		Tap(Armory("LeftBook/BuyGrenade"));

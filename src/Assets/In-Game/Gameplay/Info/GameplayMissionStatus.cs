@@ -353,7 +353,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 		iTween.ColorTo (RankSeal, iTween.Hash ("color", new Color (0.9f, 0.7f, 0.13f, 1f), "time", 0.3f, "easetype", iTween.EaseType.easeOutCubic));
 		yield return null;
 		int NormalReward = 0;
-		NormalReward = MissionData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission);
+		NormalReward = (gameController.gamemode == GameModeEnum.KillBoss) ? BossMissionsData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission) : MissionData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission);
 		switch (gameController.dailyReward) {
 		case DailyRewardEnum.Day1:
 			NormalReward = NormalReward * 2;

@@ -131,6 +131,7 @@ public class MissionArmory : MonoBehaviour, IPane {
 	}
 	private void UnlockSecondaryAction() {
 		Unibiller.DebitBalance("GoldCoins",25);
+		upperBarcontroller.UpdateStats();
 		GunData.SecondaryGunUnlock();
 		UpdateGun();
     }
@@ -287,6 +288,7 @@ public class MissionArmory : MonoBehaviour, IPane {
 
 
 		Unibiller.DebitBalance("GoldCoins",boost.PriceGold);
+		upperBarcontroller.UpdateStats();
 		BoostUpdate();
 	}
 
