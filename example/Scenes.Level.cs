@@ -6,19 +6,6 @@ public static partial class Scenes
 {
 	public static GameController Mission;
 
-	// A mission started as the map, the armory and the loading screen leave it: the mission chosen, the loader closed.
-	// The loadout is what the saved keys hold. The scene was played before (its intro and outro are over),
-	// unless `playedBefore` is false: then its saved key decides.
-	public static void StartMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty, bool playedBefore = true)
-	{
-		MenuController.IsTutorial = DistributedPrefs.GetInt("TutorialDone", 0) == 0;
-		MissionData.StartMission(mission, mission, difficulty, mode);
-		GameController.isPause = false;
-		if (playedBefore)
-			PlayerPrefs.SetInt(MissionData.MissionScenes[0], 2);
-		Application.LoadLevel(MissionData.MissionScenes[0]);
-	}
-
 	static Camera hudCamera;
 
 	static void Level()

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// "Menu3.0": the menu hub, its upper bar, popups, bank and panes. Each pane is composed in its own file under Panes/.
+// "Menu3.0": the menu hub, its upper bar, popups and panes. Each pane is composed in its own file under Panes/.
 public static partial class Scenes
 {
 	public static MenuController MenuHub;
@@ -17,7 +17,6 @@ public static partial class Scenes
 		bar.Lvl = Text("Lvl", bar.transform);
 
 		menu.popupController = Popups(menu);
-		Bank(bar);
 
 		OptionsButton options = Button<OptionsButton>("OptionsButton", root, new Vector3(-600, 330, 0));
 		options.menuController = menu;
@@ -97,23 +96,5 @@ public static partial class Scenes
 		Button<Button1>("OK", popup.transform, new Vector3(-100, -150, -10)).popupController = popups;
 		Button<Button2>("Cancel", popup.transform, new Vector3(100, -150, -10)).popupController = popups;
 		return popup;
-	}
-
-	static void Bank(UpperBarcontroller bar)
-	{
-		BankItemsController bank = Add<BankItemsController>("Bank");
-		bank.upperBarcontroller = bar;
-		bank.bankSprites = new Sprite[0];
-		GameObject prefab = Host.Prefab("BankItem");
-		BankItem item = prefab.AddComponent<BankItem>();
-		item.MoneyPlaceHolder = PrefabPart<SpriteRenderer>("Money", prefab);
-		item.RealCurrency = PrefabPart<TextMesh>("RealCurrency", prefab);
-		item.FakeCurrency = PrefabPart<TextMesh>("FakeCurrency", prefab);
-		item.Cost = PrefabPart<TextMesh>("Cost", prefab);
-		item.BigSale = PrefabObj("BigSale", prefab);
-		item.MostPopular = PrefabObj("MostPopular", prefab);
-		item.BgColored = PrefabObj("BgColored", prefab);
-		prefab.AddComponent<BoxCollider>();
-		bank.BankItemPrefab = prefab;
 	}
 }

@@ -10,7 +10,7 @@ public class CratesTests : GameTest
 	{
 		Loadout(gun);
 		UnityEngine.Random.seed = seed;
-		Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+		LoadMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
 		GameController.isPause = true;
 		Run(0.5f);
 		GameController.isPause = false;
@@ -67,7 +67,7 @@ public class CratesTests : GameTest
 		// No crate in the next four missions; the fifth brings one.
 		for (int mission = 2; mission <= 6; mission++)
 		{
-			Scenes.StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
+			LoadMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy);
 			Host.Frame();
 			Assert.Equal(mission == 6, UnityEngine.Object.FindObjectOfType<Crate>() != null);
 		}

@@ -46,29 +46,6 @@ public class DailyTests : GameTest
 		Assert.Equal(0, Reward.Book.transform.position.y, 1);
 	}
 
-	[Fact]
-	public void TodaysBonusDoublesTheNextMissionsSilverOnce()
-	{
-		UnityEngine.Random.seed = 7;
-		Loadout(1, 4);
-		Start();
-		Assert.Equal(0, CurrentStar());
-		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
-		Assert.True(game.guicontroller.Bonus.activeSelf);
-		Assert.Equal("Silver x2", game.guicontroller.BonusText.text);
-		// The STG 44 fires until the mission is over.
-		Host.Tap(game.guicontroller.GameInterface.transform.Find("ChangeGun").gameObject);
-		FireUntil(() => Ended, 60);
-		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
-		Assert.Equal(100, game.playercontroller.HP);
-		Assert.Equal(((int)(MissionData.GetNormalCoinsReward(GameDifficultyEnum.Easy, 1) * 1.75f * 2)).ToString(), game.gameplayMissionStatus.RewardSilverCoins.text);
-
-		// Taken for today: the next mission has no bonus, and the menu no longer opens the book.
-		Assert.False(StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3).guicontroller.Bonus.activeSelf);
-		Start();
-		Assert.Equal(-845, Reward.Book.transform.position.y, 1);
-	}
-
 	// The daily tasks pane, opened from the menu after closing the reward book.
 	DailyTaskContoller OpenTasks()
 	{

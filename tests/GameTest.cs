@@ -130,10 +130,23 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.SetInt("SecondaryWeapon", secondary);
 	}
 
+	// A mission started as the map, the armory and the loading screen leave it: the mission chosen, the loader closed.
+	// The loadout is what the saved keys hold. The scene was played before (its intro and outro are over),
+	// unless `playedBefore` is false: then its saved key decides.
+	protected static void LoadMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty, bool playedBefore = true)
+	{
+		MenuController.IsTutorial = DistributedPrefs.GetInt("TutorialDone", 0) == 0;
+		MissionData.StartMission(mission, mission, difficulty, mode);
+		GameController.isPause = false;
+		if (playedBefore)
+			PlayerPrefs.SetInt(MissionData.MissionScenes[0], 2);
+		Application.LoadLevel(MissionData.MissionScenes[0]);
+	}
+
 	// The mission loaded as the loading screen leaves it, then `seconds` run.
 	protected static GameController StartMission(int mission, GameModeEnum mode, GameDifficultyEnum difficulty, float seconds)
 	{
-		Scenes.StartMission(mission, mode, difficulty);
+		LoadMission(mission, mode, difficulty);
 		Run(seconds);
 		return Scenes.Mission;
 	}

@@ -13,7 +13,7 @@ public class IntroOutroTests : GameTest
 		Loadout(15);
 		DistributedPrefs.SetInt("Gun15UpgradeLv", 5);
 		Unibiller.CreditBalance("NormalCoins", 10000);
-		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
+		LoadMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
 		Run(1);
 		GameController game = Scenes.Mission;
 		IntroOutroMap1 io = game.IntroOutro.GetComponent<IntroOutroMap1>();
@@ -59,7 +59,7 @@ public class IntroOutroTests : GameTest
 		Assert.True(io.outro.Fire.isPlaying && io.outro.SmallStones.activeSelf);
 
 		// Played again, the mission starts at once.
-		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
+		LoadMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
 		Run(1);
 		Assert.True(Scenes.Mission.playercontroller.gameObject.activeSelf);
 		Assert.False(Scenes.Mission.SkipIntroOutroButton.activeSelf);
@@ -71,7 +71,7 @@ public class IntroOutroTests : GameTest
 	public void SkippedIntroStaysSkipped()
 	{
 		Loadout(15);
-		Scenes.StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
+		LoadMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, playedBefore: false);
 		Run(1);
 		GameController game = Scenes.Mission;
 		IntroOutroMap1 io = game.IntroOutro.GetComponent<IntroOutroMap1>();

@@ -108,15 +108,6 @@ public class MenuTests : GameTest
 		Press(popups.InfoPupup, "OK");
 		Assert.False(popups.InfoPupup.activeSelf);
 
-		// Not enough gold: OK plays a video that pays 2 gold and 1000 silver, and the upper bar follows.
-		popups.ShowBuyItemNoEnoughtGoldPopup(50, () => ok++, null);
-		Assert.Equal("You don't have enough gold!", popups.BuyItemGoldPopupDesc.text);
-		Press(popups.BuyItemGoldPopup, "OK");
-		Assert.Equal(new[] { "18" }, Adunion4Unity.ShownVideoAds);
-		Assert.Equal((5500, 12, 1), (Silver, Gold, ok));
-		Assert.Equal("12", menu.upperBarcontroller.GoldCoins.text);
-		Assert.Equal("5500", menu.upperBarcontroller.NormalCoins.text);
-
 		Escape();
 		Assert.False(OnScreen(menu.OptionsController));
 	}

@@ -58,11 +58,14 @@ public class MissionEndTests : GameTest
 		Press(popup.gameObject, "Close");
 		Assert.False(popup.gameObject.activeSelf);
 
-		// Once per level: the next start shows no popup.
+		// Once per level: the next start shows no popup. The day's bonus is taken: the reward book stays closed, the next mission has none.
 		Restart();
 		Scenes.Boot(s => { });
+		Run(1.5f);
 		Assert.False(Scenes.MenuHub.popupController.levelUP.gameObject.activeSelf);
 		Assert.Equal((silver + 500).ToString(), Scenes.MenuHub.upperBarcontroller.NormalCoins.text);
+		Assert.Equal(-845, Scenes.MenuHub.dailyRewardController.GetComponent<DailyRewardController>().Book.transform.position.y, 1);
+		Assert.False(StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3).guicontroller.Bonus.activeSelf);
 	}
 	// Hurt down to 30 HP, a win ranks C (×1) with the lowest stamp; a day's "XP x2" doubles the XP of headshot kills too (S-20).
 	// Leaving by the exit is a loss: rank D, nothing paid, the mission not done; the menu button goes back.
@@ -99,6 +102,7 @@ public class MissionEndTests : GameTest
 		Host.Tap(Scenes.Mission.guicontroller.PauseButton.transform.Find("Exit").gameObject);
 		Run(1);
 		end = EndScreen;
+		Assert.Equal(1, Time.timeScale);
 		Assert.True(end.RedFade.activeSelf);
 		Assert.Equal(new[] { "0", "0", "0/100" }, new[] { end.RewardSilverCoins.text, end.RewardGoldCoins.text, end.Hp.text });
 		Assert.Equal(silver, Silver);

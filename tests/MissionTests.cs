@@ -69,7 +69,7 @@ public class MissionTests : GameTest
 	}
 
 	[Fact]
-	public void SurviveMissionWonOnTimeKillMissionLostOnExit()
+	public void SurviveMissionWonOnTime()
 	{
 		UnityEngine.Random.seed = 3;
 		Loadout(4);
@@ -81,14 +81,6 @@ public class MissionTests : GameTest
 		Assert.True(game.playercontroller.HP > 0);
 		Assert.True(game.gameplayMissionStatus.BlueFade.activeSelf);
 		Assert.Equal("0 seconds left!", game.countingObj.text.text);
-
-		game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
-		Host.Tap(game.guicontroller.GameInterface.transform.Find("Pause").gameObject);
-		Host.Tap(game.guicontroller.PauseButton.transform.Find("Exit").gameObject);
-		Run(1);
-		Assert.True(Ended);
-		Assert.Equal(1, Time.timeScale);
-		Assert.True(game.gameplayMissionStatus.RedFade.activeSelf);
 	}
 
 	// S-1, S-5: the upgrade bought sets the gun's damage; an enemy's armor comes from its own column, not from its XP.

@@ -93,7 +93,15 @@ public class ShopTests : GameTest
 	public void BankPurchaseNeedsInternetAnUnpaidOneCreditsNothingAPaidGunIsBought()
 	{
 		BootPastTutorial();
-		GameObject gold75 = BankItemsController.instance.GetComponentsInChildren<BankItem>()[0].gameObject;
+		// The bank lies in the shop, hidden when it opens; its tab shows nothing in this build, so the test shows the list itself.
+		Press(Scenes.MenuHub.gameObject, "GoToShopButton");
+		Assert.False(Shop.BankMenu.activeSelf);
+		Tap(Shop.BankIco);
+		Shop.BankMenu.SetActive(true);
+		BankItem[] products = BankItemsController.instance.GetComponentsInChildren<BankItem>();
+		Assert.Equal(new[] { "GOLD1400", "SILVER700000" }, products.Where(p => p.MostPopular.activeSelf).Select(p => p.PutchaseID));
+		Assert.Equal(new[] { "GOLD7200", "SILVER3600000" }, products.Where(p => p.BigSale.activeSelf).Select(p => p.PutchaseID));
+		GameObject gold75 = products[0].gameObject;
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Tap(gold75);
 		Assert.Equal("No internet connection.", Popups.InfoPopupDesc.text);

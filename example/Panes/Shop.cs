@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The shop pane: two books that slide in, the tabs and counts on the left, the ITEMS and BOOSTS lists on the right
-// (the BANK tab shows nothing in this build), and the menu's shop button.
+// The shop pane: two books that slide in, the tabs and counts on the left, the ITEMS, BOOSTS and BANK lists on the right
+// (the bank's is active when the scene loads, for the loader to fill; the BANK tab shows nothing in this build), and the menu's shop button.
 public static partial class Scenes
 {
 	static GameObject ShopPane(MenuController menu)
@@ -23,8 +23,9 @@ public static partial class Scenes
 		shop.BankIco = Tab(shop, ShopEnum.BANK, 40).gameObject;
 		shop.ItemsMenu = Obj("ItemsMenu", right);
 		shop.BoostMenu = Obj("BoostMenu", right, false);
-		shop.BankMenu = Obj("BankMenu", right, false);
-		shop.ItemsMenu.transform.localPosition = shop.BoostMenu.transform.localPosition = Vector3.zero;
+		shop.BankMenu = Obj("BankMenu", right);
+		shop.ItemsMenu.transform.localPosition = shop.BoostMenu.transform.localPosition = shop.BankMenu.transform.localPosition = Vector3.zero;
+		shop.bankItemsController = Bank(shop.BankMenu, menu.upperBarcontroller);
 
 		Sprite grenade = new Sprite { name = "Grenade" }, medkit = new Sprite { name = "Medkit" };
 		ShopItemController items = shop.shopItemController = shop.ItemsMenu.AddComponent<ShopItemController>();
@@ -81,6 +82,29 @@ public static partial class Scenes
 
 		Button<GoToShopButton>("GoToShopButton", menu.transform, new Vector3(-600, 220, 0)).menuController = menu;
 		return shop.gameObject;
+	}
+
+	// The bank's products, listed in the shop's BankMenu; each turns on the badge that the IAPS table names.
+	static BankItemsController Bank(GameObject bankMenu, UpperBarcontroller bar)
+	{
+		BankItemsController bank = bankMenu.AddComponent<BankItemsController>();
+		bank.upperBarcontroller = bar;
+		bank.bankSprites = new Sprite[0];
+		GameObject prefab = Host.Prefab("BankItem");
+		BankItem item = prefab.AddComponent<BankItem>();
+		item.MoneyPlaceHolder = PrefabPart<SpriteRenderer>("Money", prefab);
+		item.RealCurrency = PrefabPart<TextMesh>("RealCurrency", prefab);
+		item.FakeCurrency = PrefabPart<TextMesh>("FakeCurrency", prefab);
+		item.Cost = PrefabPart<TextMesh>("Cost", prefab);
+		item.BigSale = PrefabObj("BigSale", prefab);
+		item.MostPopular = PrefabObj("MostPopular", prefab);
+		item.BgColored = PrefabObj("BgColored", prefab);
+		item.BigSale.SetActive(false);
+		item.MostPopular.SetActive(false);
+		item.BgColored.SetActive(false);
+		prefab.AddComponent<BoxCollider>();
+		bank.BankItemPrefab = prefab;
+		return bank;
 	}
 
 	static ShopEnumButton Tab(ShopController shop, ShopEnum tab, float y)
