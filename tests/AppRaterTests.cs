@@ -34,7 +34,6 @@ public class AppRaterTests : GameTest
 	void Start(string configUrl)
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
 		Restart();
 		if (configUrl != null)
 			StandartAppRaterNew.Instance.SetConfigUrlOverride(configUrl);

@@ -27,7 +27,6 @@ public class BootTests : GameTest
 
 		// The tutorial was finished and some silver spent: a later start keeps all of it.
 		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
 		Unibiller.DebitBalance("NormalCoins", 1000);
 		Restart();
 		shown.Clear();

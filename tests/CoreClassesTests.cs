@@ -56,7 +56,6 @@ public class CoreClassesTests : GameTest
     {
         DistributedPrefs.Init();
         DistributedPrefs.SetInt("TutorialDone", 1);
-        DistributedPrefs.Save();
         PlayerPrefs.SetInt("TutorialDone", 7);
         PlayerPrefs.Save();
         Assert.Equal(1, DistributedPrefs.GetInt("TutorialDone"));

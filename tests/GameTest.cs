@@ -76,7 +76,6 @@ public abstract class GameTest : IDisposable
 	protected void BootPastTutorial(bool rewardTaken = true)
 	{
 		DistributedPrefs.SetInt("TutorialDone", 1);
-		DistributedPrefs.Save();
 		if (rewardTaken)
 			PlayerPrefs.SetString("LastTakenDailyReward", DateTime.Now.Date.ToString());
 		Restart();

@@ -71,15 +71,21 @@ public static class DistributedPrefs
     public static void SetInt(string key, int value)
     {
         Values[key] = value;
-        Save();
+        Write();
     }
 
     public static void DeleteAll()
     {
         Values.Clear();
+        Write();
     }
 
+    // Every change is written as it is made, so the callers' Save has nothing left to write.
     public static void Save()
+    {
+    }
+
+    private static void Write()
     {
         StringBuilder text = new StringBuilder();
         foreach (KeyValuePair<string, int> kvp in Values)
