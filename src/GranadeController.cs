@@ -17,6 +17,8 @@ public class GranadeController : MonoBehaviour,IClickable {
 	
 	// Update is called once per frame
 	void Update () {
+		WaitTime=Mathf.Max(0,WaitTime-Time.deltaTime);
+		RetreatWaitTime=Mathf.Max(0,RetreatWaitTime-Time.deltaTime);
 	}
 
 	public float Clicked()

@@ -95,6 +95,26 @@ public class ItemsTests : GameTest
 		Assert.Equal(new[] { 4, 1 }, new[] { Global.Grenade, Global.Medkit });
 	}
 
+	// The older grenade button kills every zombie on the map, and again once its 30 seconds have passed.
+	[Fact]
+	public void OlderGrenadeButtonWorksAgainAfterItsWait()
+	{
+		Loadout(4);
+		UnityEngine.Random.seed = 3;
+		GameController game = StartMission(1, GameModeEnum.SurviveMode, GameDifficultyEnum.Easy, 0.1f);
+		GranadeController button = new GameObject("Granade").AddComponent<GranadeController>();
+		button.wavemanager = game.wavemanager;
+		RunUntil(() => Alive(game).Count >= 1, 30);
+		var zombies = Alive(game);
+		button.Clicked();
+		Assert.All(zombies, z => Assert.Equal(0, z.HP));
+		Fight(31);
+		RunUntil(() => Alive(game).Count >= 1, 30);
+		zombies = Alive(game);
+		button.Clicked();
+		Assert.All(zombies, z => Assert.Equal(0, z.HP));
+	}
+
 	// With no grenade the button opens the shop too; killed, the player who declines the revive loses and keeps his gold.
 	[Fact]
 	public void NoGrenadeOpensTheShopAndADeclinedReviveLoses()
