@@ -169,6 +169,11 @@ public class TutorialTests : GameTest
 		FirstRunToTheArmory();
 		PlayFromTheArmory();
 		MissionFirstPages();
+		// The tutorial's clocks count the seconds played since the waves began.
+		float played = TutorialController.time_to_pass_InGame, directions = TutorialController.time_to_pass_minus_directions_InGame;
+		Run(2);
+		Assert.InRange(TutorialController.time_to_pass_InGame - played, 1.9f, 2.1f);
+		Assert.InRange(TutorialController.time_to_pass_minus_directions_InGame - directions, 1.9f, 2.1f);
 		// Looking away, the player lets the zombies come.
 		Look(150);
 		for (int s = 0; s < 120 && Player.HP > 50; s++)

@@ -279,8 +279,8 @@ public class GameController : MonoBehaviour
 
 	void Update()
 	{
-		if (TutorialController.bool_time_to_pass_InGame) TutorialController.time_to_pass_InGame += Time.realtimeSinceStartup;
-		if (TutorialController.bool_time_to_pass_minus_directions_InGame) TutorialController.time_to_pass_minus_directions_InGame += Time.realtimeSinceStartup;
+		if (TutorialController.bool_time_to_pass_InGame) TutorialController.time_to_pass_InGame += Time.deltaTime;
+		if (TutorialController.bool_time_to_pass_minus_directions_InGame) TutorialController.time_to_pass_minus_directions_InGame += Time.deltaTime;
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (!MenuController.BackButtonActive)
