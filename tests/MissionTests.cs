@@ -11,7 +11,7 @@ public class MissionTests : GameTest
 		UnityEngine.Random.seed = 7;
 		Loadout(1, 4);
 		PlayerPrefs.SetInt("GunOVERHEATED1", 300);
-		PlayerPrefs.SetString("TimeOVERHEATED", DateTime.Now.ToString());
+		PlayerPrefs.SetString("TimeOVERHEATED1", DateTime.Now.ToString());
 		Unibiller.CreditBalance("NormalCoins", 1000);
 		GameController game = StartMission(1, GameModeEnum.KillMode, GameDifficultyEnum.Easy, 3);
 		GUIController hud = game.guicontroller;

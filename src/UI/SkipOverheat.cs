@@ -25,6 +25,7 @@ public class SkipOverheat : MonoBehaviour
                         GameObject cost = (GameObject)Instantiate(OverHeatParticle);
                         cost.GetComponent<TextMesh>().text = "-" + gameController.SkipOverheat();
                         gameObject.SetActive(false);
+                        break;
                     }
                 }
             }

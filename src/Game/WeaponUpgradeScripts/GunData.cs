@@ -313,7 +313,7 @@ public class GunData : MonoBehaviour {
         int actual = PlayerPrefs.GetInt("GunOVERHEATED" + Gun, 0);
         float timediff;
         System.DateTime last;
-        System.DateTime.TryParse(PlayerPrefs.GetString("TimeOVERHEATED", System.DateTime.Now.ToString()), out last);
+        System.DateTime.TryParse(PlayerPrefs.GetString("TimeOVERHEATED" + Gun, System.DateTime.Now.ToString()), out last);
         timediff = (float)System.DateTime.Now.Subtract(last).TotalSeconds / 60;
         actual -= (int)((GetGunOVERHEAT(Gun, 0) * timediff) / 15f);
         actual = Mathf.Clamp(actual, 0, GetGunOVERHEAT(Gun, 0));
@@ -335,7 +335,7 @@ public class GunData : MonoBehaviour {
 	public static void SetGunOVERHEATED(int Gun,int OVERHEATED)
 	{
 		PlayerPrefs.SetInt("GunOVERHEATED"+Gun,OVERHEATED);
-		PlayerPrefs.SetString("TimeOVERHEATED",System.DateTime.Now.ToString());
+		PlayerPrefs.SetString("TimeOVERHEATED"+Gun,System.DateTime.Now.ToString());
 		PlayerPrefs.Save ();
 	}
 

@@ -91,6 +91,10 @@ public class GunController : MonoBehaviour {
         timebetweenshots = 60f / RMP;
         Active();
     }
+    void OnDestroy()
+    {
+        Global.ChangeSoundVolume -= UpdadeAudioVolume;
+    }
     #endregion
 
     #region Stats
@@ -199,13 +203,13 @@ public class GunController : MonoBehaviour {
     }
     public void ForceReload()
     {
-        GameController.ReloadsDone++;
         if (AmmoTotal > 0 || playercontroller.INFINITE_BULLETS)
         {
             if (Ammo != CS)
             {
                 if (gunenum != GunEnum.Reloading)
                 {
+                    GameController.ReloadsDone++;
                     gunenum = GunEnum.Reloading;
                     MonoBehExtensions.StartCoroutine(this, Reload);
                 }
@@ -274,13 +278,13 @@ public class GunController : MonoBehaviour {
                             HeadShotReward();
                             enemy.HeadShot(hit.point, DMG * 1.5f);
                         }
-                        if (Random.Range(0, 100) <= Fatal)
+                        if (Random.Range(0, 100) < Fatal)
                         {
                             gamecontroller.CriticalHits += 1;
                             enemy.Fatal(hit.point);
                         }
 
-                        if ((Random.Range(0, 100) <= StuntChance) && enemy.ID != 4)
+                        if ((Random.Range(0, 100) < StuntChance) && enemy.ID != 4)
                         {
                             enemy.StartStun();
                         }
@@ -341,7 +345,7 @@ public class GunController : MonoBehaviour {
                             HeadShotReward();
                             enemy.HeadShot(hit.point, DMG * 1.5f, Vector3.Distance(hit.point, PositionOut.transform.position) / BulletSpeed * 2);
                         }
-                        if (Random.Range(0, 100) <= Fatal)
+                        if (Random.Range(0, 100) < Fatal)
                         {
                             gamecontroller.CriticalHits += 1;
                             enemy.Fatal(hit.point);
@@ -411,7 +415,7 @@ public class GunController : MonoBehaviour {
                             HeadShotReward();
                             enemy.HeadShot(hit.point, DMG * 1.5f);
                         }
-                        if (Random.Range(0, 100) <= Fatal)
+                        if (Random.Range(0, 100) < Fatal)
                         {
                             gamecontroller.CriticalHits += 1;
                             enemy.Fatal(hit.point);
@@ -484,7 +488,7 @@ public class GunController : MonoBehaviour {
                             HeadShotReward();
                             enemy.HeadShot(hit.point, DMG * 1.5f);
                         }
-                        if (Random.Range(0, 100) <= Fatal)
+                        if (Random.Range(0, 100) < Fatal)
                         {
                             gamecontroller.CriticalHits += 1;
                             enemy.Fatal(hit.point);
