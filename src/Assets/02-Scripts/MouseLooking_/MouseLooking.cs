@@ -46,7 +46,7 @@ public class MouseLooking : MonoBehaviour
             rotnormalized.x -= 360;
         }
         gameController.playercontroller.Aim += Mathf.Abs(rot.x - rotnormalized.x) / 10;
-        gameController.playercontroller.Aim += Mathf.Abs(rot.y - rotnormalized.y) / 10;
+        gameController.playercontroller.Aim += Mathf.Abs((rot.y - rotnormalized.y + 540) % 360 - 180) / 10;
         gameController.playercontroller.Aim += Mathf.Abs(rot.z - rotnormalized.z) / 10;
         rot = rotnormalized;
         if (Input.anyKey && startCheck)
@@ -67,6 +67,8 @@ public class MouseLooking : MonoBehaviour
                 temppos = cameragui.WorldToScreenPoint(MedkitGO.transform.position);
                 posformedkitx = Input.GetTouch(i).position.x - temppos.x;
                 posformedkity = Input.GetTouch(i).position.y - temppos.y;
+                if (Mathf.Abs(posforgrenadex) < 70 && Mathf.Abs(posforgrenadey) < 70 || Mathf.Abs(posformedkitx) < 70 && Mathf.Abs(posformedkity) < 70)
+                    break;
 
             }
 
@@ -131,7 +133,7 @@ public class MouseLooking : MonoBehaviour
                 rotationY = ClampAngle(rotationY, minimumY, maximumY);
 
                 Quaternion xQuaternion = Quaternion.AngleAxis(rotationX, Vector3.up);
-                Quaternion yQuaternion = Quaternion.AngleAxis(rotationY, Vector3.left);
+                Quaternion yQuaternion = Quaternion.AngleAxis(rotationY + stunY, Vector3.left);
                 transform.localRotation = originalRotation * xQuaternion * yQuaternion;
                 rotationXtemp = rotationX;
                 rotationYtemp = rotationY;
