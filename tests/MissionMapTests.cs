@@ -213,4 +213,16 @@ public class MissionMapTests : GameTest
 		Run(3);
 		Assert.Contains(Application.loadedLevelName, MissionData.MissionScenes.Take(10));
 	}
+
+	// A mission won while the boss waits: the next start places the new pin and the boss each on a place of its own.
+	[Fact]
+	public void NewPinBesideAWaitingBoss()
+	{
+		PlayerPrefs.SetInt("MissionToBoss", 0);
+		Menu();
+		DistributedPrefs.SetInt("Mission2Done", 1);
+		Menu();
+		MissionOnMapv2 boss = Object.FindObjectOfType<MissionController>().BossOnMap;
+		Assert.Equal(4, new[] { Pin(1), Pin(3), Pin(4), boss }.Select(p => p.transform.position).Distinct().Count());
+	}
 }

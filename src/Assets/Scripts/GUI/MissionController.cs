@@ -72,7 +72,7 @@ public class MissionController : MonoBehaviour
             if (this.missionOnMapv2[index2].transform.position == Vector3.zero)
                 this.SetPlaceHolderForMission(this.missionOnMapv2[index2]);
         }
-        if (this.BossOnMap != null && BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr) != -1 && BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr) != 5)
+        if (this.BossOnMap != null && BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr) != -1 && BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr) != 5 && this.PlaceHoldersForMissions[BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr)] != null)
         {
             this.BossOnMap.transform.position = this.PlaceHoldersForMissions[BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr)].transform.position;
             this.PlaceHoldersForMissions[BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr)] = null;
