@@ -189,6 +189,18 @@ public class MissionMapTests : GameTest
 		Assert.Equal(9, Gold);
 	}
 
+	// The popup closed while it types and another pin tapped at once: the popup stays open and types that mission alone.
+	[Fact]
+	public void PopupReopenedAtOnceTypesTheNewMission()
+	{
+		Menu();
+		Tap(Pin(1).gameObject, 2);
+		Press(Popup.Popup, "X", 0.6f);
+		Tap(Pin(2).gameObject, 5);
+		Assert.True(Popup.gameObject.activeSelf);
+		Assert.Equal("The dead are gathering near the tracks.\nClear the area.", Popup.Desc.text);
+	}
+
 	// After five won missions a boss pin joins the three: hard, boss rewards, a boss on the loading screen.
 	[Fact]
 	public void BossPinLoadsABossFight()

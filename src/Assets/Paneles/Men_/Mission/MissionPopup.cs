@@ -54,9 +54,10 @@ public class MissionPopup : MonoBehaviour, IPane {
 			MenuController.TutorialPage = 12;
 		}
 		iTween.MoveTo(Popup, iTween.Hash("position", new Vector3(0, 0f, 0f), "time", 1f));
+		CancelInvoke("OffGameObject");
 		gameObject.SetActive(true);
 		StopCoroutine("TypeWriter");
-		StartCoroutine(TypeWriter());
+		StartCoroutine("TypeWriter");
 		ShowHideAudio.Play();
 		return 1f;
 	}
