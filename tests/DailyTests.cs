@@ -90,6 +90,23 @@ public class DailyTests : GameTest
 		Assert.False(tasks.dailyTask1.Check.activeSelf);
 	}
 
+	// An offer completed turns the third task's button to "Claim": a press pays 5000 silver once, then the button shares again.
+	[Fact]
+	public void OfferCompletionIsClaimedFromTheThirdTask()
+	{
+		DailyTaskContoller tasks = OpenTasks();
+		int silver = Silver;
+		tasks.TJFromDaily(); // the offer's completion
+		Assert.Equal("Claim", tasks.dailyTask3.ButtonText.text);
+		Tap(tasks.dailyTask3.Button);
+		Assert.Equal(silver + 5000, Silver);
+		Assert.Equal("Go", tasks.dailyTask3.ButtonText.text);
+		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);
+		Tap(tasks.dailyTask3.Button);
+		Assert.True(tasks.sharePopupMenu.gameObject.activeSelf);
+		Assert.Equal(silver + 5000, Silver);
+	}
+
 	[Fact]
 	public void ShareTaskPaysOnceADayAndNeedsTheInternet()
 	{

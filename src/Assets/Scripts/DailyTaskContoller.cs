@@ -210,7 +210,9 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
                 break;
             case 3:
 
-                if (Global.DoneTaskForDailyTask())
+                if (!tjAwardCalimed)
+                    ClaimTjAward();
+                else if (Global.DoneTaskForDailyTask())
                 {
                     menuController.upperBarcontroller.UpdateStats();
                     PlayerPrefs.SetInt("DoneTaskForDailyTask", 0);
