@@ -121,6 +121,10 @@ public class DailyTests : GameTest
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Tap(tasks.dailyTask3.Button);
 		Assert.True(tasks.sharePopupMenu.gameObject.activeSelf);
+		// Closed without sharing and opened again: the share pays and closes it as the first time.
+		Press(tasks.sharePopupMenu.gameObject, "Close");
+		Assert.False(tasks.sharePopupMenu.gameObject.activeSelf);
+		Tap(tasks.dailyTask3.Button);
 		Press(tasks.sharePopupMenu.gameObject, "Facebook");
 		Assert.Single(Prime31.FacebookCombo.ShareDialogs);
 		Assert.Equal(silver + 5000, Silver);

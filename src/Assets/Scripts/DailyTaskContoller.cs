@@ -273,7 +273,6 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
     void ShowSharePopup()
     {
         SharePopup.canShare = true;
-        sharePopupMenu.gameObject.SetActive(true);
         SharePopup.OnShareComplete = () =>
         {
             Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), 5000);
@@ -283,6 +282,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
             PlayerPrefs.SetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 1);
             PlayerPrefs.Save();
         };
+        sharePopupMenu.gameObject.SetActive(true);
 
         Global.BackAction = () =>
         {

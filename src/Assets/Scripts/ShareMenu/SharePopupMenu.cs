@@ -11,7 +11,7 @@ public class SharePopupMenu : MonoBehaviour
     public static bool canShare;
 
     
-    void Start()
+    void OnEnable()
     {
         SharePopup.OnShareComplete = () =>
     {
