@@ -55,6 +55,7 @@ public class FacebookButton : MonoBehaviour, IClickable
             };
 
 
+            FacebookManager.shareDialogSucceededEvent -= ShareSucceeded;
             FacebookManager.shareDialogSucceededEvent += ShareSucceeded;
 
 
@@ -90,5 +91,10 @@ public class FacebookButton : MonoBehaviour, IClickable
 
     void ShareFailed(P31Error error)
     {
+    }
+
+    void OnDestroy()
+    {
+        FacebookManager.shareDialogSucceededEvent -= ShareSucceeded;
     }
 }
