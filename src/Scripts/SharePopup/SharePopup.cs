@@ -74,6 +74,12 @@ public class SharePopup : MonoBehaviour
         this.gameObject.SetActive(false);
     }
 
+    void OnDestroy()
+    {
+        Prime31.TwitterManager.tweetSheetCompletedEvent -= ManualTWComplete;
+        Prime31.TwitterManager.requestDidFinishEvent -= ManualTWComplete2;
+    }
+
     public static void EventForShare()
     {
         if (SharePopup.Share)
