@@ -19,7 +19,8 @@ public static partial class Scenes
 			popup = UnityEngine.Object.FindObjectOfType<PrivacyPolicy>();
 		}
 		print("Privacy policy shown: " + (popup != null));
-		Host.Tap(popup.gameObject);
+		if (popup != null)
+			Host.Tap(popup.gameObject);
 		Host.Run(1f);
 		UpperBarcontroller bar = MenuHub.upperBarcontroller;
 		print("Scene: " + Application.loadedLevelName);
