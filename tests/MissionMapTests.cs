@@ -189,6 +189,18 @@ public class MissionMapTests : GameTest
 		Assert.Equal(9, Gold);
 	}
 
+	// The popup closed while it types and another pin tapped at once: the popup stays open and types that mission alone.
+	[Fact]
+	public void PopupReopenedAtOnceTypesTheNewMission()
+	{
+		Menu();
+		Tap(Pin(1).gameObject, 2);
+		Press(Popup.Popup, "X", 0.6f);
+		Tap(Pin(2).gameObject, 5);
+		Assert.True(Popup.gameObject.activeSelf);
+		Assert.Equal("The dead are gathering near the tracks.\nClear the area.", Popup.Desc.text);
+	}
+
 	// After five won missions a boss pin joins the three: hard, boss rewards, a boss on the loading screen.
 	[Fact]
 	public void BossPinLoadsABossFight()
@@ -212,5 +224,17 @@ public class MissionMapTests : GameTest
 		Assert.Equal("BOSS IS VULNERABLE WHEN IT TURNS RED", loading.ZombieDesc2.text);
 		Run(3);
 		Assert.Contains(Application.loadedLevelName, MissionData.MissionScenes.Take(10));
+	}
+
+	// A mission won while the boss waits: the next start places the new pin and the boss each on a place of its own.
+	[Fact]
+	public void NewPinBesideAWaitingBoss()
+	{
+		PlayerPrefs.SetInt("MissionToBoss", 0);
+		Menu();
+		DistributedPrefs.SetInt("Mission2Done", 1);
+		Menu();
+		MissionOnMapv2 boss = Object.FindObjectOfType<MissionController>().BossOnMap;
+		Assert.Equal(4, new[] { Pin(1), Pin(3), Pin(4), boss }.Select(p => p.transform.position).Distinct().Count());
 	}
 }

@@ -210,7 +210,9 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
                 break;
             case 3:
 
-                if (Global.DoneTaskForDailyTask())
+                if (!tjAwardCalimed)
+                    ClaimTjAward();
+                else if (Global.DoneTaskForDailyTask())
                 {
                     menuController.upperBarcontroller.UpdateStats();
                     PlayerPrefs.SetInt("DoneTaskForDailyTask", 0);
@@ -271,7 +273,6 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
     void ShowSharePopup()
     {
         SharePopup.canShare = true;
-        sharePopupMenu.gameObject.SetActive(true);
         SharePopup.OnShareComplete = () =>
         {
             Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), 5000);
@@ -281,6 +282,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
             PlayerPrefs.SetInt("DoneTaskForDailyTask" + DateTime.Now.Date.ToString(), 1);
             PlayerPrefs.Save();
         };
+        sharePopupMenu.gameObject.SetActive(true);
 
         Global.BackAction = () =>
         {
