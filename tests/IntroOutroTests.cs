@@ -87,4 +87,53 @@ public class IntroOutroTests : GameTest
 		Assert.InRange(game.TimeToSurvive, 48, 50);
 		Assert.Equal(100, game.playercontroller.HP);
 	}
+
+	// A camera switcher as composed in a scene: each object stays its own time, then the next shows.
+	[Fact]
+	public void SwitcherShowsEachObjectItsOwnTime()
+	{
+		GameObjectSwitcher switcher = new GameObject("Cameras").AddComponent<GameObjectSwitcher>();
+		switcher.GameObjects = new[] { new GameObject("Camera0"), new GameObject("Camera1"), new GameObject("Camera2") };
+		switcher.Time = new[] { 1f, 1f, 1f };
+		Run(1.5f);
+		Assert.True(switcher.GameObjects[1].activeSelf);
+		Run(1);
+		Assert.Equal(new[] { false, false, true }, System.Array.ConvertAll(switcher.GameObjects, g => g.activeSelf));
+	}
+
+	// A fading switcher as composed in a scene: each object, hidden at the start, shows and fades in at its time.
+	[Fact]
+	public void FadeControllerShowsAndFadesInEachObjectAtItsTime()
+	{
+		GameObjectFadeController fader = new GameObject("Fader").AddComponent<GameObjectFadeController>();
+		SpriteRenderer[] shots = { new GameObject("Shot0").AddComponent<SpriteRenderer>(), new GameObject("Shot1").AddComponent<SpriteRenderer>() };
+		fader.GameObjectWithTime = new[] { new GameObjectWithTime { gameObject = shots[0].gameObject, time = 0.5f }, new GameObjectWithTime { gameObject = shots[1].gameObject, time = 2 } };
+		foreach (SpriteRenderer shot in shots)
+			shot.color = new Color(1, 1, 1, 0);
+		Run(0.1f);
+		Assert.False(shots[0].gameObject.activeSelf || shots[1].gameObject.activeSelf);
+		Run(1.5f);
+		Assert.True(shots[0].gameObject.activeSelf);
+		Assert.Equal(1f, shots[0].color.a);
+		Run(1.5f);
+		Assert.True(shots[1].gameObject.activeSelf);
+		Assert.Equal(new[] { 0f, 1f }, new[] { shots[0].color.a, shots[1].color.a });
+	}
+
+	// A hand shake left at its default count of big cycles (none) starts and shakes the object about its place.
+	[Fact]
+	public void HandShakeWithNoBigCyclesShakes()
+	{
+		HandShakev2 shake = new GameObject("Hand").AddComponent<HandShakev2>();
+		shake.MnoznikPos = 1;
+		shake.MnoznikRot = 1;
+		bool moved = false;
+		for (int i = 0; i < 60; i++)
+		{
+			Host.Frame();
+			moved |= shake.transform.position != Vector3.zero;
+		}
+		NoExceptions();
+		Assert.True(moved);
+	}
 }

@@ -23,6 +23,7 @@ public class GameObjectFadeController : MonoBehaviour {
 		{
 			iTween.FadeTo(GameObjectWithTime[index-1].gameObject, iTween.Hash("alpha",0f,"time",1f));
 		}
+		GameObjectWithTime[index].gameObject.SetActive(true);
 		iTween.FadeTo(GameObjectWithTime[index].gameObject, iTween.Hash("alpha",1f,"time",1f));
 		index++;	
 	}

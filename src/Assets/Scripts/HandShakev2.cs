@@ -49,8 +49,8 @@ public class HandShakev2 : MonoBehaviour
     {
         temppos = transform.position;
         temprot = transform.eulerAngles;
-        CykleDoDuzegoPos = 20 / IloscCykliDuzychPos;
-        CykleDoDuzegoRot = 20 / IloscCykliDuzychRot;
+        CykleDoDuzegoPos = IloscCykliDuzychPos > 0 ? 20 / IloscCykliDuzychPos : 0;
+        CykleDoDuzegoRot = IloscCykliDuzychRot > 0 ? 20 / IloscCykliDuzychRot : 0;
         czascyklupos = Random.Range(mincykltime, maxcykltime);
         czascyklurot = Random.Range(mincykltime, maxcykltime);
         przesunieciepos = new Vector3(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
@@ -75,8 +75,8 @@ public class HandShakev2 : MonoBehaviour
             licznikcyklimalychpos++;
             przesunieciepos = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f));
         }
-        wychyleniepos = Mathf.Sin(timepos * (Mathf.PI) * (mnozniksinusapos)) * MnoznikPos;
-        if (licznikcyklimalychpos > 0 && licznikcyklimalychpos % CykleDoDuzegoPos == 0)
+        wychyleniepos = Mathf.Sin(timepos * (mnozniksinusapos)) * MnoznikPos;
+        if (licznikcyklimalychpos > 0 && CykleDoDuzegoPos > 0 && licznikcyklimalychpos % CykleDoDuzegoPos == 0)
         {
             gameObject.transform.position = new Vector3(
                 temppos.x + wychyleniepos * przesunieciepos.x * MnoznikDuzegoCykluPos,
@@ -104,8 +104,8 @@ public class HandShakev2 : MonoBehaviour
             przesuniecierot = new Vector3(Random.Range(0f, 1f), Random.Range(0f, 1f), Random.Range(0f, 1f));
         }
 
-        wychylenierot = Mathf.Sin(timerot * (Mathf.PI) * (mnozniksinusarot)) * MnoznikRot;
-        if (licznikcyklimalychrot > 0 && licznikcyklimalychrot % CykleDoDuzegoRot == 0)
+        wychylenierot = Mathf.Sin(timerot * (mnozniksinusarot)) * MnoznikRot;
+        if (licznikcyklimalychrot > 0 && CykleDoDuzegoRot > 0 && licznikcyklimalychrot % CykleDoDuzegoRot == 0)
         {
             gameObject.transform.eulerAngles = new Vector3(
                 temprot.x + wychylenierot * przesuniecierot.x * MnoznikDuzegoCykluRot,

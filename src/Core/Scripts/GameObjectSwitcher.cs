@@ -39,7 +39,7 @@ public class GameObjectSwitcher : MonoBehaviour {
         if (index < GameObjects.Length)
         {
 
-            Invoke("SwitchCamera", RealTime[index]);
+            Invoke("SwitchCamera", Time[index]);
         }
     }
 }
