@@ -86,6 +86,20 @@ public class MenuTests : GameTest
 		Assert.Empty(MIVEFEN.Notifications.Internal.DeviceNotificationService.Scheduled);
 	}
 
+	// The menu loaded again (as the end screen's exit does): the music toggle reaches the new menu's music only,
+	// not the destroyed one's.
+	[Fact]
+	public void MusicToggleAfterTheMenuIsLoadedAgainReachesOnlyTheNewMenu()
+	{
+		BootPastTutorial();
+		Application.LoadLevel("Menu3.0");
+		Run(1);
+		Tap(Scenes.MenuHub.OptionsButton);
+		Press(Scenes.MenuHub.OptionsController, "Music");
+		Assert.Equal(0f, Scenes.MenuHub.transform.Find("Audio/MenuBG").GetComponent<AudioSource>().volume);
+		Assert.All(Global.ChangeMusicVolume.GetInvocationList(), handler => Assert.True((Object)handler.Target != null));
+	}
+
 	[Fact]
 	public void PopupButtonsRunTheirActionsAndEscapeClosesThePopupBeforeThePane()
 	{

@@ -20,7 +20,7 @@ public class SensitivityButton : MonoBehaviour
 
     private void SetPosition()
     {
-        transform.localPosition = new Vector3(Mathf.Clamp(Global.Sensitivity * ((MaxX - MinX) / Range) + MinX, MinX, MaxX), transform.localPosition.y, transform.localPosition.z);
+        transform.localPosition = new Vector3(Mathf.Clamp(Global.Sensitivity * (MaxX - MinX) / Range + MinX, MinX, MaxX), transform.localPosition.y, transform.localPosition.z);
     }
 
 	void OnMouseDown()
@@ -52,7 +52,7 @@ public class SensitivityButton : MonoBehaviour
 
             StartPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 
-            Global.Sensitivity = (int)((transform.localPosition.x - MinX) / ((MaxX - MinX) / Range));
+            Global.Sensitivity = (int)((transform.localPosition.x - MinX) * Range / (MaxX - MinX));
             SensitivityText.text = (Global.Sensitivity + 1).ToString();
         }
     }

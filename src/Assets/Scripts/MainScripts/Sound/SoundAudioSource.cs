@@ -28,6 +28,12 @@ public class SoundAudioSource : MonoBehaviour
 		}
 	}
 
+	void OnDestroy()
+	{
+		Global.ChangeMusicVolume -= UpdateMusic;
+		Global.ChangeSoundVolume -= UpdateSound;
+	}
+
 	void UpdateAudio()
 	{
 		if(Music)

@@ -16,10 +16,11 @@ public class AudioController : MonoBehaviour {
 
     public void UpdadeAudioVolume()
     {
-        if (Global.MusicVolume)
-            MenuBG.volume = 100f;
-        else
-            MenuBG.volume = 0f;
+        if (MenuBG != null)
+            if (Global.MusicVolume)
+                MenuBG.volume = 100f;
+            else
+                MenuBG.volume = 0f;
 
         for (int i=0; i<Musics.Length; i++)
         {
@@ -38,5 +39,8 @@ public class AudioController : MonoBehaviour {
         }
     }
 
-    
+    void OnDestroy()
+    {
+        Global.ChangeMusicVolume -= UpdadeAudioVolume;
+    }
 }
