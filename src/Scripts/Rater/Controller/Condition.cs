@@ -32,7 +32,7 @@ namespace MIVEFEN.Rater.Controller
                                         break;
 
                                 case ConditionOperator.LessThan:
-                                        conditionEvaluator = () => { return gameValueGetter().CompareTo(targetValueGetter()) == -1; };
+                                        conditionEvaluator = () => { return gameValueGetter().CompareTo(targetValueGetter()) < 0; };
                                         break;
 
                                 case ConditionOperator.LEqualThan:
@@ -40,7 +40,7 @@ namespace MIVEFEN.Rater.Controller
                                         break;
 
                                 case ConditionOperator.GreaterThan:
-                                        conditionEvaluator = () => { return gameValueGetter().CompareTo(targetValueGetter()) == 1; };
+                                        conditionEvaluator = () => { return gameValueGetter().CompareTo(targetValueGetter()) > 0; };
                                         break;
 
                                 case ConditionOperator.GEqualThan:

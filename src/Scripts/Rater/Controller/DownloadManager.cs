@@ -10,6 +10,7 @@ namespace MIVEFEN.Rater.Controller
 
         public static void GetText(WWW request, Action<String> onSuccess, Action<String> onFailure) {
             if (Application.internetReachability == NetworkReachability.NotReachable) {
+                request.Dispose();
                 onFailure("No internet");
                 return;
             }
