@@ -95,6 +95,13 @@ public class MissionTests : GameTest
 		Hold(game.playercontroller.ShootSpritePosition);
 		Run(0.5f);
 		Assert.Equal(new[] { 1, 1 }, new[] { game.Shots, game.EnemyKilled });
+
+		// A grenade thrown while it dies doesn't kill it again: no second kill, XP or silver for it.
+		int exp = game.Exp, silver = Silver;
+		Global.Grenade = 1;
+		Hold(game.playercontroller.GrenadeGO.gameObject);
+		Run(0.5f);
+		Assert.Equal(new[] { 1, exp, silver }, new[] { game.EnemyKilled, game.Exp, Silver });
 	}
 
 	// S-8: the "AUTO AIM" gun brings its own viewfinder, which finds the zombie the player doesn't look at.

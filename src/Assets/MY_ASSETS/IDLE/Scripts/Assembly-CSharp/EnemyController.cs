@@ -781,6 +781,10 @@ public class EnemyController : MonoBehaviour
 
 	private void InstaKill2()
 	{
+		if (this.AI == EnemyAI.Dying)
+		{
+			return;
+		}
 		this.HP = 0f;
 		this.AI = EnemyAI.Dying;
 		base.StartCoroutine(this.Dead());
@@ -803,6 +807,10 @@ public class EnemyController : MonoBehaviour
 
 	public void Kill()
 	{
+		if (this.AI == EnemyAI.Dying)
+		{
+			return;
+		}
 		this.HP = 0f;
 		this.AI = EnemyAI.Dying;
 		base.StartCoroutine(this.Dead());
@@ -810,12 +818,20 @@ public class EnemyController : MonoBehaviour
 
 	public void Retreat()
 	{
+		if (this.AI == EnemyAI.Dying)
+		{
+			return;
+		}
 		this.AI = EnemyAI.Retreat;
 		base.Invoke("StopRetreat", 5f);
 	}
 
 	private void StopRetreat()
 	{
+		if (this.AI == EnemyAI.Dying)
+		{
+			return;
+		}
 		this.AI = EnemyAI.Walk;
 	}
 
