@@ -55,4 +55,21 @@ public class BossTests : GameTest
 		Assert.True(game.gameplayMissionStatus.RedFade.activeSelf);
 		Assert.Equal(new[] { 3, 1 }, new[] { MissionData.GetBossMission(), Global.BossKilled });
 	}
+
+	// A boss that comes in off to the player's side (placed as it spawns, before it turns to him): its jump lands in front of him.
+	[Fact]
+	public void BossComingInFromTheSideJumpsToThePlayer()
+	{
+		UnityEngine.Random.seed = 7;
+		Loadout(15);
+		DistributedPrefs.SetInt("GetBossMission", 2);
+		PlayerPrefs.SetInt("MissionToBoss", 0);
+		LoadMission(MissionData.GetBossMission(), GameModeEnum.KillBoss, GameDifficultyEnum.Hard);
+		Host.Frame();
+		BossController boss = Scenes.Mission.BossToKill;
+		boss.transform.position = new Vector3(12, 0, 985);
+		Run(3);
+		Assert.InRange(boss.transform.position.x, -1, 1);
+		Assert.InRange(boss.transform.position.z, 994, 996);
+	}
 }

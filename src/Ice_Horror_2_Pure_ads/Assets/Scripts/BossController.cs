@@ -280,7 +280,7 @@ public class BossController : MonoBehaviour, IShootingDown
 			while (time <= 0.5f) 
 			{
 				time += Time.deltaTime;
-				transform.position += (DistanceToJump/0.5f) * Time.deltaTime * transform.TransformDirection((TargetToJump - transform.position).normalized);
+				transform.position += (DistanceToJump/0.5f) * Time.deltaTime * (TargetToJump - transform.position).normalized;
 				transform.position = new Vector3(transform.position.x ,oryginalY + loop.Evaluate(time/0.5f)*6 , transform.position.z);
 				yield return null;
 			}
