@@ -221,8 +221,8 @@ public class WaveManagerv2 : MonoBehaviour
 		}
 		else
 		{
-			Spawn(enemy);
 			NextSpawner();
+			Spawn(enemy);
 		}
 	}
 
