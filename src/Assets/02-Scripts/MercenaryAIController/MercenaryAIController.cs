@@ -39,6 +39,7 @@ public class MercenaryAIController : MonoBehaviour
         Global.Medkit--;
         animator.Play("Idle");
         HP = MAXHP;
+        HPBarBG.SetActive(true);
         mercenaryAIEnum = MercenaryAIEnum.SCANING;
     }
 
@@ -209,7 +210,7 @@ public class MercenaryAIController : MonoBehaviour
 
     void Shot()
     {
-        if (Ammo < 0)
+        if (Ammo <= 0)
         {
             SwichToRELOAD();
         }

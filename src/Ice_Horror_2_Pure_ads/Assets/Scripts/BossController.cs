@@ -506,7 +506,7 @@ public class BossController : MonoBehaviour, IShootingDown
 		yield return new WaitForSeconds(1.15f);
 		if(AI != BossAI.Dying)
 		{
-		GameObject temp = (GameObject)Instantiate(ThrowObject , ThrowPosition.transform.position  , new Quaternion(0,0,0,0));
+		GameObject temp = (GameObject)Instantiate(ThrowObject , ThrowPosition.transform.position  , Quaternion.identity);
 		temp.GetComponent<ThrowObject>().DMG = this.DMG;
 		gameController.AddShootingDownObjects(temp);
 		}

@@ -445,7 +445,7 @@ public class EnemyController : MonoBehaviour
 		yield return new WaitForSeconds(1.15f);
 		if (this.AI != EnemyAI.Dying)
 		{
-			GameObject temp = (GameObject)UnityEngine.Object.Instantiate(this.ThrowObject, this.ThrowPosition.transform.position, new Quaternion(0f, 0f, 0f, 0f));
+			GameObject temp = (GameObject)UnityEngine.Object.Instantiate(this.ThrowObject, this.ThrowPosition.transform.position, Quaternion.identity);
 			temp.GetComponent<ThrowObject>().DMG = this.DMG;
 			this.gameController.AddShootingDownObjects(temp);
 		}
@@ -645,7 +645,10 @@ public class EnemyController : MonoBehaviour
 					this.moveto = this.target.transform.position;
 					this.AI = EnemyAI.Walk;
 				}
-				this.gameController.MercenaryHired.Hit(this.DMG);
+				else
+				{
+					this.gameController.MercenaryHired.Hit(this.DMG);
+				}
 			}
 			else
 			{
@@ -1015,7 +1018,7 @@ public class EnemyController : MonoBehaviour
 	{
 		if (this.AI != EnemyAI.Dying)
 		{
-			UnityEngine.Object.Instantiate(this.StunParticle);
+			UnityEngine.Object.Instantiate(this.StunParticle, base.transform.position, base.transform.rotation);
 			if (this.AI != EnemyAI.Hited)
 			{
 				this.anim.Play("Stun");

@@ -22,7 +22,8 @@ public class IntroOutroMap1 : MonoBehaviour, IIntroOutro
 	
 	void Start ()
 	{
-		Hero.gameObject.SetActive (false);
+		if (Hero != null)
+			Hero.gameObject.SetActive (false);
 	}
 	
 	public float Intro ()
