@@ -89,6 +89,29 @@ public class ShopTests : GameTest
 		Assert.Equal("x5", Shop.shopItemController.GranadeAmount.text);
 	}
 
+	// A small flick on the bank's list glides it, then it steps to the nearest product 0.08 of a product a frame
+	// (the first step shows with the second), never faster.
+	[Fact]
+	public void BankListSettlesAfterAFlick()
+	{
+		BootPastTutorial();
+		Press(Scenes.MenuHub.gameObject, "GoToShopButton");
+		Tap(Shop.BankIco);
+		Shop.BankMenu.SetActive(true);
+		Transform first = BankItemsController.instance.GetComponentsInChildren<BankItem>()[0].transform;
+		Vector2 at = Camera.main.WorldToScreenPoint(first.position);
+		Host.Drag(at, at + new Vector2(0, 14), 0);
+		float y = first.localPosition.y, fastest = 0;
+		for (int i = 0; i < 60; i++)
+		{
+			Run(Host.FrameTime);
+			fastest = Mathf.Max(fastest, Mathf.Abs(first.localPosition.y - y));
+			y = first.localPosition.y;
+		}
+		Assert.Equal(160f + 2 * 165f, y, 1);
+		Assert.True(fastest <= 2 * 0.08f * 165 + 0.1f, "moved " + fastest + " in a frame");
+	}
+
 	[Fact]
 	public void BankPurchaseNeedsInternetAnUnpaidOneCreditsNothingAPaidGunIsBought()
 	{

@@ -117,6 +117,21 @@ public class WeaponsTests : GameTest
 		Assert.Equal("30/30", game.guicontroller.Ammo.text);
 	}
 
+	// A finger put back on the gun list while it springs back holds it: a second slow drag up carries it one gun on.
+	[Fact]
+	public void ATouchStopsTheListSpringingBack()
+	{
+		Menu();
+		OpenPane();
+		Transform second = pane.gunSwipe.GetComponentsInChildren<GunItem>().First(g => g.ID == 2).transform;
+		Vector2 at = Camera.main.WorldToScreenPoint(second.position);
+		Vector2 up = new Vector2(0, 58);
+		Host.Drag(at, at + up, 20);
+		Host.Drag(at + up, at + up + up, 20);
+		Run(1.5f);
+		Assert.Equal(180f, second.localPosition.y, 1);
+	}
+
 	// Level 2 reached: the level-up popup's "Check it" opens the pane on the gun it unlocked, for silver now.
 	[Fact]
 	public void LevelUpCheckItFocusesTheUnlockedGun()

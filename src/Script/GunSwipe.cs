@@ -115,12 +115,12 @@ public class GunSwipe : MonoBehaviour
 			if (actualPosition > 0.4)
 			{
 				kick = 0f;
-				StartCoroutine (SetAtNearest());
+				StartCoroutine ("SetAtNearest");
 			}
 			if (actualPosition < -(gunItems.Length-1) - 0.4)
 			{
 				kick = 0f;
-				StartCoroutine (SetAtNearest());
+				StartCoroutine ("SetAtNearest");
 			}
 			kick = kick - (kick/20f);
 
@@ -131,7 +131,8 @@ public class GunSwipe : MonoBehaviour
 		}
 		else if(kick != 0f && onTouch == false)
 		{
-			StartCoroutine (SetAtNearest());
+			kick = 0f;
+			StartCoroutine ("SetAtNearest");
 		}
 	}
 
@@ -172,7 +173,7 @@ public class GunSwipe : MonoBehaviour
 		if(Mathf.Abs (kick) < 0.01f)
 		{
 			kick = 0;
-			StartCoroutine (SetAtNearest());
+			StartCoroutine ("SetAtNearest");
 		}
 
 		onTouch = false;
@@ -185,13 +186,13 @@ public class GunSwipe : MonoBehaviour
 		{
 			actualPosition -= 0.05f;
 			yield return null;
-			StartCoroutine (SetAtNearest());
+			StartCoroutine ("SetAtNearest");
 		} 
 		else if((actualPosition - Mathf.RoundToInt(Mathf.Clamp(actualPosition,-(gunItems.Length-1),0f)))  < -(0.05))
 		{
 			actualPosition += 0.05f;
 			yield return null;
-			StartCoroutine (SetAtNearest());
+			StartCoroutine ("SetAtNearest");
 		}
 		else 
 		{

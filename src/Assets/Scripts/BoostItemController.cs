@@ -58,12 +58,12 @@ public class BoostItemController : MonoBehaviour {
 			if(actualPosition > 0.4 )
 			{
 				kick = 0;
-				StartCoroutine(SetAtNearest());
+				StartCoroutine("SetAtNearest");
 			}
 			if(actualPosition < -(BoostItems.Length - 4) - 0.4)
 			{
 				kick = 0;
-				StartCoroutine(SetAtNearest());
+				StartCoroutine("SetAtNearest");
 			}
 			
 			kick -= kick /20;
@@ -74,7 +74,8 @@ public class BoostItemController : MonoBehaviour {
 		}
 		else if(kick != 0 && !onTouch)
 		{
-			StartCoroutine(SetAtNearest());
+			kick = 0;
+			StartCoroutine("SetAtNearest");
 		}
 	}
 
@@ -178,7 +179,7 @@ public class BoostItemController : MonoBehaviour {
 		if(Mathf.Abs(kick) < 0.01f)
 		{
 			kick= 0;
-			StartCoroutine(SetAtNearest());
+			StartCoroutine("SetAtNearest");
 		}
 		onTouch = false;
 	}
@@ -189,13 +190,13 @@ public class BoostItemController : MonoBehaviour {
 		{
 			actualPosition -= 0.08f;
 			yield return null;
-			StartCoroutine(SetAtNearest());
+			StartCoroutine("SetAtNearest");
 		}
 		else if(actualPosition -  Mathf.RoundToInt(Mathf.Clamp(actualPosition, -(BoostItems.Length - 4), 0)) < -0.05 )
 		{
 			actualPosition += 0.08f;
 			yield return null;
-			StartCoroutine(SetAtNearest());
+			StartCoroutine("SetAtNearest");
 		}
 		else
 		{

@@ -67,12 +67,12 @@ public class GallerySwipe : MonoBehaviour
 			if ((double)this.actualPosition > 0.4)
 			{
 				this.kick = 0f;
-				base.StartCoroutine(this.SetAtNearest());
+				base.StartCoroutine("SetAtNearest");
 			}
 			if ((double)this.actualPosition < -((double)(this.GalleryItems.Length - 3) + 0.4))
 			{
 				this.kick = 0f;
-				base.StartCoroutine(this.SetAtNearest());
+				base.StartCoroutine("SetAtNearest");
 			}
 			this.kick -= this.kick / 20f;
 			for (int i = 0; i < this.GalleryItems.Length; i++)
@@ -83,7 +83,8 @@ public class GallerySwipe : MonoBehaviour
 		}
 		if (this.kick != 0f && !this.onTouch)
 		{
-			base.StartCoroutine(this.SetAtNearest());
+			this.kick = 0f;
+			base.StartCoroutine("SetAtNearest");
 		}
 	}
 
@@ -122,7 +123,7 @@ public class GallerySwipe : MonoBehaviour
 		if (Mathf.Abs(this.kick) < 0.01f)
 		{
 			this.kick = 0f;
-			base.StartCoroutine(this.SetAtNearest());
+			base.StartCoroutine("SetAtNearest");
 		}
 		this.onTouch = false;
 	}
@@ -133,13 +134,13 @@ public class GallerySwipe : MonoBehaviour
 		{
 			this.actualPosition -= 0.05f;
 			yield return null;
-			base.StartCoroutine(this.SetAtNearest());
+			base.StartCoroutine("SetAtNearest");
 		}
 		else if ((double)(this.actualPosition - (float)Mathf.RoundToInt(Mathf.Clamp(this.actualPosition, (float)(-((float)this.GalleryItems.Length - 3)), 0f))) < -0.05)
 		{
 			this.actualPosition += 0.05f;
 			yield return null;
-			base.StartCoroutine(this.SetAtNearest());
+			base.StartCoroutine("SetAtNearest");
 		}
 		else
 		{

@@ -49,12 +49,12 @@ public class AchievementsSwipe : MonoBehaviour {
             if (actualPosition > 0.4)
             {
                 kick = 0;
-                StartCoroutine(SetAtNearest());
+                StartCoroutine("SetAtNearest");
             }
             if (actualPosition < -(achievementItems.Length - 3) - 0.4)
             {
                 kick = 0;
-                StartCoroutine(SetAtNearest());
+                StartCoroutine("SetAtNearest");
             }
             kick -= kick / 20f;
             for (int i=0; i<achievementItems.Length; i++)
@@ -68,7 +68,10 @@ public class AchievementsSwipe : MonoBehaviour {
             if (kick != 0)
             {
                 if (!onTouch)
-                    StartCoroutine(SetAtNearest());
+                {
+                    kick = 0;
+                    StartCoroutine("SetAtNearest");
+                }
             }
         }
     }
@@ -143,7 +146,7 @@ public class AchievementsSwipe : MonoBehaviour {
         if (Mathf.Abs(kick) < 0.01f)
         {
             kick = 0f;
-            StartCoroutine(SetAtNearest());
+            StartCoroutine("SetAtNearest");
         }
         onTouch = false;
     }
@@ -154,7 +157,7 @@ public class AchievementsSwipe : MonoBehaviour {
         {
             actualPosition -= 0.08f;
             yield return 0;
-            StartCoroutine(SetAtNearest());
+            StartCoroutine("SetAtNearest");
         }
         else
         {
@@ -162,7 +165,7 @@ public class AchievementsSwipe : MonoBehaviour {
             {
                 actualPosition += 0.08f;
                 yield return 0;
-                StartCoroutine(SetAtNearest());
+                StartCoroutine("SetAtNearest");
             }
             else
             {

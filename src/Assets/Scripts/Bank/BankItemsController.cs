@@ -75,12 +75,12 @@ public class BankItemsController : MonoBehaviour {
             if (actualPosition > 0.4) 
             {
                 kick = 0.0f;
-                StartCoroutine(SetAtNearest());
+                StartCoroutine("SetAtNearest");
             }
             if (actualPosition < -(BankItems.Length-3) - 0.4) 
             {
                 kick = 0.0f;
-                StartCoroutine(SetAtNearest());
+                StartCoroutine("SetAtNearest");
             }
             kick -= kick/20;
             for (int i=0; i<BankItems.Length; i++)
@@ -90,7 +90,8 @@ public class BankItemsController : MonoBehaviour {
         }
         else if(kick != 0 && !onTouch)
         {
-            StartCoroutine(SetAtNearest());
+            kick = 0;
+            StartCoroutine("SetAtNearest");
         }
 
 	}
@@ -183,14 +184,14 @@ public class BankItemsController : MonoBehaviour {
         if(Time.time - time < 0.2f && Mathf.Abs(kick) < 0.08001f)
         {
             kick = 0;
-            StartCoroutine(SetAtNearest());
+            StartCoroutine("SetAtNearest");
             Buy(purchasableId);
         }
 
         if(Mathf.Abs(kick) < 0.01f)
         {
             kick = 0;
-            StartCoroutine(SetAtNearest());
+            StartCoroutine("SetAtNearest");
         }
 
         onTouch = false;
@@ -202,13 +203,13 @@ public class BankItemsController : MonoBehaviour {
         {
             actualPosition -= 0.08f;
             yield return null;
-            StartCoroutine(SetAtNearest());
+            StartCoroutine("SetAtNearest");
         }
         else if(actualPosition - Mathf.RoundToInt(Mathf.Clamp(actualPosition,-(BankItems.Length-3),0)) < -0.05)
         {
             actualPosition += 0.08f;
             yield return null;
-            StartCoroutine(SetAtNearest());
+            StartCoroutine("SetAtNearest");
         }
         else
         {

@@ -74,13 +74,13 @@ public class ShopItemController : MonoBehaviour {
 			if (actualPosition > 0.4)
 			{
 				kick = 0;
-				StartCoroutine (SetAtNearest ());
+				StartCoroutine ("SetAtNearest");
 			}
 
 			if (actualPosition < -(ShopItems.Length-4)-0.4)
 			{
 				kick = 0;
-				StartCoroutine (SetAtNearest ());
+				StartCoroutine ("SetAtNearest");
 			}
 
 			kick -= kick / 20f;
@@ -97,7 +97,10 @@ public class ShopItemController : MonoBehaviour {
 		{
 			
 			if (kick != 0 && !onTouch)
-				StartCoroutine (SetAtNearest ());
+			{
+				kick = 0;
+				StartCoroutine ("SetAtNearest");
+			}
 		}
 	}
 
@@ -202,7 +205,7 @@ public class ShopItemController : MonoBehaviour {
 		{
 			kick = 0;
 			
-			StartCoroutine (SetAtNearest ());
+			StartCoroutine ("SetAtNearest");
 		}
 		
 		onTouch = false;
@@ -217,13 +220,13 @@ public class ShopItemController : MonoBehaviour {
 		{
 			actualPosition -= 0.08f;
 			yield return null;
-			StartCoroutine (SetAtNearest ());
+			StartCoroutine ("SetAtNearest");
 		}else if (actualPosition - (Mathf.RoundToInt (Mathf.Clamp (actualPosition, -(ShopItems.Length - 4), 0)))
 			< -0.05)
 		{
 			actualPosition += 0.08f;
 			yield return null;
-			StartCoroutine (SetAtNearest ());
+			StartCoroutine ("SetAtNearest");
 		}else
 		{
 			kick = 0;
