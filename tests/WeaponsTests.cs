@@ -132,6 +132,42 @@ public class WeaponsTests : GameTest
 		Assert.Equal(180f, second.localPosition.y, 1);
 	}
 
+	// The older two-a-page chooser: the gun picked shows in both hands, and again when the menu is next loaded.
+	[Fact]
+	public void TheChooserKeepsTheGunPicked()
+	{
+		BootPastTutorial();
+		GunsMenuController chooser = Chooser();
+		Tap(chooser.transform.Find("Second").gameObject);
+		Assert.Same(chooser.weapons[1].OneGunTexture, chooser.TwoGunsPlaceHolder1.renderer.material.mainTexture);
+
+		Restart();
+		Scenes.Boot(s => { });
+		chooser = Chooser();
+		Run(Host.FrameTime);
+		Assert.Same(chooser.weapons[1].OneGunTexture, chooser.TwoGunsPlaceHolder1.renderer.material.mainTexture);
+		Assert.Same(chooser.weapons[1].OneGunTexture, chooser.TwoGunsPlaceHolder2.renderer.material.mainTexture);
+	}
+
+	// The chooser as a menu would hold it, with two guns and the button that picks the page's second.
+	static GunsMenuController Chooser()
+	{
+		Transform root = Scenes.Obj("GunsMenu", Scenes.MenuHub.transform).transform;
+		GunsMenuController chooser = root.gameObject.AddComponent<GunsMenuController>();
+		chooser.weapons = new[] { new Weapon { Name = "A", OneGunTexture = new Texture2D() }, new Weapon { Name = "B", OneGunTexture = new Texture2D() } };
+		chooser.Page = Scenes.Text("Page", root);
+		chooser.PlaceHolderName1 = Scenes.Text("Name1", root);
+		chooser.PlaceHolderName2 = Scenes.Text("Name2", root);
+		chooser.PlaceHolder1 = Scenes.Add<MeshRenderer>("Gun1", root).gameObject;
+		chooser.PlaceHolder2 = Scenes.Add<MeshRenderer>("Gun2", root).gameObject;
+		chooser.TwoGunsPlaceHolder1 = Scenes.Add<MeshRenderer>("Hand1", root).gameObject;
+		chooser.TwoGunsPlaceHolder2 = Scenes.Add<MeshRenderer>("Hand2", root).gameObject;
+		ButtonSwitchWeapon second = Scenes.Button<ButtonSwitchWeapon>("Second", root, new Vector3(0, 0, -100));
+		second.controller = chooser;
+		second.Index = 1;
+		return chooser;
+	}
+
 	// Level 2 reached: the level-up popup's "Check it" opens the pane on the gun it unlocked, for silver now.
 	[Fact]
 	public void LevelUpCheckItFocusesTheUnlockedGun()

@@ -89,6 +89,7 @@ public class GunsMenuController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		ChoosenWeapon = PlayerPrefs.GetInt("ChoosenWeapon");
 		UpdateGuns();
 	}
 	

@@ -27,12 +27,13 @@ namespace UnityEngine
             nameValue = source.nameValue;
             floats = new Dictionary<string, float>(source.floats);
             colors = new Dictionary<string, Color>(source.colors);
+            mainTexture = source.mainTexture;
         }
 
-        // Nothing is drawn: the shader and the textures are not kept.
+        // Nothing is drawn: the shader and the textures set by name are not kept.
         public Shader shader { set { } }
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { set { } }
+        public Texture mainTexture { get; set; }
 
         public float GetFloat(string propertyName) { float v; return floats.TryGetValue(propertyName, out v) ? v : 0f; }
         public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
