@@ -101,6 +101,11 @@ public class BankItemsController : MonoBehaviour {
         upperBarcontroller.UpdateStats();
     }
 
+    void OnDestroy()
+    {
+        Unibiller.onPurchaseComplete -= new System.Action<PurchasableItem>(onPurchaseComplete);
+    }
+
     public void Init()
     {
         BankItems = new BankItem[IAPKeys.Length];

@@ -213,6 +213,7 @@ public class DrumController : MonoBehaviour {
 				if (Items [RewardInd].Amount.text == "-1")
 				{
 					Items [RewardInd].Amount.gameObject.SetActive (false);
+					Items [RewardInd].Infini.SetActive (true);
 				}
 
 				if (Weel == 3)

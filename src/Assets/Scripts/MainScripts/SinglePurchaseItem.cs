@@ -83,4 +83,9 @@ public class SinglePurchaseItem : MonoBehaviour, IClickable {
 		Unibiller.onPurchaseFailed -= onPurchaseFailed;
 	}
 
+	void OnDestroy(){
+		Unibiller.onPurchaseComplete -= onPurchaseComplete;
+		Unibiller.onPurchaseFailed -= onPurchaseFailed;
+	}
+
 }
