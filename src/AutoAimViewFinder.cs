@@ -23,11 +23,12 @@ public class AutoAimViewFinder : MonoBehaviour {
 	private float timeToFindObj = 0.2f;			//0.2秒每次确定点的物品
 	private float speed      = 7f;			   //取景框的移动速度
 
-	private float x = 768f*Screen.width/Screen.height;     //屏幕尺寸
+	private float x;     //屏幕尺寸
 	private float y = 768f;
 
 	void Update()
 	{
+		x = 768f*Screen.width/Screen.height;
 		if(target!=null)
 		{
 			if(target.AI==EnemyAI.Dying){
