@@ -11,10 +11,10 @@ public class TunelExplosion : MonoBehaviour {
 
     public void StartOutro()
     {
-        StartCoroutine(TunellExplosion());
+        StartCoroutine(ExplodeTunnel());
     }
 
-    IEnumerator TunellExplosion()
+    IEnumerator ExplodeTunnel()
     {
         CameraShake.gameObject.SetActive(true);
         CameraShake.enabled = true;
