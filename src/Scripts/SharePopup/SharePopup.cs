@@ -36,7 +36,7 @@ public class SharePopup : MonoBehaviour
         GoldAmount.text = Gold.ToString();
         SilverAmount.text = Normal.ToString();
         Prime31.TwitterManager.tweetSheetCompletedEvent += ManualTWComplete;
-        Prime31.TwitterManager.requestDidFinishEvent += ManualTWComplete2;
+        Prime31.TwitterManager.requestDidFinishEvent += ManualTWRequestFinished;
         OnShareComplete = () =>
         {
             Unibiller.CreditBalance(CurrencyEnum.GoldCoins.ToString(), Gold);
@@ -55,7 +55,7 @@ public class SharePopup : MonoBehaviour
             OnShareComplete();
     }
 
-    void ManualTWComplete2(object result)
+    void ManualTWRequestFinished(object result)
     {
         if (result != null && OnShareComplete != null)
             OnShareComplete();
@@ -77,7 +77,7 @@ public class SharePopup : MonoBehaviour
     void OnDestroy()
     {
         Prime31.TwitterManager.tweetSheetCompletedEvent -= ManualTWComplete;
-        Prime31.TwitterManager.requestDidFinishEvent -= ManualTWComplete2;
+        Prime31.TwitterManager.requestDidFinishEvent -= ManualTWRequestFinished;
     }
 
     public static void EventForShare()
