@@ -160,7 +160,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 	{
 		Debug.Log ("+++ gameend hide");
 		Adunion4Unity.Instance.CloseBanner ();
-		Adunion4Unity.Instance.ShowVideoAd (AdIDsManager.UnityAadunionStartCallbackAd);
+		Adunion4Unity.Instance.ShowVideoAd (AdIDsManager.UnityAdunionStartCallbackAd);
 		ContinueLoading ();
 	}
 	

@@ -3,5 +3,5 @@ public static class AdIDsManager
 {
     public const string UnityAdunionFullscreen = "10";
     public const string UnityAdunionBanner = "8";
-    public const string UnityAadunionStartCallbackAd = "17";
+    public const string UnityAdunionStartCallbackAd = "17";
 }
