@@ -24,8 +24,8 @@ public class Plane : MonoBehaviour {
 
 		BoxesInit();
 
-		original = gameObject.transform.position;
-		originalQ = gameObject.transform.localRotation;
+		originalPosition = gameObject.transform.position;
+		originalRotation = gameObject.transform.localRotation;
 
 		float time = 0;
 
@@ -86,9 +86,9 @@ public class Plane : MonoBehaviour {
 
 	}
 
-	private Vector3 original;
+	private Vector3 originalPosition;
 
-	private Quaternion originalQ;
+	private Quaternion originalRotation;
 
 	public void StartPlane()
 	{
@@ -116,8 +116,8 @@ public class Plane : MonoBehaviour {
 		if (Flying)
 		{
 			TimeInAir += Time.deltaTime;
-			gameObject.transform.position = new Vector3(original.x - PlaneX.Evaluate(TimeInAir), original.y - PlaneY.Evaluate(TimeInAir), original.z - PlaneZ.Evaluate(TimeInAir));
-			gameObject.transform.localRotation = new Quaternion(originalQ.x+PlaneYR.Evaluate(TimeInAir)/100, originalQ.y, originalQ.z, originalQ.w);
+			gameObject.transform.position = new Vector3(originalPosition.x - PlaneX.Evaluate(TimeInAir), originalPosition.y - PlaneY.Evaluate(TimeInAir), originalPosition.z - PlaneZ.Evaluate(TimeInAir));
+			gameObject.transform.localRotation = new Quaternion(originalRotation.x+PlaneYR.Evaluate(TimeInAir)/100, originalRotation.y, originalRotation.z, originalRotation.w);
 		}
 	}
 
