@@ -143,7 +143,7 @@ public class WeaponController : MonoBehaviour, IPane
 	public float Show()
 	{
 		this.ShowHideSound.Play();
-		((Component)equipGunController).gameObject.SetActive(false);
+		equipGunController.gameObject.SetActive(false);
 		iTween.MoveTo(this.LeftBook, iTween.Hash(new object[]
 		{
 			"position",
@@ -217,12 +217,12 @@ public class WeaponController : MonoBehaviour, IPane
 
 	public void EquipWeapon()
 	{
-		((Component)equipGunController).gameObject.SetActive(true);
+		equipGunController.gameObject.SetActive(true);
 		this.equipGunController.UpdateView();
 		this.UpdateStats();
 		Global.BackAction = delegate()
 		{
-			((Component)equipGunController).gameObject.SetActive(false);
+			equipGunController.gameObject.SetActive(false);
 			Global.BackAction = null;
 		};
 	}
