@@ -21,8 +21,7 @@ public class BoostData : MonoBehaviour
 	}
 	
 	public static BoostEnum GetBoostEquiped (int boostslot){
-		BoostEnum boost = (BoostEnum)PlayerPrefs.GetInt("Boost" + boostslot.ToString(), 0);
-		return boost;
+		return (BoostEnum)PlayerPrefs.GetInt("Boost" + boostslot.ToString(), 0);
 	}
 	
 	public static bool GetBoostSlotUnlocked (int id){

@@ -299,9 +299,7 @@ public class MissionData : MonoBehaviour
     public static string GetMissionScene()
     {
         TryClear();
-        string result = "Level_05_bis";
-        result = MissionScenes[GetRandom()];
-        return result;
+        return MissionScenes[GetRandom()];
     }
 
     static int GetRandom()

@@ -143,11 +143,7 @@ namespace MIVEFEN.Rater.Standard
 
                 string GetReviewUrl()
                 {
-                        string result = string.Empty;
-
-                        result = ReviewUrl;
-
-                        return result;
+                        return ReviewUrl;
                 }
 
                 void Save()
