@@ -11,11 +11,11 @@ public class Cloud : MonoBehaviour
 
 	private void MoveTo()
 	{
-		Vector3 a = new Vector3(((Component)this).gameObject.transform.localPosition.x + 1200f, ((Component)this).gameObject.transform.localPosition.y + 1200f, ((Component)this).gameObject.transform.localPosition.z);
-		iTween.MoveTo(((Component)this).gameObject, iTween.Hash(new object[]
+		Vector3 target = new Vector3(gameObject.transform.localPosition.x + 1200f, gameObject.transform.localPosition.y + 1200f, gameObject.transform.localPosition.z);
+		iTween.MoveTo(gameObject, iTween.Hash(new object[]
 		{
 			"position",
-			a,
+			target,
 			"islocal",
 			true,
 			"time",
@@ -29,15 +29,15 @@ public class Cloud : MonoBehaviour
 
 	private void Reset()
 	{
-		((Component)this).gameObject.transform.localPosition = new Vector3(((Component)this).gameObject.transform.localPosition.x - 1200f, ((Component)this).gameObject.transform.localPosition.y - 1200f, ((Component)this).gameObject.transform.localPosition.z);
+		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - 1200f, gameObject.transform.localPosition.y - 1200f, gameObject.transform.localPosition.z);
 		this.MoveTo();
 	}
 
 	private void Update()
 	{
-		if (((Component)this).gameObject.transform.localPosition.x > 700f || ((Component)this).gameObject.transform.localPosition.y > 700f)
+		if (gameObject.transform.localPosition.x > 700f || gameObject.transform.localPosition.y > 700f)
 		{
-			iTween.Stop(((Component)this).gameObject);
+			iTween.Stop(gameObject);
 			this.Reset();
 		}
 	}
