@@ -35,19 +35,19 @@ public class GallerySwipe : MonoBehaviour
 
 	public void Init()
 	{
-		int num = this.Texture.Length;
-		this.GalleryItems = new GameObject[num];
-		for (int i = 0; i < num; i++)
+		int count = this.Texture.Length;
+		this.GalleryItems = new GameObject[count];
+		for (int i = 0; i < count; i++)
 		{
-			Vector3 position = new Vector3(0f, 180f - 160f * (float)i, -1f);
-			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.GalleryItemPrefab, position, ((Component)this).gameObject.transform.rotation);
-			gameObject.transform.parent = ((Component)this).gameObject.transform;
-			gameObject.transform.localPosition = position;
-			gameObject.GetComponent<SpriteRenderer>().sprite = this.Texture[i];
-			this.galleryItem = gameObject.GetComponent<GalleryItem>();
+			Vector3 position = new Vector3(0f, 180f - 160f * i, -1f);
+			GameObject item = (GameObject)UnityEngine.Object.Instantiate(this.GalleryItemPrefab, position, this.gameObject.transform.rotation);
+			item.transform.parent = this.gameObject.transform;
+			item.transform.localPosition = position;
+			item.GetComponent<SpriteRenderer>().sprite = this.Texture[i];
+			this.galleryItem = item.GetComponent<GalleryItem>();
 			this.galleryItem.GallerySwipe = this;
 			this.galleryItem.id = i;
-			this.GalleryItems[i] = gameObject;
+			this.GalleryItems[i] = item;
 		}
 		this.galleryController.Focus(this.Texture[0]);
 		iTween.ScaleTo(this.GalleryItems[0], iTween.Hash(new object[]
@@ -64,12 +64,12 @@ public class GallerySwipe : MonoBehaviour
 		if (Mathf.Abs(this.kick) > 0.02f)
 		{
 			this.actualPosition += this.kick;
-			if ((double)this.actualPosition > 0.4)
+			if (this.actualPosition > 0.4)
 			{
 				this.kick = 0f;
 				base.StartCoroutine("SetAtNearest");
 			}
-			if ((double)this.actualPosition < -((double)(this.GalleryItems.Length - 3) + 0.4))
+			if (this.actualPosition < -(this.GalleryItems.Length - 3 + 0.4))
 			{
 				this.kick = 0f;
 				base.StartCoroutine("SetAtNearest");
@@ -77,7 +77,7 @@ public class GallerySwipe : MonoBehaviour
 			this.kick -= this.kick / 20f;
 			for (int i = 0; i < this.GalleryItems.Length; i++)
 			{
-				this.GalleryItems[i].transform.localPosition = new Vector3(0f, 180f - 160f * (this.actualPosition + (float)i), -1f);
+				this.GalleryItems[i].transform.localPosition = new Vector3(0f, 180f - 160f * (this.actualPosition + i), -1f);
 			}
 			return;
 		}
@@ -103,14 +103,14 @@ public class GallerySwipe : MonoBehaviour
 		{
 			this.actualPosition = 0.4f;
 		}
-		else if (this.actualPosition < -((float)this.GalleryItems.Length - 3f) - 0.4f)
+		else if (this.actualPosition < -(this.GalleryItems.Length - 3f) - 0.4f)
 		{
-			this.actualPosition = -((float)this.GalleryItems.Length - 3f) - 0.4f;
+			this.actualPosition = -(this.GalleryItems.Length - 3f) - 0.4f;
 		}
 		this.startPosition = -Camera.main.ScreenToViewportPoint(Input.mousePosition).y * 5f;
 		for (int i = 0; i < this.GalleryItems.Length; i++)
 		{
-			this.GalleryItems[i].transform.localPosition = new Vector3(0f, 180f - 160f * (this.actualPosition + (float)i), -1f);
+			this.GalleryItems[i].transform.localPosition = new Vector3(0f, 180f - 160f * (this.actualPosition + i), -1f);
 		}
 	}
 
@@ -130,13 +130,13 @@ public class GallerySwipe : MonoBehaviour
 
 	public IEnumerator SetAtNearest()
 	{
-		if ((double)(this.actualPosition - (float)Mathf.RoundToInt(Mathf.Clamp(this.actualPosition, (float)(-((float)this.GalleryItems.Length - 3)), 0f))) > 0.05)
+		if (this.actualPosition - Mathf.RoundToInt(Mathf.Clamp(this.actualPosition, -(this.GalleryItems.Length - 3f), 0f)) > 0.05)
 		{
 			this.actualPosition -= 0.05f;
 			yield return null;
 			base.StartCoroutine("SetAtNearest");
 		}
-		else if ((double)(this.actualPosition - (float)Mathf.RoundToInt(Mathf.Clamp(this.actualPosition, (float)(-((float)this.GalleryItems.Length - 3)), 0f))) < -0.05)
+		else if (this.actualPosition - Mathf.RoundToInt(Mathf.Clamp(this.actualPosition, -(this.GalleryItems.Length - 3f), 0f)) < -0.05)
 		{
 			this.actualPosition += 0.05f;
 			yield return null;
@@ -145,11 +145,11 @@ public class GallerySwipe : MonoBehaviour
 		else
 		{
 			this.kick = 0f;
-			this.actualPosition = (float)Mathf.RoundToInt(this.actualPosition);
+			this.actualPosition = Mathf.RoundToInt(this.actualPosition);
 		}
 		for (int i = 0; i < this.GalleryItems.Length; i++)
 		{
-			this.GalleryItems[i].transform.localPosition = new Vector3(0f, 180f - 160f * (this.actualPosition + (float)i), -1f);
+			this.GalleryItems[i].transform.localPosition = new Vector3(0f, 180f - 160f * (this.actualPosition + i), -1f);
 		}
 	}
 
