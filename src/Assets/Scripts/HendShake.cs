@@ -24,7 +24,7 @@ public class HendShake : MonoBehaviour
     {
         temppos = transform.position;
         temprot = transform.eulerAngles;
-        StartCyles();
+        StartCycles();
     }
 
     // Update is called once per frame
@@ -86,7 +86,7 @@ public class HendShake : MonoBehaviour
         }
     }
 
-    void StartCyles()
+    void StartCycles()
     {
         forcepos = Random.Range(Cycles[index].MinForcePos, Cycles[index].MaxForcePos);
         forcerot = Random.Range(Cycles[index].MinForceRot, Cycles[index].MaxForceRot);
@@ -107,7 +107,7 @@ public class HendShake : MonoBehaviour
             index = 0;
         }
 
-        StartCyles();
+        StartCycles();
 
 
     }
