@@ -14,12 +14,12 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
     public SharePopupMenu sharePopupMenu;
 
     public static DailyTaskContoller instance;
-    public static bool tjAwardCalimed = true;
+    public static bool tjAwardClaimed = true;
 
     private void Awake()
     {
         instance = this;
-        if (!tjAwardCalimed) TJFromDaily();
+        if (!tjAwardClaimed) TJFromDaily();
     }
 
     public float Clicked()
@@ -39,7 +39,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
 
     public float Show()
     {
-        if (!tjAwardCalimed) TJFromDaily();
+        if (!tjAwardClaimed) TJFromDaily();
         
         collider.enabled = true;
         Fade.SetActive(true);
@@ -210,7 +210,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
                 break;
             case 3:
 
-                if (!tjAwardCalimed)
+                if (!tjAwardClaimed)
                     ClaimTjAward();
                 else if (Global.DoneTaskForDailyTask())
                 {
@@ -257,7 +257,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
 
     void ClaimTjAward()
     {
-        tjAwardCalimed = true;
+        tjAwardClaimed = true;
         Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), 5000);
         menuController.upperBarcontroller.UpdateStats();
         
@@ -267,7 +267,7 @@ public class DailyTaskContoller : MonoBehaviour, IClickable, IPane
     public void TJFromDaily()
     {
         dailyTask3.ButtonText.text = "Claim";
-        tjAwardCalimed = false;
+        tjAwardClaimed = false;
     }
 
     void ShowSharePopup()
