@@ -100,25 +100,25 @@ public class BossMissionsData : MonoBehaviour
 	{
 		if (!Init)
             Initialize();
-		int after = 0;
+		int coins = 0;
 		switch (gamedifficultyenum)
 		{
 		case GameDifficultyEnum.Easy:
 			string[] items;
 			int lineToRead=1+mission;
 			items = lines[lineToRead].Split('\t');
-			after = int.Parse(items[39]);
+			coins = int.Parse(items[39]);
 			break;
 		case GameDifficultyEnum.Medium:
 			items = lines[1+mission].Split('\t');
-			after = int.Parse(items[40]);
+			coins = int.Parse(items[40]);
 			break;
 		case GameDifficultyEnum.Hard:
 			items = lines[1+mission].Split('\t');
-			after = int.Parse(items[41]);
+			coins = int.Parse(items[41]);
 			break;
 		}
-		return after;
+		return coins;
 	}
 	
 	public static float GetMissionHPBonus(int mission)
