@@ -54,13 +54,13 @@ public class CrateController : MonoBehaviour {
     Supply RandSupply()
     {
         Supply _supply = null;
-        float MaxProbabiliti = 0.0f;
+        float maxProbability = 0.0f;
 
         for (int i = 0; i < supplys.Length; ++i)
         {
-            MaxProbabiliti += supplys[i].probability;
+            maxProbability += supplys[i].probability;
         }
-        float rand = UnityEngine.Random.Range(0.0f, MaxProbabiliti);
+        float rand = UnityEngine.Random.Range(0.0f, maxProbability);
         for (int i = 0; i < supplys.Length; ++i)
         {
             if (rand > supplys[i].probability)
