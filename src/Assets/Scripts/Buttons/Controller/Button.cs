@@ -7,7 +7,7 @@ public class Button : MonoBehaviour
     public String methodToCall;
     public AudioSource Click;
 
-    //while PopupCointroller.PlayCoins == true
+    //while PopupController.PlayCoins == true
     public bool coins;
     public AudioSource Coins;
 
