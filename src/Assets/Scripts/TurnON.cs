@@ -6,7 +6,7 @@ public class TurnON : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         this.gameObject.SetActive(false);
-		this.Invoke(new MonoBehExtensions.Task( TurnOn),Time);
+		this.Invoke(TurnOn,Time);
 	}
 	
 	void TurnOn()
