@@ -111,10 +111,10 @@ public class BoostItemController : MonoBehaviour {
 			{
 				continue;
 			}
-			Vector3 temp = new Vector3(135,160 - actual * 120 , -1);
-			GameObject go = (GameObject) Instantiate(BoostItemPrefab, temp, gameObject.transform.rotation);
+			Vector3 position = new Vector3(135,160 - actual * 120 , -1);
+			GameObject go = (GameObject) Instantiate(BoostItemPrefab, position, gameObject.transform.rotation);
 			go.transform.parent = gameObject.transform;
-			go.transform.localPosition = temp;
+			go.transform.localPosition = position;
 			BoostItems[actual] = go.GetComponent<BoostItem>();
 			BoostItems[actual].boostItemController = this;
 			BoostItems[actual].BoostPlaceHolder.sprite= BoostObjects[i].BoostTexture;
