@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Global : MonoBehaviour
 {
-	public const float AplicationVersion = 1.2f;
+	public const float ApplicationVersion = 1.2f;
 	//test for advs
 	public const bool forceAdsAlways = false;
 

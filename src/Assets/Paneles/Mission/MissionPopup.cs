@@ -20,13 +20,13 @@ public class MissionPopup : MonoBehaviour, IPane {
 	public AudioSource TypeWriterAudio;
 	public AudioSource ShowHideAudio;
 
-	private string descyption = string.Empty;
+	private string description = string.Empty;
 
-	public void SetInfo(string name, string desc, string condition, int NormalCoinss, int goldcoins, GameDifficultyEnum diff, int ID, int IDTxt) {
+	public void SetInfo(string name, string desc, string condition, int normalcoins, int goldcoins, GameDifficultyEnum diff, int ID, int IDTxt) {
 		Name.text = "Mission: " + name;
-		descyption = desc;
+		description = desc;
 		ConditionToWin.text = condition;
-		NormalCoins.text = "x"+NormalCoinss;
+		NormalCoins.text = "x"+normalcoins;
 		GoldCoins.text = "x"+goldcoins;
 		EasySkull.SetActive(false);
 		MediumSkull.SetActive(false);
@@ -85,7 +85,7 @@ public class MissionPopup : MonoBehaviour, IPane {
 		}
 		TypeWriterAudio.Play();
 		Desc.text = string.Empty;
-		char[] temp = descyption.ToCharArray();
+		char[] temp = description.ToCharArray();
 		for (int i = 0; i <= temp.Length-1; i++) {
 			if(temp[i] == '/') {
 				Desc.text += '\n';

@@ -23,11 +23,11 @@ public class GUIController : MonoBehaviour
 
 	void Update () 
 	{
-        UpdateRequiremen();
+        UpdateRequirement();
 	}
 
 
-    void UpdateRequiremen()
+    void UpdateRequirement()
     {
         switch (MissionData.GameModeToRun)
         {

@@ -29,7 +29,7 @@ public class MercenaryAIController : MonoBehaviour
     void Start()
     {
         animator.Play("Idle");
-        SwichToScaning();
+        SwitchToScaning();
         LoadStats();
     }
 
@@ -45,7 +45,7 @@ public class MercenaryAIController : MonoBehaviour
 
     void Update()
     {
-        UpdataHPBar();
+        UpdateHPBar();
         switch (mercenaryAIEnum)
         {
             case MercenaryAIEnum.SCANING:
@@ -57,7 +57,7 @@ public class MercenaryAIController : MonoBehaviour
                         Target = FindTarget();
                         if (Target != null)
                         {
-                            SwichToShooting();
+                            SwitchToShooting();
                         }
                     }
                 }
@@ -69,7 +69,7 @@ public class MercenaryAIController : MonoBehaviour
                     if (Target == null || Target.AI == EnemyAI.Dying)
                     {
                         time = 0;
-                        SwichToScaning();
+                        SwitchToScaning();
                     }
                     else
                         if (time >= TimeBetweenShots * (1 - (float)PROFICIENCY / 16f))
@@ -88,7 +88,7 @@ public class MercenaryAIController : MonoBehaviour
                     if (reloadtime <= 0)
                     {
                         Ammo = CS;
-                        SwichToShooting();
+                        SwitchToShooting();
                     }
                     else
                     {
@@ -119,7 +119,7 @@ public class MercenaryAIController : MonoBehaviour
         }
         if (HP <= 0)
         {
-            SwichToDead();
+            SwitchToDead();
         }
         else
         {
@@ -127,7 +127,7 @@ public class MercenaryAIController : MonoBehaviour
         }
     }
 
-    void UpdataHPBar()
+    void UpdateHPBar()
     {
         if (mercenaryEnumSkill == MercenaryEnumSkill.HEALTH_REGENERATION)
         {
@@ -212,7 +212,7 @@ public class MercenaryAIController : MonoBehaviour
     {
         if (Ammo <= 0)
         {
-            SwichToRELOAD();
+            SwitchToRELOAD();
         }
         else
         {
@@ -237,12 +237,12 @@ public class MercenaryAIController : MonoBehaviour
             }
             else
             {
-                SwichToScaning();
+                SwitchToScaning();
             }
         }
     }
 
-    void SwichToRELOAD()
+    void SwitchToRELOAD()
     {
         if (mercenaryAIEnum != MercenaryAIEnum.DEAD)
         {
@@ -251,7 +251,7 @@ public class MercenaryAIController : MonoBehaviour
         }
     }
 
-    void SwichToScaning()
+    void SwitchToScaning()
     {
         if (mercenaryAIEnum != MercenaryAIEnum.DEAD)
         {
@@ -259,7 +259,7 @@ public class MercenaryAIController : MonoBehaviour
         }
     }
 
-    void SwichToShooting()
+    void SwitchToShooting()
     {
         if (mercenaryAIEnum != MercenaryAIEnum.DEAD)
         {
@@ -267,7 +267,7 @@ public class MercenaryAIController : MonoBehaviour
         }
     }
 
-    void SwichToDead()
+    void SwitchToDead()
     {
         if (mercenaryAIEnum != MercenaryAIEnum.DEAD)
         {

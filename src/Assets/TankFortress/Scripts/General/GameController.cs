@@ -337,11 +337,11 @@ public class GameController : MonoBehaviour
 		{
 			TimeInMission += Time.deltaTime;
 			TimeToSurvive -= Time.deltaTime;
-			UpdateRequiremen();
+			UpdateRequirement();
 		}
 	}
 
-	void UpdateRequiremen()
+	void UpdateRequirement()
 	{
 		switch (gamemode)
 		{
@@ -496,7 +496,7 @@ public class GameController : MonoBehaviour
 		{
 			if (wavemanager.EnemysOnMap[i] != null)
 			{
-				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().StarDeessolveAnim();
+				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().StartDissolveAnim();
 				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().HP = 0;
 				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().AI = EnemyAI.Stop;
 				DestroyObject(wavemanager.EnemysOnMap[i], 3f);

@@ -277,7 +277,7 @@ public class EnemyController : MonoBehaviour
 		}
 		if (!this.IntroScene)
 		{
-			this.UpdataHPBar();
+			this.UpdateHPBar();
 		}
 		if (this.target != null)
 		{
@@ -483,7 +483,7 @@ public class EnemyController : MonoBehaviour
 
 	private IEnumerator JumpPos()
 	{
-		float oryginalY = base.transform.position.y;
+		float originalY = base.transform.position.y;
 		yield return new WaitForSeconds(1.1f);
 		float time = 0f;
 		this.Shadow.SetActive(false);
@@ -491,7 +491,7 @@ public class EnemyController : MonoBehaviour
 		{
 			time += Time.deltaTime;
 			base.transform.position += this.DistanceToJump / 2.5f * Time.deltaTime * base.transform.TransformDirection(Vector3.forward);
-			base.transform.position = new Vector3(base.transform.position.x, oryginalY + this.loop.Evaluate(time / 2.5f) * 2f, base.transform.position.z);
+			base.transform.position = new Vector3(base.transform.position.x, originalY + this.loop.Evaluate(time / 2.5f) * 2f, base.transform.position.z);
 			yield return null;
 		}
 		this.Shadow.SetActive(true);
@@ -522,7 +522,7 @@ public class EnemyController : MonoBehaviour
 		}));
 	}
 
-	private void UpdataHPBar()
+	private void UpdateHPBar()
 	{
 		if (this.HP <= 0f)
 		{
@@ -956,7 +956,7 @@ public class EnemyController : MonoBehaviour
 		yield break;
 	}
 
-	public void StarDeessolveAnim()
+	public void StartDissolveAnim()
 	{
 		if (this.dissolveShader != null)
 		{

@@ -11,7 +11,7 @@ public class IntroOutroMap1 : MonoBehaviour, IIntroOutro
 	public TunelExplosion outro;
 	public Animator Hero;
 	public float delayHero;
-	private bool outrob = false;
+	private bool outroStarted = false;
 	
 	public TextMesh TextPlaceHolder;
 	public TextMesh TextPlaceHolderShadow;
@@ -77,7 +77,7 @@ public class IntroOutroMap1 : MonoBehaviour, IIntroOutro
 	{
 		if (Hero != null)
 			Hero.gameObject.SetActive (true);
-		outrob = true;
+		outroStarted = true;
 		
 		Invoke ("EndMissionSoundPlay",EndSoundDelay);
 		
@@ -90,7 +90,7 @@ public class IntroOutroMap1 : MonoBehaviour, IIntroOutro
 	
 	public void Skip ()
 	{
-		if (!outrob) {
+		if (!outroStarted) {
 			TrainSound.Stop ();
 			if (Hero != null)
 				Hero.gameObject.SetActive (false);
