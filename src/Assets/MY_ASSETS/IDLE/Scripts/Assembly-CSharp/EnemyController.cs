@@ -177,8 +177,8 @@ public class EnemyController : MonoBehaviour
 	{
 		if (this.WalkAudio.Length > 0)
 		{
-			int num = UnityEngine.Random.Range(0, this.WalkAudio.Length);
-			this.WalkAudio[num].Play();
+			int index = UnityEngine.Random.Range(0, this.WalkAudio.Length);
+			this.WalkAudio[index].Play();
 		}
 	}
 
@@ -186,8 +186,8 @@ public class EnemyController : MonoBehaviour
 	{
 		if (this.DyingAudio.Length > 0)
 		{
-			int num = UnityEngine.Random.Range(0, this.DyingAudio.Length);
-			this.DyingAudio[num].Play();
+			int index = UnityEngine.Random.Range(0, this.DyingAudio.Length);
+			this.DyingAudio[index].Play();
 		}
 	}
 
@@ -380,8 +380,8 @@ public class EnemyController : MonoBehaviour
 				{
 					if (this.AttackAudio.Length > 0)
 					{
-						int num = UnityEngine.Random.Range(0, this.AttackAudio.Length);
-						this.AttackAudio[num].Play();
+						int index = UnityEngine.Random.Range(0, this.AttackAudio.Length);
+						this.AttackAudio[index].Play();
 					}
 					this.AtackPoint(this.target.transform.position);
 					this.TimeToAttack = this.ATACKDELAY;
@@ -533,8 +533,8 @@ public class EnemyController : MonoBehaviour
 		{
 			this.HPBar.transform.localScale = new Vector3(this.HP / this.MAXHP * 0.01f, 0.01f, 0.01f);
 			this.HPBar.transform.localPosition = new Vector3(-0.74f * (this.MAXHP - this.HP) / this.MAXHP, this.HPBar.transform.localPosition.y, 0f);
-			Vector3 a = this.targettoview.transform.position - this.HPBAR.transform.position;
-			if (a != Vector3.zero)
+			Vector3 toView = this.targettoview.transform.position - this.HPBAR.transform.position;
+			if (toView != Vector3.zero)
 			{
 				Quaternion rotation = this.Player.transform.rotation;
 				this.HPBAR.transform.rotation = rotation;
@@ -544,8 +544,8 @@ public class EnemyController : MonoBehaviour
 
 	private void FacetoTarget()
 	{
-		Vector3 a = this.target.transform.position - base.transform.position;
-		if (a != Vector3.zero)
+		Vector3 toTarget = this.target.transform.position - base.transform.position;
+		if (toTarget != Vector3.zero)
 		{
 			Vector3 forward = this.target.transform.position - base.transform.position;
 			forward.y = 0f;
@@ -562,8 +562,8 @@ public class EnemyController : MonoBehaviour
 	{
 		this.AI = EnemyAI.Walk;
 		target.y = base.gameObject.transform.position.y;
-		Vector3 a = target - base.transform.position;
-		if (a != Vector3.zero)
+		Vector3 toTarget = target - base.transform.position;
+		if (toTarget != Vector3.zero)
 		{
 			Quaternion rotation = Quaternion.LookRotation(target - base.transform.position);
 			base.transform.rotation = rotation;
@@ -660,8 +660,8 @@ public class EnemyController : MonoBehaviour
 	private void Idle(Vector3 target)
 	{
 		target.y = base.gameObject.transform.position.y;
-		Vector3 a = target - base.transform.position;
-		if (a != Vector3.zero)
+		Vector3 toTarget = target - base.transform.position;
+		if (toTarget != Vector3.zero)
 		{
 			Quaternion rotation = Quaternion.LookRotation(target - base.transform.position);
 			base.transform.rotation = rotation;
@@ -982,12 +982,12 @@ public class EnemyController : MonoBehaviour
 
 	private void RandIdle()
 	{
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num == 0)
+		int idle = UnityEngine.Random.Range(0, 2);
+		if (idle == 0)
 		{
 			this.anim.Play("Idle");
 		}
-		else if (num == 1)
+		else if (idle == 1)
 		{
 			this.anim.Play("Calm_idle");
 		}
