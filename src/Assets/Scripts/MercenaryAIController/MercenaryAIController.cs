@@ -51,7 +51,7 @@ public class MercenaryAIController : MonoBehaviour
             case MercenaryAIEnum.SCANING:
                 {
                     time += Time.deltaTime;
-                    if (time >= 3f * (1 - (float)PROFICIENCY/16f))
+                    if (time >= 3f * (1 - PROFICIENCY/16f))
                     {
                         time = 0;
                         Target = FindTarget();
@@ -72,7 +72,7 @@ public class MercenaryAIController : MonoBehaviour
                         SwitchToScaning();
                     }
                     else
-                        if (time >= TimeBetweenShots * (1 - (float)PROFICIENCY / 16f))
+                        if (time >= TimeBetweenShots * (1 - PROFICIENCY / 16f))
                         {
                             time = 0;
                             if (!GameController.isPause)

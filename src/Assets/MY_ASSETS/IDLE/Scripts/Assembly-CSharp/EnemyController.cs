@@ -220,7 +220,7 @@ public class EnemyController : MonoBehaviour
 		{
 			this.TargetEnum = Target.MERCENARY;
 		}
-		this.DistanceToJump = (Vector3.Distance(this.target.transform.position, base.transform.position) - 3f) / (float)this.JumpToTarget;
+		this.DistanceToJump = (Vector3.Distance(this.target.transform.position, base.transform.position) - 3f) / this.JumpToTarget;
 		this.targettoview = GameObject.FindGameObjectWithTag("TargetToView");
 		if (this.TargetEnum == Target.MERCENARY)
 		{
@@ -367,7 +367,7 @@ public class EnemyController : MonoBehaviour
 				}
 				break;
 			case EnemyAI.Atack:
-				if (this.TargetEnum == Target.MERCENARY && this.gameController.MercenaryHired != null && (double)this.gameController.MercenaryHired.HP <= 0.0)
+				if (this.TargetEnum == Target.MERCENARY && this.gameController.MercenaryHired != null && this.gameController.MercenaryHired.HP <= 0f)
 				{
 					this.TargetEnum = Target.PLAYER;
 					this.target = this.gameController.playercontroller.gameObject;
@@ -638,7 +638,7 @@ public class EnemyController : MonoBehaviour
 		{
 			if (this.TargetEnum == Target.MERCENARY)
 			{
-				if (this.gameController.MercenaryHired != null && (double)this.gameController.MercenaryHired.HP <= 0.0)
+				if (this.gameController.MercenaryHired != null && this.gameController.MercenaryHired.HP <= 0f)
 				{
 					this.TargetEnum = Target.PLAYER;
 					this.target = GameObject.FindGameObjectWithTag("Player");
@@ -676,7 +676,7 @@ public class EnemyController : MonoBehaviour
 			base.StartCoroutine("Blink");
 			if (!this.gameController.playercontroller.ARMOR_PIERCING_BULLET)
 			{
-				dmg -= dmg * (float)this.ARMOR / 100f;
+				dmg -= dmg * this.ARMOR / 100f;
 			}
 			this.HP -= dmg;
 			if (Vector3.Distance(base.transform.position, this.gameController.playercontroller.transform.position) < 8f)
@@ -702,7 +702,7 @@ public class EnemyController : MonoBehaviour
 			base.StartCoroutine("Blink");
 			if (!this.gameController.playercontroller.ARMOR_PIERCING_BULLET)
 			{
-				dmg -= dmg * (float)this.ARMOR / 100f;
+				dmg -= dmg * this.ARMOR / 100f;
 			}
 			this.HP -= dmg;
 			if (this.BodyShotPlaceHolder != null)
@@ -863,7 +863,7 @@ public class EnemyController : MonoBehaviour
 		yield return null;
 		this.gameController.EnemyKilled++;
 		this.gameController.Exp += this.EXP;
-		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)this.CashForKill);
+		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), this.CashForKill);
 		if (this.AttackAnim == "Kamikaze")
 		{
 			base.gameObject.GetComponent<KamikazeController>().Explosion();
@@ -905,7 +905,7 @@ public class EnemyController : MonoBehaviour
 	{
 		this.gameController.EnemyKilled++;
 		this.gameController.Exp += this.EXP;
-		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)this.CashForKill);
+		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), this.CashForKill);
 		base.gameObject.transform.Rotate(new Vector3(0f, 0f, 0f));
 		this.anim.speed = 1f;
 		this.anim.Play("HeadShotDead");
@@ -1066,7 +1066,7 @@ public class EnemyController : MonoBehaviour
 		}
 		if (this.gameController.MercenaryHired != null && this.gameController.MercenaryHired.mercenaryEnumSkill == MercenaryEnumSkill.EXTRA_CASH)
 		{
-			this.CashForKill += (int)((float)this.CashForKill * this.gameController.MercenaryHired.SkillPower / 100f);
+			this.CashForKill += (int)(this.CashForKill * this.gameController.MercenaryHired.SkillPower / 100f);
 		}
 		this.EXP = EnemysData.GetEnemyEXP(this.enemysNormalType, this.EnemyColor);
 		if (this.gameController.playercontroller.DOUBLE_EXPERIENCE)
