@@ -451,7 +451,6 @@ public class EnemyController : MonoBehaviour
 		}
 		yield return new WaitForSeconds(3f);
 		this.ThrowIsLocked = false;
-		yield break;
 	}
 
 	private void Jump()
@@ -478,7 +477,6 @@ public class EnemyController : MonoBehaviour
 		{
 			this.SwitchAItoAttack();
 		}
-		yield break;
 	}
 
 	private IEnumerator JumpPos()
@@ -495,7 +493,6 @@ public class EnemyController : MonoBehaviour
 			yield return null;
 		}
 		this.Shadow.SetActive(true);
-		yield break;
 	}
 
 	public void ShowHp()
@@ -855,7 +852,6 @@ public class EnemyController : MonoBehaviour
 		yield return null;
 		this.renderer.material.color = this.MaterialColor;
 		this.renderer.material.SetFloat("_Amount", 1f);
-		yield break;
 	}
 
 	private IEnumerator Dead()
@@ -898,7 +894,6 @@ public class EnemyController : MonoBehaviour
 			}
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
-		yield break;
 	}
 
 	private IEnumerator HeadShotDead()
@@ -932,7 +927,6 @@ public class EnemyController : MonoBehaviour
 			this.wavemanager.EnemyOnMap--;
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 
 	private IEnumerator Explode()
@@ -953,7 +947,6 @@ public class EnemyController : MonoBehaviour
 			this.wavemanager.EnemyOnMap--;
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 
 	public void StartDissolveAnim()
