@@ -189,7 +189,7 @@ public class MissionArmory : MonoBehaviour, IPane {
 			if(BoostSlots[i].BoostEnum == this.Boost) {
 				return;
 			}
-            if (BoostSlots[i].BoostEnum == 0) {
+            if (BoostSlots[i].BoostEnum == BoostEnum.NOPE) {
 				BoostSlots[i].BoostTexture.sprite = BoostPlaceHolder.sprite;
 				BoostSlots[i].BoostEnum = this.Boost;
 				return;

@@ -554,7 +554,7 @@ public class GameController : MonoBehaviour
 		int boost_used = 0;
 		for (int i = 0; i < 5; i++)
 		{
-			if (BoostData.GetBoostEquiped(i) != 0 && BoostData.GetBoostEquiped(i) != BoostEnum.LOCK)
+			if (BoostData.GetBoostEquiped(i) != BoostEnum.NOPE && BoostData.GetBoostEquiped(i) != BoostEnum.LOCK)
 			{
 				boost_used++;
 			}
