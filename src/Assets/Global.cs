@@ -465,11 +465,7 @@ public class Global : MonoBehaviour
 
 	public static int GetBoostAmount(BoostEnum boost)
 	{
-		int result = 0;
-
-		result = PlayerPrefs.GetInt ("Boost" + boost.ToString () + "Amount", 0);
-
-		return result;
+		return PlayerPrefs.GetInt ("Boost" + boost.ToString () + "Amount", 0);
 	}
 
 	public static void SetBoostAmount(BoostEnum boost, int amount)
@@ -483,11 +479,7 @@ public class Global : MonoBehaviour
 
 	public static int GetBoostAmountICloude(BoostEnum boost)
 	{
-		int result = 0;
-
-		result = DistributedPrefs.GetInt ("Boost" + boost.ToString () + "Amount", 0);
-
-		return result;
+		return DistributedPrefs.GetInt ("Boost" + boost.ToString () + "Amount", 0);
 	}
 
 	public static void SetBoostAmountICloude(BoostEnum boost, int amount)
@@ -501,9 +493,7 @@ public class Global : MonoBehaviour
 
 	public static void AddBoostAmount(BoostEnum boost, int amount)
 	{
-		int au = 0;
-
-		au = PlayerPrefs.GetInt ("Boost" + boost.ToString () + "Amount", 0);
+		int au = PlayerPrefs.GetInt ("Boost" + boost.ToString () + "Amount", 0);
 		au = au + amount;
 		PlayerPrefs.SetInt ("Boost" + boost.ToString () + "Amount", au);
 

@@ -48,8 +48,6 @@ public class MenuController : MonoBehaviour
 		Application.targetFrameRate = 30;
 		GameController.isInGame = false;
 		instance = this;
-
-		instance = this;
 		yield return null;
 		LoadingAdHack.HideOverlay();
 		InitAchiv();
@@ -455,13 +453,7 @@ public class MenuController : MonoBehaviour
 
 	public int GetBoostCount(BoostEnum boost)
 	{
-		int count = 0;
-
-		count = MissionArmory.GetComponent<MissionArmory>().GetBoost(boost).GetCount();
-
-
-		return count;
-
+		return MissionArmory.GetComponent<MissionArmory>().GetBoost(boost).GetCount();
 	}
 
 	IEnumerator SwitchPane(GameObject pane)

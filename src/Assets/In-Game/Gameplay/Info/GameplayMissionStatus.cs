@@ -151,7 +151,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 	
 	private void ShowInterstitial ()
 	{
-		AdManagerBase<AdManager>.InterstitialDismissedEvent += new Action (InterstitialDismissed);
+		AdManagerBase<AdManager>.InterstitialDismissedEvent += InterstitialDismissed;
 		AdManagerBase<AdManager>.ShowInGameInterstitial ();
 		AdManagerBase<AdManager>.ResetGameCounter ();
 	}
@@ -166,7 +166,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 	
 	void InterstitialDismissed ()
 	{
-		AdManagerBase<AdManager>.InterstitialDismissedEvent -= new Action (InterstitialDismissed);
+		AdManagerBase<AdManager>.InterstitialDismissedEvent -= InterstitialDismissed;
 		ContinueLoading ();
 	}
 	
@@ -352,8 +352,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 		iTween.ColorTo (Rank.gameObject, iTween.Hash ("color", new Color (0.9f, 0.7f, 0.13f, 1f), "time", 0.3f, "easetype", iTween.EaseType.easeOutCubic));
 		iTween.ColorTo (RankSeal, iTween.Hash ("color", new Color (0.9f, 0.7f, 0.13f, 1f), "time", 0.3f, "easetype", iTween.EaseType.easeOutCubic));
 		yield return null;
-		int NormalReward = 0;
-		NormalReward = (gameController.gamemode == GameModeEnum.KillBoss) ? BossMissionsData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission) : MissionData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission);
+		int NormalReward = (gameController.gamemode == GameModeEnum.KillBoss) ? BossMissionsData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission) : MissionData.GetNormalCoinsReward (gameController.difficulty, gameController.Mission);
 		switch (gameController.dailyReward) {
 		case DailyRewardEnum.Day1:
 			NormalReward = NormalReward * 2;
@@ -369,8 +368,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 			NormalReward = NormalReward * 4;
 			break;
 		}	
-		int TargetReward = 0;
-		TargetReward = NormalReward;
+		int TargetReward = NormalReward;
 
 		switch (RankNo) {
 		case 1:
