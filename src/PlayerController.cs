@@ -416,13 +416,13 @@ public class PlayerController : MonoBehaviour
         GameObject temp;
         BoostItemInMenu BIIM;
         BoostEnum BE;
-        for (int BootItem = 0; BootItem < 5; BootItem++)
+        for (int slot = 0; slot < 5; slot++)
         {
-            BE = BoostData.GetBoostEquiped(BootItem);
+            BE = BoostData.GetBoostEquiped(slot);
             switch (BE)
             {
                 case BoostEnum.INFINITE_BULLETS:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     temp.transform.parent = buffsController.transform;
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
@@ -432,7 +432,7 @@ public class PlayerController : MonoBehaviour
                     gamecontroller.guicontroller.Ammo.gameObject.SetActive(false);
                     break;
                 case BoostEnum.NO_RELOAD:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
@@ -440,7 +440,7 @@ public class PlayerController : MonoBehaviour
                     NO_RELOAD = true;
                     break;
                 case BoostEnum.ARMOR_PIERCING_BULLET:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
@@ -448,7 +448,7 @@ public class PlayerController : MonoBehaviour
                     ARMOR_PIERCING_BULLET = true;
                     break;
                 case BoostEnum.POWER_UP:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
@@ -457,7 +457,7 @@ public class PlayerController : MonoBehaviour
                     Global.AddBoostAmount(BoostEnum.POWER_UP, -1);
                     break;
                 case BoostEnum.FIRE_RATE_UP:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
@@ -466,7 +466,7 @@ public class PlayerController : MonoBehaviour
                     Global.AddBoostAmount(BoostEnum.FIRE_RATE_UP, -1);
                     break;
                 case BoostEnum.DOUBLE_CASH:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
@@ -475,7 +475,7 @@ public class PlayerController : MonoBehaviour
                     Global.AddBoostAmount(BoostEnum.DOUBLE_CASH, -1);
                     break;
                 case BoostEnum.DOUBLE_EXPERIENCE:
-                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                    temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
@@ -484,7 +484,7 @@ public class PlayerController : MonoBehaviour
                     Global.AddBoostAmount(BoostEnum.DOUBLE_EXPERIENCE, -1);
                     break;
                 case BoostEnum.DOUBLE_FATAL:
-                   temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + BootItem * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
+                   temp = (GameObject)Instantiate(BoostPrefab, UIFloatingElement.AdjustPosition(new Vector3(-410 + slot * 70, 285, 0), UIFloatingElement.UIFloatSide.Left, UIFloatingElement.UIFloatType.Relative), new Quaternion());
                     BIIM = temp.GetComponent<BoostItemInMenu>();
                     BIIM.BoostEnum = BE;
                     BIIM.Init();
