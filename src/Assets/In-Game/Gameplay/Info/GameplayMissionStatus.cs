@@ -203,7 +203,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 	
 	void StartAnim ()
 	{
-		MonoBehExtensions.StartCoroutine (this, ExpBarUpdate);
+		this.StartCoroutine (ExpBarUpdate);
 	}
 	
 	IEnumerator KillsScoreUpdate ()
@@ -258,10 +258,10 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 		CanExit ();
 		ExpIco.StopPulse ();
 		if (BlueFade.activeSelf)
-			MonoBehExtensions.StartCoroutine (this, HPBarUpdate);
-		MonoBehExtensions.StartCoroutine (this, KillsScoreUpdate);
-		MonoBehExtensions.StartCoroutine (this, HeadshotsScoreUpdate);
-		MonoBehExtensions.StartCoroutine (this, CriticalHitsScoreUpdate);
+			this.StartCoroutine (HPBarUpdate);
+		this.StartCoroutine (KillsScoreUpdate);
+		this.StartCoroutine (HeadshotsScoreUpdate);
+		this.StartCoroutine (CriticalHitsScoreUpdate);
 	}
 	
 	IEnumerator HPBarUpdate ()
@@ -312,7 +312,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 			yield return null;
 		}
 		FacebookUnity.HpSaved = HpSaved;
-		MonoBehExtensions.StartCoroutine (this, AddReward);
+		this.StartCoroutine (AddReward);
 		HpIco.StopPulse ();
 	}
 		
