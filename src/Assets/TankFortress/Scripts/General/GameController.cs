@@ -337,11 +337,11 @@ public class GameController : MonoBehaviour
 		{
 			TimeInMission += Time.deltaTime;
 			TimeToSurvive -= Time.deltaTime;
-			UpdateRequiremen();
+			UpdateRequirement();
 		}
 	}
 
-	void UpdateRequiremen()
+	void UpdateRequirement()
 	{
 		switch (gamemode)
 		{
@@ -496,7 +496,7 @@ public class GameController : MonoBehaviour
 		{
 			if (wavemanager.EnemysOnMap[i] != null)
 			{
-				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().StarDeessolveAnim();
+				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().StartDissolveAnim();
 				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().HP = 0;
 				wavemanager.EnemysOnMap[i].GetComponent<EnemyController>().AI = EnemyAI.Stop;
 				DestroyObject(wavemanager.EnemysOnMap[i], 3f);
@@ -554,7 +554,7 @@ public class GameController : MonoBehaviour
 		int boost_used = 0;
 		for (int i = 0; i < 5; i++)
 		{
-			if (BoostData.GetBoostEquiped(i) != 0 && BoostData.GetBoostEquiped(i) != BoostEnum.LOCK)
+			if (BoostData.GetBoostEquiped(i) != BoostEnum.NOPE && BoostData.GetBoostEquiped(i) != BoostEnum.LOCK)
 			{
 				boost_used++;
 			}

@@ -177,8 +177,8 @@ public class EnemyController : MonoBehaviour
 	{
 		if (this.WalkAudio.Length > 0)
 		{
-			int num = UnityEngine.Random.Range(0, this.WalkAudio.Length);
-			this.WalkAudio[num].Play();
+			int index = UnityEngine.Random.Range(0, this.WalkAudio.Length);
+			this.WalkAudio[index].Play();
 		}
 	}
 
@@ -186,8 +186,8 @@ public class EnemyController : MonoBehaviour
 	{
 		if (this.DyingAudio.Length > 0)
 		{
-			int num = UnityEngine.Random.Range(0, this.DyingAudio.Length);
-			this.DyingAudio[num].Play();
+			int index = UnityEngine.Random.Range(0, this.DyingAudio.Length);
+			this.DyingAudio[index].Play();
 		}
 	}
 
@@ -220,7 +220,7 @@ public class EnemyController : MonoBehaviour
 		{
 			this.TargetEnum = Target.MERCENARY;
 		}
-		this.DistanceToJump = (Vector3.Distance(this.target.transform.position, base.transform.position) - 3f) / (float)this.JumpToTarget;
+		this.DistanceToJump = (Vector3.Distance(this.target.transform.position, base.transform.position) - 3f) / this.JumpToTarget;
 		this.targettoview = GameObject.FindGameObjectWithTag("TargetToView");
 		if (this.TargetEnum == Target.MERCENARY)
 		{
@@ -277,7 +277,7 @@ public class EnemyController : MonoBehaviour
 		}
 		if (!this.IntroScene)
 		{
-			this.UpdataHPBar();
+			this.UpdateHPBar();
 		}
 		if (this.target != null)
 		{
@@ -367,7 +367,7 @@ public class EnemyController : MonoBehaviour
 				}
 				break;
 			case EnemyAI.Atack:
-				if (this.TargetEnum == Target.MERCENARY && this.gameController.MercenaryHired != null && (double)this.gameController.MercenaryHired.HP <= 0.0)
+				if (this.TargetEnum == Target.MERCENARY && this.gameController.MercenaryHired != null && this.gameController.MercenaryHired.HP <= 0f)
 				{
 					this.TargetEnum = Target.PLAYER;
 					this.target = this.gameController.playercontroller.gameObject;
@@ -380,8 +380,8 @@ public class EnemyController : MonoBehaviour
 				{
 					if (this.AttackAudio.Length > 0)
 					{
-						int num = UnityEngine.Random.Range(0, this.AttackAudio.Length);
-						this.AttackAudio[num].Play();
+						int index = UnityEngine.Random.Range(0, this.AttackAudio.Length);
+						this.AttackAudio[index].Play();
 					}
 					this.AtackPoint(this.target.transform.position);
 					this.TimeToAttack = this.ATACKDELAY;
@@ -451,7 +451,6 @@ public class EnemyController : MonoBehaviour
 		}
 		yield return new WaitForSeconds(3f);
 		this.ThrowIsLocked = false;
-		yield break;
 	}
 
 	private void Jump()
@@ -478,12 +477,11 @@ public class EnemyController : MonoBehaviour
 		{
 			this.SwitchAItoAttack();
 		}
-		yield break;
 	}
 
 	private IEnumerator JumpPos()
 	{
-		float oryginalY = base.transform.position.y;
+		float originalY = base.transform.position.y;
 		yield return new WaitForSeconds(1.1f);
 		float time = 0f;
 		this.Shadow.SetActive(false);
@@ -491,11 +489,10 @@ public class EnemyController : MonoBehaviour
 		{
 			time += Time.deltaTime;
 			base.transform.position += this.DistanceToJump / 2.5f * Time.deltaTime * base.transform.TransformDirection(Vector3.forward);
-			base.transform.position = new Vector3(base.transform.position.x, oryginalY + this.loop.Evaluate(time / 2.5f) * 2f, base.transform.position.z);
+			base.transform.position = new Vector3(base.transform.position.x, originalY + this.loop.Evaluate(time / 2.5f) * 2f, base.transform.position.z);
 			yield return null;
 		}
 		this.Shadow.SetActive(true);
-		yield break;
 	}
 
 	public void ShowHp()
@@ -522,7 +519,7 @@ public class EnemyController : MonoBehaviour
 		}));
 	}
 
-	private void UpdataHPBar()
+	private void UpdateHPBar()
 	{
 		if (this.HP <= 0f)
 		{
@@ -533,8 +530,8 @@ public class EnemyController : MonoBehaviour
 		{
 			this.HPBar.transform.localScale = new Vector3(this.HP / this.MAXHP * 0.01f, 0.01f, 0.01f);
 			this.HPBar.transform.localPosition = new Vector3(-0.74f * (this.MAXHP - this.HP) / this.MAXHP, this.HPBar.transform.localPosition.y, 0f);
-			Vector3 a = this.targettoview.transform.position - this.HPBAR.transform.position;
-			if (a != Vector3.zero)
+			Vector3 toView = this.targettoview.transform.position - this.HPBAR.transform.position;
+			if (toView != Vector3.zero)
 			{
 				Quaternion rotation = this.Player.transform.rotation;
 				this.HPBAR.transform.rotation = rotation;
@@ -544,8 +541,8 @@ public class EnemyController : MonoBehaviour
 
 	private void FacetoTarget()
 	{
-		Vector3 a = this.target.transform.position - base.transform.position;
-		if (a != Vector3.zero)
+		Vector3 toTarget = this.target.transform.position - base.transform.position;
+		if (toTarget != Vector3.zero)
 		{
 			Vector3 forward = this.target.transform.position - base.transform.position;
 			forward.y = 0f;
@@ -562,8 +559,8 @@ public class EnemyController : MonoBehaviour
 	{
 		this.AI = EnemyAI.Walk;
 		target.y = base.gameObject.transform.position.y;
-		Vector3 a = target - base.transform.position;
-		if (a != Vector3.zero)
+		Vector3 toTarget = target - base.transform.position;
+		if (toTarget != Vector3.zero)
 		{
 			Quaternion rotation = Quaternion.LookRotation(target - base.transform.position);
 			base.transform.rotation = rotation;
@@ -638,7 +635,7 @@ public class EnemyController : MonoBehaviour
 		{
 			if (this.TargetEnum == Target.MERCENARY)
 			{
-				if (this.gameController.MercenaryHired != null && (double)this.gameController.MercenaryHired.HP <= 0.0)
+				if (this.gameController.MercenaryHired != null && this.gameController.MercenaryHired.HP <= 0f)
 				{
 					this.TargetEnum = Target.PLAYER;
 					this.target = GameObject.FindGameObjectWithTag("Player");
@@ -660,8 +657,8 @@ public class EnemyController : MonoBehaviour
 	private void Idle(Vector3 target)
 	{
 		target.y = base.gameObject.transform.position.y;
-		Vector3 a = target - base.transform.position;
-		if (a != Vector3.zero)
+		Vector3 toTarget = target - base.transform.position;
+		if (toTarget != Vector3.zero)
 		{
 			Quaternion rotation = Quaternion.LookRotation(target - base.transform.position);
 			base.transform.rotation = rotation;
@@ -676,7 +673,7 @@ public class EnemyController : MonoBehaviour
 			base.StartCoroutine("Blink");
 			if (!this.gameController.playercontroller.ARMOR_PIERCING_BULLET)
 			{
-				dmg -= dmg * (float)this.ARMOR / 100f;
+				dmg -= dmg * this.ARMOR / 100f;
 			}
 			this.HP -= dmg;
 			if (Vector3.Distance(base.transform.position, this.gameController.playercontroller.transform.position) < 8f)
@@ -702,7 +699,7 @@ public class EnemyController : MonoBehaviour
 			base.StartCoroutine("Blink");
 			if (!this.gameController.playercontroller.ARMOR_PIERCING_BULLET)
 			{
-				dmg -= dmg * (float)this.ARMOR / 100f;
+				dmg -= dmg * this.ARMOR / 100f;
 			}
 			this.HP -= dmg;
 			if (this.BodyShotPlaceHolder != null)
@@ -855,7 +852,6 @@ public class EnemyController : MonoBehaviour
 		yield return null;
 		this.renderer.material.color = this.MaterialColor;
 		this.renderer.material.SetFloat("_Amount", 1f);
-		yield break;
 	}
 
 	private IEnumerator Dead()
@@ -863,7 +859,7 @@ public class EnemyController : MonoBehaviour
 		yield return null;
 		this.gameController.EnemyKilled++;
 		this.gameController.Exp += this.EXP;
-		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)this.CashForKill);
+		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), this.CashForKill);
 		if (this.AttackAnim == "Kamikaze")
 		{
 			base.gameObject.GetComponent<KamikazeController>().Explosion();
@@ -898,14 +894,13 @@ public class EnemyController : MonoBehaviour
 			}
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
-		yield break;
 	}
 
 	private IEnumerator HeadShotDead()
 	{
 		this.gameController.EnemyKilled++;
 		this.gameController.Exp += this.EXP;
-		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)this.CashForKill);
+		Unibiller.CreditBalance(CurrencyEnum.NormalCoins.ToString(), this.CashForKill);
 		base.gameObject.transform.Rotate(new Vector3(0f, 0f, 0f));
 		this.anim.speed = 1f;
 		this.anim.Play("HeadShotDead");
@@ -932,7 +927,6 @@ public class EnemyController : MonoBehaviour
 			this.wavemanager.EnemyOnMap--;
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 
 	private IEnumerator Explode()
@@ -953,10 +947,9 @@ public class EnemyController : MonoBehaviour
 			this.wavemanager.EnemyOnMap--;
 		}
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 
-	public void StarDeessolveAnim()
+	public void StartDissolveAnim()
 	{
 		if (this.dissolveShader != null)
 		{
@@ -982,12 +975,12 @@ public class EnemyController : MonoBehaviour
 
 	private void RandIdle()
 	{
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num == 0)
+		int idle = UnityEngine.Random.Range(0, 2);
+		if (idle == 0)
 		{
 			this.anim.Play("Idle");
 		}
-		else if (num == 1)
+		else if (idle == 1)
 		{
 			this.anim.Play("Calm_idle");
 		}
@@ -1066,7 +1059,7 @@ public class EnemyController : MonoBehaviour
 		}
 		if (this.gameController.MercenaryHired != null && this.gameController.MercenaryHired.mercenaryEnumSkill == MercenaryEnumSkill.EXTRA_CASH)
 		{
-			this.CashForKill += (int)((float)this.CashForKill * this.gameController.MercenaryHired.SkillPower / 100f);
+			this.CashForKill += (int)(this.CashForKill * this.gameController.MercenaryHired.SkillPower / 100f);
 		}
 		this.EXP = EnemysData.GetEnemyEXP(this.enemysNormalType, this.EnemyColor);
 		if (this.gameController.playercontroller.DOUBLE_EXPERIENCE)
