@@ -147,7 +147,7 @@ public class PopupController : MonoBehaviour
             ExitPopup.SetActive(false);
         }
     }
-    public void ShowLevelUp(int SilverCoins, int GoldCons, Sprite Boost, Sprite FirstSprite, Sprite SecondSprite, System.Action ChcekIt)
+    public void ShowLevelUp(int SilverCoins, int GoldCoins, Sprite Boost, Sprite FirstSprite, Sprite SecondSprite, System.Action CheckIt)
     {
         if (LevelUpSound != null)
         {
@@ -156,8 +156,8 @@ public class PopupController : MonoBehaviour
 
         levelUP.gameObject.SetActive(true);
         levelUP.SilverReward.text = "x" + SilverCoins;
-        levelUP.GoldReward.text = "x" + GoldCons;
-        levelUP.ChcekItButton = ChcekIt;
+        levelUP.GoldReward.text = "x" + GoldCoins;
+        levelUP.CheckItAction = CheckIt;
         if (Boost != null)
         {
             levelUP.BoostRewardObj.SetActive(true);

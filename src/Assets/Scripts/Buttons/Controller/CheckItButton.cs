@@ -10,7 +10,7 @@ public class CheckItButton : MonoBehaviour, IClickable
 
     public float Clicked()
     {
-        levelUP.ChcekIt();
+        levelUP.CheckIt();
         return 0;
     }
 

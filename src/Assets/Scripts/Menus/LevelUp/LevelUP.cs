@@ -29,14 +29,14 @@ public class LevelUP : MonoBehaviour {
     public SpriteRenderer FirstItemUnlockedSprite;
     public SpriteRenderer SecondItemUnlockedSprite;
 
-    public Action ChcekItButton;
+    public Action CheckItAction;
 
-    public void ChcekIt()
+    public void CheckIt()
     {
-        if (ChcekItButton != null)
+        if (CheckItAction != null)
         {
-            ChcekItButton();
-            ChcekItButton = null;
+            CheckItAction();
+            CheckItAction = null;
         }
         gameObject.SetActive(false);
     }
