@@ -205,7 +205,7 @@ public class PlayerController : MonoBehaviour
                 }
             }
             GameController.GrenadeUsed++;
-            TutorialController.with_genade = true;
+            TutorialController.with_grenade = true;
             Global.Grenade--;
         }
     }

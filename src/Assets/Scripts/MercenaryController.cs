@@ -302,7 +302,7 @@ public class MercenaryController : MonoBehaviour, IPane
             mercenarys[i].Upgrade = MercenaryData.GetMercenaryUpgradeLv(i + 1);
             mercenarys[i].survive = MercenaryData.GetSurvive(mercenarys[i].ID, mercenarys[i].Upgrade);
             mercenarys[i].headshots = MercenaryData.GetHeadShot(mercenarys[i].ID, mercenarys[i].Upgrade);
-            mercenarys[i].proficiency = MercenaryData.GetProfiency(mercenarys[i].ID, mercenarys[i].Upgrade);
+            mercenarys[i].proficiency = MercenaryData.GetProficiency(mercenarys[i].ID, mercenarys[i].Upgrade);
             mercenarys[i].damage = MercenaryData.GetDamage(mercenarys[i].ID, mercenarys[i].Upgrade);
             mercenarys[i].frate = MercenaryData.GetFRate(mercenarys[i].ID, mercenarys[i].Upgrade);
         }

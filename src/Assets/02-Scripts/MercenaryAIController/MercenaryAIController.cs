@@ -161,7 +161,7 @@ public class MercenaryAIController : MonoBehaviour
     {
         UPGRADE = MercenaryData.GetMercenaryUpgradeLv(ID);
         SURVIVE = MercenaryData.GetSurvive(ID, UPGRADE);
-        PROFICIENCY = MercenaryData.GetProfiency(ID, UPGRADE);
+        PROFICIENCY = MercenaryData.GetProficiency(ID, UPGRADE);
         HEADSHOT = MercenaryData.GetHeadShot(ID, UPGRADE);
         DAMAGE = MercenaryData.GetDamage(ID, UPGRADE);
         FRATE = MercenaryData.GetFRate(ID, UPGRADE);

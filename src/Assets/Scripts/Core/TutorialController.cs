@@ -6,7 +6,7 @@ public class TutorialController : MonoBehaviour {
     public static bool bool_time_to_pass_minus_directions_InGame;
     public static bool box_hit;
     public static bool with_medkit;
-    public static bool with_genade;
+    public static bool with_grenade;
     public static float time_to_pass_InGame;
     public static float time_to_pass_minus_directions_InGame;
 
@@ -18,7 +18,7 @@ public class TutorialController : MonoBehaviour {
 
     
 
-    public static Dictionary<string, string> GetAtributes()
+    public static Dictionary<string, string> GetAttributes()
     {
         Dictionary<string, string> dictionary = new Dictionary<string, string>();
 

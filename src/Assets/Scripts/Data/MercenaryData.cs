@@ -175,7 +175,7 @@ public class MercenaryData : MonoBehaviour
 		return int.Parse(items[10]);
 	}
 	
-	public static int GetProfiency(int Mercenary,int Upgrade)
+	public static int GetProficiency(int Mercenary,int Upgrade)
 	{
 		if (!Init)
             Initialize();

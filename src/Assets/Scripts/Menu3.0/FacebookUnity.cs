@@ -216,7 +216,7 @@ public class FacebookUnity : MonoBehaviour
         }
     }
 
-    public static int Headshods
+    public static int Headshots
     {
         get
         {

@@ -110,7 +110,7 @@ public class FakeScript : MonoBehaviour {
             HpBar.transform.localScale = new Vector3(FacebookUnity.HpSaved / 100f, 1.7f, 1f);
 
             Kills.text = FacebookUnity.Kills.ToString();
-            Headshots.text = FacebookUnity.Headshods.ToString();
+            Headshots.text = FacebookUnity.Headshots.ToString();
             CriticalHits.text = FacebookUnity.CriticalHits.ToString();
 
             Lv.text = "Lv. " + Global.Lvl.ToString();

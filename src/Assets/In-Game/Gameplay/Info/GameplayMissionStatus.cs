@@ -68,7 +68,7 @@ public class GameplayMissionStatus : MonoBehaviour, IClickable
 		};
 
 		FacebookUnity.CriticalHits = this.gameController.CriticalHits;
-		FacebookUnity.Headshods = this.gameController.Headshots;
+		FacebookUnity.Headshots = this.gameController.Headshots;
 		FacebookUnity.Kills = this.gameController.EnemyKilled;
 		FacebookUnity.BossMission = (gameController.gamemode == GameModeEnum.KillBoss);
 

@@ -10,11 +10,11 @@ public class AudioController : MonoBehaviour {
     {
         if (MenuBG != null)
             MenuBG.Play();
-        Global.ChangeMusicVolume += UpdadeAudioVolume;
-        UpdadeAudioVolume();
+        Global.ChangeMusicVolume += UpdateAudioVolume;
+        UpdateAudioVolume();
     }
 
-    public void UpdadeAudioVolume()
+    public void UpdateAudioVolume()
     {
         if (MenuBG != null)
             if (Global.MusicVolume)
@@ -41,6 +41,6 @@ public class AudioController : MonoBehaviour {
 
     void OnDestroy()
     {
-        Global.ChangeMusicVolume -= UpdadeAudioVolume;
+        Global.ChangeMusicVolume -= UpdateAudioVolume;
     }
 }
