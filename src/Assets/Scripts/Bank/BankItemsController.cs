@@ -34,7 +34,7 @@ public class BankItemsController : MonoBehaviour {
     private float time;
     private bool onTouch;
 
-    private string tag;
+    private string logTag;
 
     private string[] IAPKeys = new string[]{"GOLDIAP1","GOLDIAP2","GOLDIAP3","GOLDIAP4","GOLDIAP5","SILVERIAP1","SILVERIAP2","SILVERIAP3","SILVERIAP4","SILVERIAP5"};
     private string[] IAPValues = new string[]{ "GOLD75", "GOLD450", "GOLD1400", "GOLD4000", "GOLD7200", "SILVER37500", "SILVER225000", "SILVER700000", "SILVER2000000", "SILVER3600000"};
@@ -42,8 +42,8 @@ public class BankItemsController : MonoBehaviour {
     void Start () 
     {
         instance = this;
-        tag = "[BankItemsController] ";
-        Unibiller.onPurchaseComplete += new System.Action<PurchasableItem>(onPurchaseComplete);
+        logTag = "[BankItemsController] ";
+        Unibiller.onPurchaseComplete += onPurchaseComplete;
     }
 
     public void Show()
@@ -103,7 +103,7 @@ public class BankItemsController : MonoBehaviour {
 
     void OnDestroy()
     {
-        Unibiller.onPurchaseComplete -= new System.Action<PurchasableItem>(onPurchaseComplete);
+        Unibiller.onPurchaseComplete -= onPurchaseComplete;
     }
 
     public void Init()
@@ -113,10 +113,10 @@ public class BankItemsController : MonoBehaviour {
         for (int i=0; i<IAPKeys.Length; i++)
         {
             Vector3 position = new Vector3(135, 160 - i * 165, -1);
-            GameObject boostitemObject = (GameObject)Instantiate(BankItemPrefab, position, gameObject.transform.rotation);
-            boostitemObject.transform.parent = gameObject.transform;
-            boostitemObject.transform.localPosition = position;
-            BankItems[i] = boostitemObject.GetComponent<BankItem>();
+            GameObject bankItemObject = (GameObject)Instantiate(BankItemPrefab, position, gameObject.transform.rotation);
+            bankItemObject.transform.parent = gameObject.transform;
+            bankItemObject.transform.localPosition = position;
+            BankItems[i] = bankItemObject.GetComponent<BankItem>();
             if(ShopController.BackupShop)
             {
                 BankItems[i].PutchaseID = IAPValues[i];
