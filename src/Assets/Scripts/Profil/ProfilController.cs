@@ -40,11 +40,11 @@ public class ProfilController : MonoBehaviour, IPane {
     }
 
     void OnEnable() {
-        ProfilButton.ShowNewIcoAction += new System.Action(ShowNewIcoAction);
+        ProfilButton.ShowNewIcoAction += ShowNewIcoAction;
     }
 
     void OnDisable() {
-        ProfilButton.ShowNewIcoAction -= new System.Action(ShowNewIcoAction);
+        ProfilButton.ShowNewIcoAction -= ShowNewIcoAction;
     }
 
     private void ShowNewIcoAction() {
