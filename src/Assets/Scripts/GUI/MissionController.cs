@@ -37,75 +37,75 @@ public class MissionController : MonoBehaviour
             this.BossOnMap.Init();
         }
         this.missionOnMapv2 = new MissionOnMapv2[Global.MissionsOnMap];
-        int index1 = 0;
+        int count = 0;
         int i = 1;
-        while (index1 < this.missionOnMapv2.Length)
+        while (count < this.missionOnMapv2.Length)
         {
             if (!MissionData.MissionDone(i))
             {
                 GameObject gameobject = (GameObject)Instantiate(this.MissionOnMapv2Prefab);
                 gameobject.transform.parent = this.gameObject.transform;
                 gameobject.transform.position = Vector3.zero;
-                this.missionOnMapv2[index1] = gameobject.GetComponent<MissionOnMapv2>();
-                this.missionOnMapv2[index1].NrTxt = i;
+                this.missionOnMapv2[count] = gameobject.GetComponent<MissionOnMapv2>();
+                this.missionOnMapv2[count].NrTxt = i;
                 if (i > 90)
-                    this.missionOnMapv2[index1].Nr = 90;
+                    this.missionOnMapv2[count].Nr = 90;
                 else
-                    this.missionOnMapv2[index1].Nr = i;
-                this.missionOnMapv2[index1].missionontroller = this;
-                this.missionOnMapv2[index1].menucontroller = this.menucontroller;
-                this.missionOnMapv2[index1].Init();
-                ++index1;
+                    this.missionOnMapv2[count].Nr = i;
+                this.missionOnMapv2[count].missionontroller = this;
+                this.missionOnMapv2[count].menucontroller = this.menucontroller;
+                this.missionOnMapv2[count].Init();
+                ++count;
             }
             ++i;
         }
-        for (int index2 = 0; index2 < this.missionOnMapv2.Length; ++index2)
+        for (int index = 0; index < this.missionOnMapv2.Length; ++index)
         {
-            if (MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index2].NrTxt) != -1 && MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index2].NrTxt) != 5)
+            if (MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index].NrTxt) != -1 && MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index].NrTxt) != 5)
             {
-                this.missionOnMapv2[index2].transform.position = this.PlaceHoldersForMissions[MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index2].NrTxt)].transform.position;
-                this.PlaceHoldersForMissions[MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index2].NrTxt)] = null;
+                this.missionOnMapv2[index].transform.position = this.PlaceHoldersForMissions[MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index].NrTxt)].transform.position;
+                this.PlaceHoldersForMissions[MissionData.GetMissionPlaceHolder(this.missionOnMapv2[index].NrTxt)] = null;
             }
         }
-        for (int index2 = 0; index2 < this.missionOnMapv2.Length; ++index2)
+        for (int index = 0; index < this.missionOnMapv2.Length; ++index)
         {
-            if (this.missionOnMapv2[index2].transform.position == Vector3.zero)
-                this.SetPlaceHolderForMission(this.missionOnMapv2[index2]);
+            if (this.missionOnMapv2[index].transform.position == Vector3.zero)
+                this.SetPlaceHolderForMission(this.missionOnMapv2[index]);
         }
         if (this.BossOnMap != null && BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr) != -1 && BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr) != 5 && this.PlaceHoldersForMissions[BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr)] != null)
         {
             this.BossOnMap.transform.position = this.PlaceHoldersForMissions[BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr)].transform.position;
             this.PlaceHoldersForMissions[BossMissionsData.GetBossMissionPlaceHolder(this.BossOnMap.Nr)] = null;
         }
-        if (!(this.BossOnMap != null) || !(this.BossOnMap.transform.position == Vector3.zero))
+        if (this.BossOnMap == null || this.BossOnMap.transform.position != Vector3.zero)
             return;
         this.SetPlaceHolderForBossMission(this.BossOnMap);
     }
 
-    public void SetPlaceHolderForMission(MissionOnMapv2 mision)
+    public void SetPlaceHolderForMission(MissionOnMapv2 mission)
     {
         int index = UnityEngine.Random.Range(0, this.PlaceHoldersForMissions.Length);
         if (this.PlaceHoldersForMissions[index] != null)
         {
-            MissionData.SetMissionPlaceHolder(mision.NrTxt, index);
-            mision.transform.position = this.PlaceHoldersForMissions[index].transform.position;
+            MissionData.SetMissionPlaceHolder(mission.NrTxt, index);
+            mission.transform.position = this.PlaceHoldersForMissions[index].transform.position;
             this.PlaceHoldersForMissions[index] = null;
         }
         else
-            this.SetPlaceHolderForMission(mision);
+            this.SetPlaceHolderForMission(mission);
     }
 
-    public void SetPlaceHolderForBossMission(MissionOnMapv2 mision)
+    public void SetPlaceHolderForBossMission(MissionOnMapv2 mission)
     {
         int index = UnityEngine.Random.Range(0, this.PlaceHoldersForMissions.Length);
         if (this.PlaceHoldersForMissions[index] != null)
         {
-            BossMissionsData.SetBossMissionPlaceHolder(mision.Nr, index);
-            mision.transform.position = this.PlaceHoldersForMissions[index].transform.position;
+            BossMissionsData.SetBossMissionPlaceHolder(mission.Nr, index);
+            mission.transform.position = this.PlaceHoldersForMissions[index].transform.position;
             this.PlaceHoldersForMissions[index] = null;
         }
         else
-            this.SetPlaceHolderForBossMission(mision);
+            this.SetPlaceHolderForBossMission(mission);
     }
 
     public GameObject GetFreeMissionHolder()
@@ -120,22 +120,22 @@ public class MissionController : MonoBehaviour
         return this.GetFreeMissionHolder();
     }
 
-    public void InitMissionPopup(MissionOnMapv2 misssion)
+    public void InitMissionPopup(MissionOnMapv2 mission)
     {
         string objectives = string.Empty;
-        switch (misssion.GameMode)
+        switch (mission.GameMode)
         {
             case GameModeEnum.KillMode:
-                objectives = "Objective: " + MissionData.GetConditionToPassKillMode(misssion.Difficulty, misssion.Nr) + " Kills.";
+                objectives = "Objective: " + MissionData.GetConditionToPassKillMode(mission.Difficulty, mission.Nr) + " Kills.";
                 break;
             case GameModeEnum.SurviveMode:
-                objectives = "Objective: Survive " + MissionData.GetConditionToPassSurvive(misssion.Difficulty, misssion.Nr) + " seconds.";
+                objectives = "Objective: Survive " + MissionData.GetConditionToPassSurvive(mission.Difficulty, mission.Nr) + " seconds.";
                 break;
             case GameModeEnum.KillBoss:
                 objectives = "Objective: Kill Boss.";
                 break;
         }
-        this.missionpopup.SetInfo(misssion.MissionName, misssion.Desc, objectives, misssion.RewardsNormalCoinss, misssion.RewardsGoldCoins, misssion.Difficulty, misssion.Nr, misssion.NrTxt);
+        this.missionpopup.SetInfo(mission.MissionName, mission.Desc, objectives, mission.RewardsNormalCoinss, mission.RewardsGoldCoins, mission.Difficulty, mission.Nr, mission.NrTxt);
     }
 
     public void InitMissionPopup(int Nr, GameModeEnum GameMode, GameDifficultyEnum Difficulty)
