@@ -10,7 +10,7 @@ public static class Device
 	{
 		get 
 		{
-			if ((screenAspect == ScreenRatio.RatioUnset))
+			if (screenAspect == ScreenRatio.RatioUnset)
 				RefreshAspectRatio();
 			return screenAspect;
 		}
@@ -20,7 +20,7 @@ public static class Device
 	{
 		get 
 		{
-			if ((screenAspect == ScreenRatio.RatioUnset))
+			if (screenAspect == ScreenRatio.RatioUnset)
 				RefreshAspectRatio();
 			return screenAspectRaw;
 		}

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using System;
 using MIVEFEN.Notifications;
 using MIVEFEN.Notifications.Internal;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 using Prime31;
-using System;
 
 public class TwitterUnity : MonoBehaviour, IClickable
 {
