@@ -103,18 +103,18 @@ public class MissionOnMapv2 : MonoBehaviour, IClickable
 
     private void RandMissionMode()
     {
-        int prob0 = MissionData.GetKillModeChance(Nr);
-        int prob1 = MissionData.GetSurviveChance(Nr);
-        int prob2 = MissionData.GetKillBossChance(Nr);
-        int sum = prob0+prob1+prob2;
+        int killModeChance = MissionData.GetKillModeChance(Nr);
+        int surviveChance = MissionData.GetSurviveChance(Nr);
+        int killBossChance = MissionData.GetKillBossChance(Nr);
+        int sum = killModeChance+surviveChance+killBossChance;
         int rand = UnityEngine.Random.Range(0, sum);
-        if (rand < prob0)
+        if (rand < killModeChance)
         {
             GameMode = GameModeEnum.KillMode;
             return;
         }
-        rand = rand - prob0;
-        if (rand < prob1)
+        rand = rand - killModeChance;
+        if (rand < surviveChance)
         {
             GameMode = GameModeEnum.SurviveMode;
             return;
@@ -125,17 +125,17 @@ public class MissionOnMapv2 : MonoBehaviour, IClickable
 
     public static GameModeEnum RandMissionMode(int Nr)
     {
-        int prob0 = MissionData.GetKillModeChance(Nr);
-        int prob1 = MissionData.GetSurviveChance(Nr);
-        int prob2 = MissionData.GetKillBossChance(Nr);
-        int sum = prob0 + prob1 + prob2;
+        int killModeChance = MissionData.GetKillModeChance(Nr);
+        int surviveChance = MissionData.GetSurviveChance(Nr);
+        int killBossChance = MissionData.GetKillBossChance(Nr);
+        int sum = killModeChance + surviveChance + killBossChance;
         int rand = UnityEngine.Random.Range(0, sum);
-        if (rand < prob0)
+        if (rand < killModeChance)
         {
             return GameModeEnum.KillMode;
         }
-        rand = rand - prob0;
-        if (rand < prob1)
+        rand = rand - killModeChance;
+        if (rand < surviveChance)
         {
             return GameModeEnum.SurviveMode;
         }
@@ -145,18 +145,18 @@ public class MissionOnMapv2 : MonoBehaviour, IClickable
 
     private void RandGameDifficulty()
     {
-        int prob0 = MissionData.GetEasyChance(Nr);
-        int prob1 = MissionData.GetMediumChance(Nr);
-        int prob2 = MissionData.GetHardChance(Nr);
-        int sum = prob0 + prob1 + prob2;
+        int easyChance = MissionData.GetEasyChance(Nr);
+        int mediumChance = MissionData.GetMediumChance(Nr);
+        int hardChance = MissionData.GetHardChance(Nr);
+        int sum = easyChance + mediumChance + hardChance;
         int rand = UnityEngine.Random.Range(0, sum);
-        if (rand < prob0)
+        if (rand < easyChance)
         {
             Difficulty = GameDifficultyEnum.Easy;
             return;
         }
-        rand = rand - prob0;
-        if (rand < prob1)
+        rand = rand - easyChance;
+        if (rand < mediumChance)
         {
             Difficulty = GameDifficultyEnum.Medium;
             return;
@@ -166,17 +166,17 @@ public class MissionOnMapv2 : MonoBehaviour, IClickable
 
     public static GameDifficultyEnum RandGameDifficulty(int Nr)
     {
-        int prob0 = MissionData.GetEasyChance(Nr);
-        int prob1 = MissionData.GetMediumChance(Nr);
-        int prob2 = MissionData.GetHardChance(Nr);
-        int sum = prob0 + prob1 + prob2;
+        int easyChance = MissionData.GetEasyChance(Nr);
+        int mediumChance = MissionData.GetMediumChance(Nr);
+        int hardChance = MissionData.GetHardChance(Nr);
+        int sum = easyChance + mediumChance + hardChance;
         int rand = UnityEngine.Random.Range(0, sum);
-        if (rand < prob0)
+        if (rand < easyChance)
         {
             return GameDifficultyEnum.Easy;
         }
-        rand = rand - prob0;
-        if (rand < prob1)
+        rand = rand - easyChance;
+        if (rand < mediumChance)
         {
             return GameDifficultyEnum.Medium;
         }
