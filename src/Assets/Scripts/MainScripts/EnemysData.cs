@@ -23,12 +23,9 @@ public class EnemysData : MonoBehaviour {
 			Initialize();
 		}
 
-        string words;
             string[] linesep = lines[(int)NormalType*6+1 + (int)ColorType].Split("\t"[0]);
-            words = linesep[5];
 
-
-		return words;
+		return linesep[5];
 	}
 
 	public static float GetEnemyHP(EnemysNormalType NormalType, EnemyColorEnum ColorType){
@@ -36,11 +33,9 @@ public class EnemysData : MonoBehaviour {
 			Initialize();
 		}
 
-		string words;
             string[] linesep = lines[(int)NormalType*6+1 + (int)ColorType].Split("\t"[0]);
-            words = linesep[8];
 
-		return float.Parse(words.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+		return float.Parse(linesep[8].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 	
 	public static float GetEnemySPD(EnemysNormalType NormalType, EnemyColorEnum ColorType){
@@ -48,11 +43,9 @@ public class EnemysData : MonoBehaviour {
 			Initialize();
 		}
 		
-		string words;
             string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-            words = linesep[9];
 
-		return float.Parse(words.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+		return float.Parse(linesep[9].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 	
 	public static float GetEnemyDMG(EnemysNormalType NormalType, EnemyColorEnum ColorType){
@@ -60,11 +53,9 @@ public class EnemysData : MonoBehaviour {
 			Initialize();
 		}
 		
-		string words;
             string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-            words = linesep[10];
 
-		return float.Parse(words.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+		return float.Parse(linesep[10].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 
 	public static int GetEnemySilverForKill(EnemysNormalType NormalType, EnemyColorEnum ColorType){
@@ -72,11 +63,9 @@ public class EnemysData : MonoBehaviour {
 			Initialize();
 		}
 		
-		string words;
             string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-            words = linesep[13];
 
-		return int.Parse(words);
+		return int.Parse(linesep[13]);
 	}
 	
 	public static int GetEnemyEXP(EnemysNormalType NormalType, EnemyColorEnum ColorType){
@@ -84,11 +73,9 @@ public class EnemysData : MonoBehaviour {
 			Initialize();
 		}
 		
-		string words;
             string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-            words = linesep[14];
 
-		return int.Parse(words);
+		return int.Parse(linesep[14]);
 	}
 
     public static int GetEnemyARMOR(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -98,11 +85,9 @@ public class EnemysData : MonoBehaviour {
             Initialize();
         }
 
-        string words;
         string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-        words = linesep[15];
 
-        return int.Parse(words);
+        return int.Parse(linesep[15]);
     }
 
     public static float GetEnemyATACKDEALAY(EnemysNormalType NormalType, EnemyColorEnum ColorType)
@@ -112,10 +97,8 @@ public class EnemysData : MonoBehaviour {
             Initialize();
         }
 
-        string words;
         string[] linesep = lines[(int)NormalType * 6 + 1 + (int)ColorType].Split("\t"[0]);
-        words = linesep[11];
 
-        return float.Parse(words.Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
+        return float.Parse(linesep[11].Replace(',', '.'), NumberStyles.Float, CultureInfo.InvariantCulture);
     }
 }
