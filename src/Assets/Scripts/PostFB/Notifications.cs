@@ -54,8 +54,8 @@ public class Notifications : MIVEFEN.Notifications.Internal.NotificationsBase<No
     private DateTime NearestDay(DayOfWeek dayOfWeek, int hour)
     {
         DateTime time = DateTime.Now;
-        int result = ((int)dayOfWeek - (int)time.DayOfWeek + 7) % 7;
-        DateTime newTime = time.AddDays(result);
+        int daysAhead = ((int)dayOfWeek - (int)time.DayOfWeek + 7) % 7;
+        DateTime newTime = time.AddDays(daysAhead);
         return new DateTime(newTime.Year, newTime.Month, newTime.Day, hour, 0, 0, 0, newTime.Kind);
     }
 }
