@@ -80,7 +80,7 @@ public class TutorialTests : GameTest
 		MissionTests.Hold(Player.BuyAmmoGO.gameObject);
 		Run(0.1f);
 		Assert.Equal(17, MissionPage);
-		Assert.Equal(silver - GunData.GetGunAmmmoCost(1), Silver);
+		Assert.Equal(silver - GunData.GetGunAmmoCost(1), Silver);
 		MissionTests.Hold(Player.ReloadGO.gameObject);
 		Run(3);
 		Assert.Equal(18, MissionPage);

@@ -136,7 +136,7 @@ public class WeaponController : MonoBehaviour, IPane
 		this.UpgradeCost.text = GunData.GetGunCost(WeaponController.IDFocus, GunData.GetGunUpgradeLv(WeaponController.IDFocus) + 1).ToString();
 		this.UnlockGoldCost.text = GunData.GetGunGoldUnlock(WeaponController.IDFocus).ToString();
 		this.UnlockCost.text = GunData.GetGunCost(WeaponController.IDFocus, 0).ToString();
-		this.AmmoCost.text = GunData.GetGunAmmmoCost(WeaponController.IDFocus).ToString();
+		this.AmmoCost.text = GunData.GetGunAmmoCost(WeaponController.IDFocus).ToString();
 		this.gunSwipe.UpdateData();
 	}
 
@@ -242,15 +242,15 @@ public class WeaponController : MonoBehaviour, IPane
 
 	public void AmmoWeapon()
 	{
-		if (Unibiller.GetCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= (decimal)GunData.GetGunAmmmoCost(WeaponController.IDFocus))
+		if (Unibiller.GetCurrencyBalance(CurrencyEnum.NormalCoins.ToString()) >= (decimal)GunData.GetGunAmmoCost(WeaponController.IDFocus))
 		{
-			Unibiller.DebitBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)GunData.GetGunAmmmoCost(WeaponController.IDFocus));
+			Unibiller.DebitBalance(CurrencyEnum.NormalCoins.ToString(), (decimal)GunData.GetGunAmmoCost(WeaponController.IDFocus));
 			GunData.BuyCS(WeaponController.IDFocus);
 			this.UpdateStats();
 		}
 		else
 		{
-			this.popupController.ShowBuyItemNoEnoughtNormalPopup(GunData.GetGunAmmmoCost(WeaponController.IDFocus), delegate
+			this.popupController.ShowBuyItemNoEnoughtNormalPopup(GunData.GetGunAmmoCost(WeaponController.IDFocus), delegate
 			{
 				this.menuController.ShowShop(string.Empty);
 			}, delegate

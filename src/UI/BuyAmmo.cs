@@ -26,7 +26,7 @@ public class BuyAmmo : MonoBehaviour, IClickable
                         BuyAmmoAudio.Play();
 
                         GameObject cost = (GameObject)Instantiate(PrefabAmmoCost);
-                        cost.GetComponent<TextMesh>().text = "-" + GunData.GetGunAmmmoCost(guiController.gamecontroller.playercontroller.PrimaryGun.ID);
+                        cost.GetComponent<TextMesh>().text = "-" + GunData.GetGunAmmoCost(guiController.gamecontroller.playercontroller.PrimaryGun.ID);
 
                         guiController.BuyAmmo();
                         GameController.AmmoPacksBought++;
@@ -43,7 +43,7 @@ public class BuyAmmo : MonoBehaviour, IClickable
                         BuyAmmoAudio.Play();
 
                         GameObject cost = (GameObject)Instantiate(PrefabAmmoCost);
-                        cost.GetComponent<TextMesh>().text = "-" + GunData.GetGunAmmmoCost(guiController.gamecontroller.playercontroller.SecondaryGun.ID);
+                        cost.GetComponent<TextMesh>().text = "-" + GunData.GetGunAmmoCost(guiController.gamecontroller.playercontroller.SecondaryGun.ID);
 
                         guiController.BuyAmmo();
                         GameController.AmmoPacksBought++;

@@ -191,7 +191,7 @@ public class GunData : MonoBehaviour {
 				PlayerPrefs.Save ();
 		}
 
-		public static int GetGunAmmmoCost(int Gun)
+		public static int GetGunAmmoCost(int Gun)
 		{
 				if(!Init)
 				{

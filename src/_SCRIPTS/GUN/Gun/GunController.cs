@@ -112,7 +112,7 @@ public class GunController : MonoBehaviour {
         OVERHEAT = GunData.GetGunOVERHEAT(ID, GunData.GetGunUpgradeLv(ID));
         OVERHEATED = GunData.GetGunOVERHEATED(ID);
         ReloadTime = 2.2f - 0.1f * GunData.GetGunRELOAD(ID, GunData.GetGunUpgradeLv(ID));
-        CsCost = GunData.GetGunAmmmoCost(ID);
+        CsCost = GunData.GetGunAmmoCost(ID);
     }
     public void UpdateOverHeat()
     {
