@@ -81,7 +81,7 @@ public class GunController : MonoBehaviour {
     #region Main Function
     void Start()
     {
-        Global.ChangeSoundVolume += UpdadeAudioVolume;
+        Global.ChangeSoundVolume += UpdateAudioVolume;
         UpdateStats();
         originalposition = this.gameObject.transform.localPosition;
         if (Muzzle != null)
@@ -93,7 +93,7 @@ public class GunController : MonoBehaviour {
     }
     void OnDestroy()
     {
-        Global.ChangeSoundVolume -= UpdadeAudioVolume;
+        Global.ChangeSoundVolume -= UpdateAudioVolume;
     }
     #endregion
 
@@ -661,7 +661,7 @@ public class GunController : MonoBehaviour {
 
     }
 
-    public void UpdadeAudioVolume()
+    public void UpdateAudioVolume()
     {
         if (Global.SoundVolume)
         {
