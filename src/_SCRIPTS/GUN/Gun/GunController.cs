@@ -64,7 +64,7 @@ public class GunController : MonoBehaviour {
     Crate crate;
     Barrel barrel;
     BossController boss;
-    ThrowObject temp;
+    ThrowObject throwObject;
 
     float x;
     float y;
@@ -301,11 +301,11 @@ public class GunController : MonoBehaviour {
                         gamecontroller.Hits += 1;
                         barrel.Shot(1f);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
                         gamecontroller.Hits += 1;
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
                     boss = hit.transform.root.GetComponent(typeof(BossController)) as BossController;
                     if (boss != null)
@@ -378,11 +378,11 @@ public class GunController : MonoBehaviour {
                         gamecontroller.Hits += 1;
                         barrel.Shot(1f);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
                         gamecontroller.Hits += 1;
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
 
                     SpawnBullet(hit.point);
@@ -451,10 +451,10 @@ public class GunController : MonoBehaviour {
                     {
                         Instantiate(ShotParticleOnGround, hit.point, ShotParticleOnGround.transform.localRotation);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
                 }
                 break;
@@ -524,10 +524,10 @@ public class GunController : MonoBehaviour {
                     {
                         Instantiate(ShotParticleOnGround, hit.point, ShotParticleOnGround.transform.localRotation);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
                 }
                 break;
