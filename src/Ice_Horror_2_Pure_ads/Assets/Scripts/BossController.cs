@@ -108,7 +108,7 @@ public class BossController : MonoBehaviour, IShootingDown
 			MaterialColor = new Color (1f,0f,0f);
 		}
 		
-		UpdataHPBar();
+		UpdateHPBar();
 		time += Time.deltaTime;
 		if(Immune == true)
 		{
@@ -297,11 +297,11 @@ public class BossController : MonoBehaviour, IShootingDown
 		}
 	}
 	
-	void UpdataHPBar()
+	void UpdateHPBar()
 	{
 		if (HP <= 0)
 		{
-			HP = 00;
+			HP = 0;
 			HPBarBG.SetActive(false);
 		}
 		if (HPBar != null)
@@ -506,9 +506,9 @@ public class BossController : MonoBehaviour, IShootingDown
 		yield return new WaitForSeconds(1.15f);
 		if(AI != BossAI.Dying)
 		{
-		GameObject temp = (GameObject)Instantiate(ThrowObject , ThrowPosition.transform.position  , Quaternion.identity);
-		temp.GetComponent<ThrowObject>().DMG = this.DMG;
-		gameController.AddShootingDownObjects(temp);
+		GameObject thrown = (GameObject)Instantiate(ThrowObject , ThrowPosition.transform.position  , Quaternion.identity);
+		thrown.GetComponent<ThrowObject>().DMG = this.DMG;
+		gameController.AddShootingDownObjects(thrown);
 		}
 		yield return new WaitForSeconds (3f);
 		NextAiRotation();
