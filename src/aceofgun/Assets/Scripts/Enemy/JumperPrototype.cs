@@ -20,7 +20,7 @@ public class JumperPrototype : MonoBehaviour
 	private void Start()
 	{
 		target = GameObject.FindGameObjectWithTag("Player");
-		DistanceToJump = (Vector3.Distance(target.transform.position, base.transform.position) - 3f) / (float)JumpToTarget;
+		DistanceToJump = (Vector3.Distance(target.transform.position, transform.position) - 3f) / JumpToTarget;
 	}
 
 	private void Jump()
@@ -47,14 +47,14 @@ public class JumperPrototype : MonoBehaviour
 
 	private IEnumerator JumpPos()
 	{
-		float oryginalY = base.transform.position.y;
+		float oryginalY = transform.position.y;
 		yield return new WaitForSeconds(1.1f);
 		time = 0f;
 		while (time < 2.5f)
 		{
 			time += Time.deltaTime;
-			base.transform.position += DistanceToJump / 2.5f * Time.deltaTime * base.transform.TransformDirection(Vector3.forward);
-			base.transform.position = new Vector3(base.transform.position.x, oryginalY + loop.Evaluate(time / 2.5f) * 5f, base.transform.position.z);
+			transform.position += DistanceToJump / 2.5f * Time.deltaTime * transform.TransformDirection(Vector3.forward);
+			transform.position = new Vector3(transform.position.x, oryginalY + loop.Evaluate(time / 2.5f) * 5f, transform.position.z);
 			yield return null;
 		}
 	}

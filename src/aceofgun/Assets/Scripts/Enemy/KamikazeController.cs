@@ -10,8 +10,8 @@ public class KamikazeController : MonoBehaviour
 
 	public void Explosion()
 	{
-		TnT.SetActive(value: true);
-		off1.SetActive(value: false);
-		off2.SetActive(value: false);
+		TnT.SetActive(true);
+		off1.SetActive(false);
+		off2.SetActive(false);
 	}
 }

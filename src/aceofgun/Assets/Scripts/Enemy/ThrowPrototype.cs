@@ -25,7 +25,7 @@ public class ThrowPrototype : MonoBehaviour
 	{
 		anim.Play("Throw");
 		yield return new WaitForSeconds(1.15f);
-		Object.Instantiate(ThrowObject, ThrowPosition.transform.position, base.gameObject.transform.rotation);
+		Object.Instantiate(ThrowObject, ThrowPosition.transform.position, gameObject.transform.rotation);
 		yield return new WaitForSeconds(3f);
 		this.StartCoroutine(Throw);
 	}
