@@ -80,10 +80,10 @@ public class WaveManagerv2 : MonoBehaviour
 
 	public void WalkSoundStart()
 	{
-		int num = Random.Range(0, EnemysOnMap.Length);
-		if (EnemysOnMap[num] != null)
+		int index = Random.Range(0, EnemysOnMap.Length);
+		if (EnemysOnMap[index] != null)
 		{
-			EnemysOnMap[num].GetComponent<EnemyController>().PlayWalkAudio();
+			EnemysOnMap[index].GetComponent<EnemyController>().PlayWalkAudio();
 			Invoke("WalkSoundStart", 1.5f);
 		}
 		else
@@ -127,14 +127,14 @@ public class WaveManagerv2 : MonoBehaviour
 	{
 		NorFal = Random.Range(MinNormWav, MaxNormWav + 1);
 		NorWave = new Wavev2[NorFal + 1];
-		GameController.NorWaveDifficulty = (float)NorWave.Length / ((float)MinNormWav + ((float)MaxNormWav - (float)MinNormWav) / 2f);
+		GameController.NorWaveDifficulty = NorWave.Length / (MinNormWav + (MaxNormWav - MinNormWav) / 2f);
 		for (int i = 0; i + 1 < NorWave.Length; i++)
 		{
 			NorWave[i] = new Wavev2(Random.Range(MinNorZ, MaxNorZ + 1), Mission, gameController.gamemode);
-			GameController.NorWaveDifficulty = (GameController.NorWaveDifficulty + (float)NorWave[i].Enemys.Length / (((float)MaxNorZ - (float)MinNorZ) / 2f + (float)MinNorZ)) / 2f;
+			GameController.NorWaveDifficulty = (GameController.NorWaveDifficulty + NorWave[i].Enemys.Length / ((MaxNorZ - MinNorZ) / 2f + MinNorZ)) / 2f;
 		}
-		NorWave[NorFal] = new Wavev2(Random.Range(MinAlertZ, MaxAlertZ + 1), Mission, alert: true, gameController.gamemode);
-		GameController.AlertWaveDifficulty = (float)NorWave[NorFal].Enemys.Length / (((float)MaxAlertZ - (float)MinAlertZ) / 2f + (float)MinAlertZ);
+		NorWave[NorFal] = new Wavev2(Random.Range(MinAlertZ, MaxAlertZ + 1), Mission, true, gameController.gamemode);
+		GameController.AlertWaveDifficulty = NorWave[NorFal].Enemys.Length / ((MaxAlertZ - MinAlertZ) / 2f + MinAlertZ);
 	}
 
 	private IEnumerator SpawnEnemy()
@@ -149,15 +149,15 @@ public class WaveManagerv2 : MonoBehaviour
 		}
 		if (EnemyOnMap < MaxEnemysOnMap)
 		{
-			GameObject gameObject = NorWave[waveindex].TakeEnemy();
-			if (gameObject != null)
+			GameObject enemy = NorWave[waveindex].TakeEnemy();
+			if (enemy != null)
 			{
-				if (gameObject.GetComponent<EnemyController>() != null)
+				if (enemy.GetComponent<EnemyController>() != null)
 				{
-					gameObject.GetComponent<EnemyController>().wavemanager = this;
+					enemy.GetComponent<EnemyController>().wavemanager = this;
 				}
 				EnemyOnMap++;
-				Spawn(gameObject);
+				Spawn(enemy);
 			}
 			else
 			{
@@ -165,8 +165,7 @@ public class WaveManagerv2 : MonoBehaviour
 				{
 					yield return null;
 				}
-				float time = NextWave();
-				yield return new WaitForSeconds(time);
+				yield return new WaitForSeconds(NextWave());
 			}
 		}
 		this.StartCoroutine(SpawnEnemy);
@@ -213,10 +212,10 @@ public class WaveManagerv2 : MonoBehaviour
 
 	private void Spawn(GameObject enemy)
 	{
-		GameObject gameObject = Spawners[spawnindex].Spawn(enemy);
-		if (gameObject != null)
+		GameObject spawned = Spawners[spawnindex].Spawn(enemy);
+		if (spawned != null)
 		{
-			SetEnemytoArray(gameObject);
+			SetEnemytoArray(spawned);
 			NextSpawner();
 		}
 		else

@@ -143,7 +143,6 @@ public class Wavev2
 
 	public GameObject RandEnemy(int mission)
 	{
-		GameObject result = null;
 		int num = 0;
 		if (Gamemode == GameModeEnum.KillBoss)
 		{
@@ -260,7 +259,7 @@ public class Wavev2
 				return WaveManagerv2.Instance.Enemys[8];
 			}
 		}
-		return result;
+		return null;
 	}
 
 	public GameObject TakeEnemy()

@@ -8,7 +8,7 @@ public class ZombieSpawner : MonoBehaviour
 
 	private void Start()
 	{
-		base.renderer.enabled = false;
+		renderer.enabled = false;
 	}
 
 	private void Update()
@@ -238,10 +238,10 @@ public class ZombieSpawner : MonoBehaviour
 
 	public GameObject Spawn(GameObject enemy)
 	{
-		GameObject gameObject = (GameObject)Object.Instantiate(enemy, base.gameObject.transform.position, base.gameObject.transform.rotation);
+		GameObject zombie = (GameObject)Object.Instantiate(enemy, gameObject.transform.position, gameObject.transform.rotation);
 		LockTime = SpawnTime;
-		gameObject = RandColor(gameObject);
-		return RandAI(gameObject);
+		zombie = RandColor(zombie);
+		return RandAI(zombie);
 	}
 
 	public bool IsReady()
