@@ -12,8 +12,7 @@ public class GunData : MonoBehaviour {
         if (!Init)
         {
             tsv = Resources.Load("Data/GUNS") as TextAsset;
-            string text = tsv.text;
-            lines = text.Split('\n');
+            lines = tsv.text.Split('\n');
             Init = true;
         }
     }
@@ -21,8 +20,7 @@ public class GunData : MonoBehaviour {
     public static void ForcedInitialize()
     {
         tsv = Resources.Load("Data/GUNS") as TextAsset;
-        string text = tsv.text;
-        lines = text.Split('\n');
+        lines = tsv.text.Split('\n');
         Init = true;
     }
 
@@ -305,8 +303,7 @@ public class GunData : MonoBehaviour {
         string[] tmp;
         tmp = lines[row].Split('\t');
 
-        float x = (1f * GetGunOVERHEATED(Gun) / GetGunOVERHEAT(Gun, Upgrade)) * (int.Parse(tmp[22]));
-        return (int)x;
+        return (int)((1f * GetGunOVERHEATED(Gun) / GetGunOVERHEAT(Gun, Upgrade)) * (int.Parse(tmp[22])));
     }
     public static int GetGunOVERHEATED(int Gun)
     {
@@ -379,37 +376,33 @@ public class GunData : MonoBehaviour {
 	private static int GetGunRow(int Gun)
 	{
 		string[] tmp;
-		int count =0;
 		for(int i=1;i<  lines.Length;i++)
 		{
 			tmp = lines[i].Split('\t');
 			if(tmp[0] ==  Gun.ToString())
 			{
-				count=i;
-				return count;
+				return i;
 			}
 			}
 		
 		
 
-		return count;		 
+		return 0;		 
 	}
 	private static int GetGunRow(int Gun, int Upgrade)
 	{
 		string[] tmp;
-		int count =0;
 		for(int i=1;i<  lines.Length;i++)
 		{
 			tmp = lines[i].Split('\t');
 			if(tmp[0] ==  Gun.ToString())
 			{
-				count=i + Upgrade;
-				return count;
+				return i + Upgrade;
 			}
 		}
 		
 		
 		
-		return count;		 
+		return 0;		 
 	}
 }
