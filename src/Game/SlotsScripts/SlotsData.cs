@@ -51,11 +51,9 @@ public class SlotsData : MonoBehaviour
 		if (!Init) {
 			Initialize ();
 		}
-		float a;
 		string[] tmp;
 		tmp = lines[Slot].Split('\t');
-		a = float.Parse(tmp[9].Replace(',','.') , NumberStyles.Float, CultureInfo.InvariantCulture);
-		return a;
+		return float.Parse(tmp[9].Replace(',','.') , NumberStyles.Float, CultureInfo.InvariantCulture);
 	}
 	public static ItemEnum GetSlotITEMENUM(int Slot)
 	{
