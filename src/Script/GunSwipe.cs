@@ -28,7 +28,7 @@ public class GunSwipe : MonoBehaviour
 	public void SetFocus(int ID)
 	{
 		Focus(ID);
-		this.StartCoroutine(new MonoBehExtensions.CoroutineTask(MoveToFocus));
+		this.StartCoroutine(MoveToFocus);
 	}
 
 	private IEnumerator MoveToFocus()
