@@ -19,7 +19,7 @@ public class GunSelect : MonoBehaviour {
 	public GunChoosenStamp[] Guns;
 	public Gun[] gunsInfo;
 
-	private int gunX;
+	private int equippedGun;
 	void Start () 
 	{
 		Init ();
@@ -34,10 +34,10 @@ public class GunSelect : MonoBehaviour {
 	{
 		if (missionArmory.weaponFocus == WeaponEnum.Secondary)
 		{
-			 gunX = GunData.GetSecondaryWeapon();
+			 equippedGun = GunData.GetSecondaryWeapon();
 			for(int i=0;i<this.Guns.Length;i++)
 			{
-				if(Guns[i].GunNum == gunX)
+				if(Guns[i].GunNum == equippedGun)
 				{
 					iTween.FadeTo(Guns[i].gameObject,iTween.Hash("alpha",0.3f,"time",0.2f));
 				}
@@ -49,10 +49,10 @@ public class GunSelect : MonoBehaviour {
 		}
 		else
 		{
-			 gunX = GunData.GetPrimaryWeapon();
+			 equippedGun = GunData.GetPrimaryWeapon();
 			for(int i=0;i<this.Guns.Length;i++)
 			{
-				if(Guns[i].GunNum == gunX)
+				if(Guns[i].GunNum == equippedGun)
 				{
 					iTween.FadeTo(Guns[i].gameObject,iTween.Hash("alpha",0.3f,"time",0.2f));
 				}
@@ -88,7 +88,7 @@ public class GunSelect : MonoBehaviour {
 
 	public void GunChoosen(int ID)
 	{
-		if (ID != gunX) {
+		if (ID != equippedGun) {
 						missionArmory.SetGun (ID);
 				} 
 	}
