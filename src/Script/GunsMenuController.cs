@@ -124,10 +124,10 @@ public class GunsMenuController : MonoBehaviour
 	}
 	public void SwitchWeapon(int i)
 	{
-		int temp = Index*2+i;
-		PlayerPrefs.SetInt("ChoosenWeapon",temp);
+		int chosen = Index*2+i;
+		PlayerPrefs.SetInt("ChoosenWeapon",chosen);
 		PlayerPrefs.Save();
-		ChoosenWeapon = temp;
+		ChoosenWeapon = chosen;
 		UpdateGuns();
 	}
 }
