@@ -64,7 +64,7 @@ public class GunController : MonoBehaviour {
     Crate crate;
     Barrel barrel;
     BossController boss;
-    ThrowObject temp;
+    ThrowObject throwObject;
 
     float x;
     float y;
@@ -81,7 +81,7 @@ public class GunController : MonoBehaviour {
     #region Main Function
     void Start()
     {
-        Global.ChangeSoundVolume += UpdadeAudioVolume;
+        Global.ChangeSoundVolume += UpdateAudioVolume;
         UpdateStats();
         originalposition = this.gameObject.transform.localPosition;
         if (Muzzle != null)
@@ -93,7 +93,7 @@ public class GunController : MonoBehaviour {
     }
     void OnDestroy()
     {
-        Global.ChangeSoundVolume -= UpdadeAudioVolume;
+        Global.ChangeSoundVolume -= UpdateAudioVolume;
     }
     #endregion
 
@@ -112,7 +112,7 @@ public class GunController : MonoBehaviour {
         OVERHEAT = GunData.GetGunOVERHEAT(ID, GunData.GetGunUpgradeLv(ID));
         OVERHEATED = GunData.GetGunOVERHEATED(ID);
         ReloadTime = 2.2f - 0.1f * GunData.GetGunRELOAD(ID, GunData.GetGunUpgradeLv(ID));
-        CsCost = GunData.GetGunAmmmoCost(ID);
+        CsCost = GunData.GetGunAmmoCost(ID);
     }
     public void UpdateOverHeat()
     {
@@ -301,11 +301,11 @@ public class GunController : MonoBehaviour {
                         gamecontroller.Hits += 1;
                         barrel.Shot(1f);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
                         gamecontroller.Hits += 1;
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
                     boss = hit.transform.root.GetComponent(typeof(BossController)) as BossController;
                     if (boss != null)
@@ -378,11 +378,11 @@ public class GunController : MonoBehaviour {
                         gamecontroller.Hits += 1;
                         barrel.Shot(1f);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
                         gamecontroller.Hits += 1;
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
 
                     SpawnBullet(hit.point);
@@ -451,10 +451,10 @@ public class GunController : MonoBehaviour {
                     {
                         Instantiate(ShotParticleOnGround, hit.point, ShotParticleOnGround.transform.localRotation);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
                 }
                 break;
@@ -524,10 +524,10 @@ public class GunController : MonoBehaviour {
                     {
                         Instantiate(ShotParticleOnGround, hit.point, ShotParticleOnGround.transform.localRotation);
                     }
-                    temp = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
-                    if (temp != null)
+                    throwObject = hit.transform.root.GetComponent(typeof(ThrowObject)) as ThrowObject;
+                    if (throwObject != null)
                     {
-                        temp.Shot(1f);
+                        throwObject.Shot(1f);
                     }
                 }
                 break;
@@ -661,7 +661,7 @@ public class GunController : MonoBehaviour {
 
     }
 
-    public void UpdadeAudioVolume()
+    public void UpdateAudioVolume()
     {
         if (Global.SoundVolume)
         {
