@@ -31,109 +31,109 @@ public class Wavev2
 
 	public GameObject RandAlertEnemy(int mission)
 	{
-		int num = 0;
+		int totalChance = 0;
 		if (Gamemode == GameModeEnum.KillBoss)
 		{
-			num += BossMissionsData.GetT1Chance(mission);
-			num += BossMissionsData.GetT2Chance(mission);
-			num += BossMissionsData.GetT3Chance(mission);
-			num += BossMissionsData.GetT4Chance(mission);
-			num += BossMissionsData.GetT5Chance(mission);
-			num += BossMissionsData.GetT6Chance(mission);
-			num += BossMissionsData.GetT7Chance(mission);
-			num += BossMissionsData.GetT8Chance(mission);
-			num += BossMissionsData.GetT9Chance(mission);
-			int num2 = Random.Range(1, num + 1);
-			if (num2 <= BossMissionsData.GetT1Chance(mission))
+			totalChance += BossMissionsData.GetT1Chance(mission);
+			totalChance += BossMissionsData.GetT2Chance(mission);
+			totalChance += BossMissionsData.GetT3Chance(mission);
+			totalChance += BossMissionsData.GetT4Chance(mission);
+			totalChance += BossMissionsData.GetT5Chance(mission);
+			totalChance += BossMissionsData.GetT6Chance(mission);
+			totalChance += BossMissionsData.GetT7Chance(mission);
+			totalChance += BossMissionsData.GetT8Chance(mission);
+			totalChance += BossMissionsData.GetT9Chance(mission);
+			int roll = Random.Range(1, totalChance + 1);
+			if (roll <= BossMissionsData.GetT1Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[0];
 			}
-			num2 -= BossMissionsData.GetT1Chance(mission);
-			if (num2 <= BossMissionsData.GetT2Chance(mission))
+			roll -= BossMissionsData.GetT1Chance(mission);
+			if (roll <= BossMissionsData.GetT2Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[1];
 			}
-			num2 -= BossMissionsData.GetT2Chance(mission);
-			if (num2 <= BossMissionsData.GetT3Chance(mission))
+			roll -= BossMissionsData.GetT2Chance(mission);
+			if (roll <= BossMissionsData.GetT3Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[2];
 			}
-			num2 -= BossMissionsData.GetT3Chance(mission);
-			if (num2 <= BossMissionsData.GetT4Chance(mission))
+			roll -= BossMissionsData.GetT3Chance(mission);
+			if (roll <= BossMissionsData.GetT4Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[3];
 			}
-			num2 -= BossMissionsData.GetT4Chance(mission);
-			if (num2 <= BossMissionsData.GetT5Chance(mission))
+			roll -= BossMissionsData.GetT4Chance(mission);
+			if (roll <= BossMissionsData.GetT5Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[4];
 			}
-			if (num2 <= BossMissionsData.GetT6Chance(mission))
+			if (roll <= BossMissionsData.GetT6Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[5];
 			}
-			if (num2 <= BossMissionsData.GetT7Chance(mission))
+			if (roll <= BossMissionsData.GetT7Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[6];
 			}
-			if (num2 <= BossMissionsData.GetT8Chance(mission))
+			if (roll <= BossMissionsData.GetT8Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[7];
 			}
-			if (num2 <= BossMissionsData.GetT9Chance(mission))
+			if (roll <= BossMissionsData.GetT9Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[8];
 			}
 		}
 		else
 		{
-			num += MissionData.GetT1Chance(mission);
-			num += MissionData.GetT2Chance(mission);
-			num += MissionData.GetT3Chance(mission);
-			num += MissionData.GetT4Chance(mission);
-			num += MissionData.GetT5Chance(mission);
-			num += MissionData.GetT6Chance(mission);
-			num += MissionData.GetT7Chance(mission);
-			num += MissionData.GetT8Chance(mission);
-			num += MissionData.GetT9Chance(mission);
-			int num3 = Random.Range(1, num + 1);
-			if (num3 <= MissionData.GetT1Chance(mission))
+			totalChance += MissionData.GetT1Chance(mission);
+			totalChance += MissionData.GetT2Chance(mission);
+			totalChance += MissionData.GetT3Chance(mission);
+			totalChance += MissionData.GetT4Chance(mission);
+			totalChance += MissionData.GetT5Chance(mission);
+			totalChance += MissionData.GetT6Chance(mission);
+			totalChance += MissionData.GetT7Chance(mission);
+			totalChance += MissionData.GetT8Chance(mission);
+			totalChance += MissionData.GetT9Chance(mission);
+			int roll = Random.Range(1, totalChance + 1);
+			if (roll <= MissionData.GetT1Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[0];
 			}
-			num3 -= MissionData.GetT1Chance(mission);
-			if (num3 <= MissionData.GetT2Chance(mission))
+			roll -= MissionData.GetT1Chance(mission);
+			if (roll <= MissionData.GetT2Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[1];
 			}
-			num3 -= MissionData.GetT2Chance(mission);
-			if (num3 <= MissionData.GetT3Chance(mission))
+			roll -= MissionData.GetT2Chance(mission);
+			if (roll <= MissionData.GetT3Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[2];
 			}
-			num3 -= MissionData.GetT3Chance(mission);
-			if (num3 <= MissionData.GetT4Chance(mission))
+			roll -= MissionData.GetT3Chance(mission);
+			if (roll <= MissionData.GetT4Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[3];
 			}
-			num3 -= MissionData.GetT4Chance(mission);
-			if (num3 <= MissionData.GetT5Chance(mission))
+			roll -= MissionData.GetT4Chance(mission);
+			if (roll <= MissionData.GetT5Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[4];
 			}
-			if (num3 <= MissionData.GetT6Chance(mission))
+			if (roll <= MissionData.GetT6Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[5];
 			}
-			if (num3 <= MissionData.GetT7Chance(mission))
+			if (roll <= MissionData.GetT7Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[6];
 			}
-			if (num3 <= MissionData.GetT8Chance(mission))
+			if (roll <= MissionData.GetT8Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[7];
 			}
-			if (num3 <= MissionData.GetT9Chance(mission))
+			if (roll <= MissionData.GetT9Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[8];
 			}
@@ -143,118 +143,118 @@ public class Wavev2
 
 	public GameObject RandEnemy(int mission)
 	{
-		int num = 0;
+		int totalChance = 0;
 		if (Gamemode == GameModeEnum.KillBoss)
 		{
-			num += BossMissionsData.GetT1Chance(mission);
-			num += BossMissionsData.GetT2Chance(mission);
-			num += BossMissionsData.GetT3Chance(mission);
-			num += BossMissionsData.GetT4Chance(mission);
-			num += BossMissionsData.GetT5Chance(mission);
-			num += BossMissionsData.GetT6Chance(mission);
-			num += BossMissionsData.GetT7Chance(mission);
-			num += BossMissionsData.GetT8Chance(mission);
-			num += BossMissionsData.GetT9Chance(mission);
-			int num2 = Random.Range(1, num + 1);
-			if (num2 <= BossMissionsData.GetT1Chance(mission))
+			totalChance += BossMissionsData.GetT1Chance(mission);
+			totalChance += BossMissionsData.GetT2Chance(mission);
+			totalChance += BossMissionsData.GetT3Chance(mission);
+			totalChance += BossMissionsData.GetT4Chance(mission);
+			totalChance += BossMissionsData.GetT5Chance(mission);
+			totalChance += BossMissionsData.GetT6Chance(mission);
+			totalChance += BossMissionsData.GetT7Chance(mission);
+			totalChance += BossMissionsData.GetT8Chance(mission);
+			totalChance += BossMissionsData.GetT9Chance(mission);
+			int roll = Random.Range(1, totalChance + 1);
+			if (roll <= BossMissionsData.GetT1Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[0];
 			}
-			num2 -= BossMissionsData.GetT1Chance(mission);
-			if (num2 <= BossMissionsData.GetT2Chance(mission))
+			roll -= BossMissionsData.GetT1Chance(mission);
+			if (roll <= BossMissionsData.GetT2Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[1];
 			}
-			num2 -= BossMissionsData.GetT2Chance(mission);
-			if (num2 <= BossMissionsData.GetT3Chance(mission))
+			roll -= BossMissionsData.GetT2Chance(mission);
+			if (roll <= BossMissionsData.GetT3Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[2];
 			}
-			num2 -= BossMissionsData.GetT3Chance(mission);
-			if (num2 <= BossMissionsData.GetT4Chance(mission))
+			roll -= BossMissionsData.GetT3Chance(mission);
+			if (roll <= BossMissionsData.GetT4Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[3];
 			}
-			num2 -= BossMissionsData.GetT4Chance(mission);
-			if (num2 <= BossMissionsData.GetT5Chance(mission))
+			roll -= BossMissionsData.GetT4Chance(mission);
+			if (roll <= BossMissionsData.GetT5Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[4];
 			}
-			num2 -= BossMissionsData.GetT5Chance(mission);
-			if (num2 <= BossMissionsData.GetT6Chance(mission))
+			roll -= BossMissionsData.GetT5Chance(mission);
+			if (roll <= BossMissionsData.GetT6Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[5];
 			}
-			num2 -= BossMissionsData.GetT6Chance(mission);
-			if (num2 <= BossMissionsData.GetT7Chance(mission))
+			roll -= BossMissionsData.GetT6Chance(mission);
+			if (roll <= BossMissionsData.GetT7Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[6];
 			}
-			num2 -= BossMissionsData.GetT7Chance(mission);
-			if (num2 <= BossMissionsData.GetT8Chance(mission))
+			roll -= BossMissionsData.GetT7Chance(mission);
+			if (roll <= BossMissionsData.GetT8Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[7];
 			}
-			num2 -= BossMissionsData.GetT8Chance(mission);
-			if (num2 <= BossMissionsData.GetT9Chance(mission))
+			roll -= BossMissionsData.GetT8Chance(mission);
+			if (roll <= BossMissionsData.GetT9Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[8];
 			}
-			num2 -= BossMissionsData.GetT9Chance(mission);
+			roll -= BossMissionsData.GetT9Chance(mission);
 		}
 		else
 		{
-			num += MissionData.GetT1Chance(mission);
-			num += MissionData.GetT2Chance(mission);
-			num += MissionData.GetT3Chance(mission);
-			num += MissionData.GetT4Chance(mission);
-			num += MissionData.GetT5Chance(mission);
-			num += MissionData.GetT6Chance(mission);
-			num += MissionData.GetT7Chance(mission);
-			num += MissionData.GetT8Chance(mission);
-			num += MissionData.GetT9Chance(mission);
-			int num3 = Random.Range(1, num + 1);
-			if (num3 <= MissionData.GetT1Chance(mission))
+			totalChance += MissionData.GetT1Chance(mission);
+			totalChance += MissionData.GetT2Chance(mission);
+			totalChance += MissionData.GetT3Chance(mission);
+			totalChance += MissionData.GetT4Chance(mission);
+			totalChance += MissionData.GetT5Chance(mission);
+			totalChance += MissionData.GetT6Chance(mission);
+			totalChance += MissionData.GetT7Chance(mission);
+			totalChance += MissionData.GetT8Chance(mission);
+			totalChance += MissionData.GetT9Chance(mission);
+			int roll = Random.Range(1, totalChance + 1);
+			if (roll <= MissionData.GetT1Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[0];
 			}
-			num3 -= MissionData.GetT1Chance(mission);
-			if (num3 <= MissionData.GetT2Chance(mission))
+			roll -= MissionData.GetT1Chance(mission);
+			if (roll <= MissionData.GetT2Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[1];
 			}
-			num3 -= MissionData.GetT2Chance(mission);
-			if (num3 <= MissionData.GetT3Chance(mission))
+			roll -= MissionData.GetT2Chance(mission);
+			if (roll <= MissionData.GetT3Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[2];
 			}
-			num3 -= MissionData.GetT3Chance(mission);
-			if (num3 <= MissionData.GetT4Chance(mission))
+			roll -= MissionData.GetT3Chance(mission);
+			if (roll <= MissionData.GetT4Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[3];
 			}
-			num3 -= MissionData.GetT4Chance(mission);
-			if (num3 <= MissionData.GetT5Chance(mission))
+			roll -= MissionData.GetT4Chance(mission);
+			if (roll <= MissionData.GetT5Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[4];
 			}
-			num3 -= MissionData.GetT5Chance(mission);
-			if (num3 <= MissionData.GetT6Chance(mission))
+			roll -= MissionData.GetT5Chance(mission);
+			if (roll <= MissionData.GetT6Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[5];
 			}
-			num3 -= MissionData.GetT6Chance(mission);
-			if (num3 <= MissionData.GetT7Chance(mission))
+			roll -= MissionData.GetT6Chance(mission);
+			if (roll <= MissionData.GetT7Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[6];
 			}
-			num3 -= MissionData.GetT7Chance(mission);
-			if (num3 <= MissionData.GetT8Chance(mission))
+			roll -= MissionData.GetT7Chance(mission);
+			if (roll <= MissionData.GetT8Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[7];
 			}
-			num3 -= MissionData.GetT8Chance(mission);
-			if (num3 <= MissionData.GetT9Chance(mission))
+			roll -= MissionData.GetT8Chance(mission);
+			if (roll <= MissionData.GetT9Chance(mission))
 			{
 				return WaveManagerv2.Instance.Enemys[8];
 			}

@@ -21,104 +21,104 @@ public class ZombieSpawner : MonoBehaviour
 
 	private GameObject RandColor(GameObject e)
 	{
-		int num = 0;
+		int totalChance = 0;
 		if (MissionData.GameModeToRun == GameModeEnum.KillBoss)
 		{
-			num += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
-			num += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
-			num += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
-			num += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
-			num += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
-			int num2 = Random.Range(1, num + 1);
-			if (num2 <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal))
+			totalChance += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
+			totalChance += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
+			totalChance += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
+			totalChance += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
+			totalChance += BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
+			int roll = Random.Range(1, totalChance + 1);
+			if (roll <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Normal;
 				return e;
 			}
-			num2 -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
-			if (num2 <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green))
+			roll -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
+			if (roll <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Green;
 				return e;
 			}
-			num2 -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
-			if (num2 <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow))
+			roll -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
+			if (roll <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Yellow;
 				return e;
 			}
-			num2 -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
-			if (num2 <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet))
+			roll -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
+			if (roll <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Violet;
 				return e;
 			}
-			num2 -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
-			if (num2 <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red))
+			roll -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
+			if (roll <= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Red;
 				return e;
 			}
-			num2 -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
+			roll -= BossMissionsData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
 		}
 		else
 		{
-			num += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
-			num += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
-			num += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
-			num += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
-			num += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
-			int num3 = Random.Range(1, num + 1);
-			if (num3 <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal))
+			totalChance += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
+			totalChance += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
+			totalChance += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
+			totalChance += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
+			totalChance += MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
+			int roll = Random.Range(1, totalChance + 1);
+			if (roll <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Normal;
 				return e;
 			}
-			num3 -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
-			if (num3 <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green))
+			roll -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Normal);
+			if (roll <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Green;
 				return e;
 			}
-			num3 -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
-			if (num3 <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow))
+			roll -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Green);
+			if (roll <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Yellow;
 				return e;
 			}
-			num3 -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
-			if (num3 <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet))
+			roll -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Yellow);
+			if (roll <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Violet;
 				return e;
 			}
-			num3 -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
-			if (num3 <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red))
+			roll -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Violet);
+			if (roll <= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red))
 			{
 				e.GetComponent<EnemyController>().EnemyColor = EnemyColorEnum.Red;
 				return e;
 			}
-			num3 -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
+			roll -= MissionData.GetColorChance(MissionData.MissionToRun, EnemyColorEnum.Red);
 		}
 		return e;
 	}
 
 	private GameObject RandAI(GameObject e)
 	{
-		float num = 0f;
-		float num2;
+		float totalChance = 0f;
+		float roll;
 		if (MissionData.GameModeToRun == GameModeEnum.KillBoss)
 		{
-			num += BossMissionAIData.GetAINormalMoveChance(MissionData.MissionToRun);
-			num += BossMissionAIData.GetAISpecialMoveChance(MissionData.MissionToRun);
-			num2 = Random.Range(0f, num);
-			if (num2 <= BossMissionAIData.GetAINormalMoveChance(MissionData.MissionToRun) || e.GetComponent<EnemyController>().ID == 4)
+			totalChance += BossMissionAIData.GetAINormalMoveChance(MissionData.MissionToRun);
+			totalChance += BossMissionAIData.GetAISpecialMoveChance(MissionData.MissionToRun);
+			roll = Random.Range(0f, totalChance);
+			if (roll <= BossMissionAIData.GetAINormalMoveChance(MissionData.MissionToRun) || e.GetComponent<EnemyController>().ID == 4)
 			{
-				num = 0f;
-				num += BossMissionAIData.GetAIWalkChance(MissionData.MissionToRun);
-				num += BossMissionAIData.GetAIWalkZChance(MissionData.MissionToRun);
-				num2 = Random.Range(0f, num);
-				if (num2 <= BossMissionAIData.GetAIWalkChance(MissionData.MissionToRun))
+				totalChance = 0f;
+				totalChance += BossMissionAIData.GetAIWalkChance(MissionData.MissionToRun);
+				totalChance += BossMissionAIData.GetAIWalkZChance(MissionData.MissionToRun);
+				roll = Random.Range(0f, totalChance);
+				if (roll <= BossMissionAIData.GetAIWalkChance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Walk;
 				}
@@ -129,106 +129,106 @@ public class ZombieSpawner : MonoBehaviour
 			}
 			else
 			{
-				num = 0f;
-				num += BossMissionAIData.GetAIThrowChance(MissionData.MissionToRun);
-				num += BossMissionAIData.GetAIJump1Chance(MissionData.MissionToRun);
-				num += BossMissionAIData.GetAIJump2Chance(MissionData.MissionToRun);
-				num += BossMissionAIData.GetAIJump3Chance(MissionData.MissionToRun);
-				num2 = Random.Range(0f, num);
-				if (num2 <= BossMissionAIData.GetAIJump1Chance(MissionData.MissionToRun))
+				totalChance = 0f;
+				totalChance += BossMissionAIData.GetAIThrowChance(MissionData.MissionToRun);
+				totalChance += BossMissionAIData.GetAIJump1Chance(MissionData.MissionToRun);
+				totalChance += BossMissionAIData.GetAIJump2Chance(MissionData.MissionToRun);
+				totalChance += BossMissionAIData.GetAIJump3Chance(MissionData.MissionToRun);
+				roll = Random.Range(0f, totalChance);
+				if (roll <= BossMissionAIData.GetAIJump1Chance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Jump;
 					e.GetComponent<EnemyController>().JumpToTarget = 1;
 					return e;
 				}
-				num2 -= BossMissionAIData.GetAIJump1Chance(MissionData.MissionToRun);
-				if (num2 <= BossMissionAIData.GetAIJump2Chance(MissionData.MissionToRun))
+				roll -= BossMissionAIData.GetAIJump1Chance(MissionData.MissionToRun);
+				if (roll <= BossMissionAIData.GetAIJump2Chance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Jump;
 					e.GetComponent<EnemyController>().JumpToTarget = 2;
 					return e;
 				}
-				num2 -= BossMissionAIData.GetAIJump2Chance(MissionData.MissionToRun);
-				if (num2 <= BossMissionAIData.GetAIJump3Chance(MissionData.MissionToRun))
+				roll -= BossMissionAIData.GetAIJump2Chance(MissionData.MissionToRun);
+				if (roll <= BossMissionAIData.GetAIJump3Chance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Jump;
 					e.GetComponent<EnemyController>().JumpToTarget = 3;
 					return e;
 				}
-				num2 -= BossMissionAIData.GetAIJump3Chance(MissionData.MissionToRun);
-				if (num2 <= BossMissionAIData.GetAIThrowChance(MissionData.MissionToRun))
+				roll -= BossMissionAIData.GetAIJump3Chance(MissionData.MissionToRun);
+				if (roll <= BossMissionAIData.GetAIThrowChance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Throw;
 				}
 				else
 				{
-					num2 -= BossMissionAIData.GetAIThrowChance(MissionData.MissionToRun);
+					roll -= BossMissionAIData.GetAIThrowChance(MissionData.MissionToRun);
 				}
 			}
 		}
 		else
 		{
-			num += AIData.GetAINormalMoveChance(MissionData.MissionToRun);
-			num += AIData.GetAISpecialMoveChance(MissionData.MissionToRun);
-			num2 = Random.Range(0f, num);
-			if (num2 > AIData.GetAINormalMoveChance(MissionData.MissionToRun))
+			totalChance += AIData.GetAINormalMoveChance(MissionData.MissionToRun);
+			totalChance += AIData.GetAISpecialMoveChance(MissionData.MissionToRun);
+			roll = Random.Range(0f, totalChance);
+			if (roll > AIData.GetAINormalMoveChance(MissionData.MissionToRun))
 			{
-				num = 0f;
-				num += AIData.GetAIThrowChance(MissionData.MissionToRun);
-				num += AIData.GetAIJump1Chance(MissionData.MissionToRun);
-				num += AIData.GetAIJump2Chance(MissionData.MissionToRun);
-				num += AIData.GetAIJump3Chance(MissionData.MissionToRun);
-				num2 = Random.Range(0f, num);
-				if (num2 <= AIData.GetAIThrowChance(MissionData.MissionToRun))
+				totalChance = 0f;
+				totalChance += AIData.GetAIThrowChance(MissionData.MissionToRun);
+				totalChance += AIData.GetAIJump1Chance(MissionData.MissionToRun);
+				totalChance += AIData.GetAIJump2Chance(MissionData.MissionToRun);
+				totalChance += AIData.GetAIJump3Chance(MissionData.MissionToRun);
+				roll = Random.Range(0f, totalChance);
+				if (roll <= AIData.GetAIThrowChance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Throw;
 				}
 				else
 				{
-					num2 -= AIData.GetAIThrowChance(MissionData.MissionToRun);
-					if (num2 <= AIData.GetAIJump1Chance(MissionData.MissionToRun))
+					roll -= AIData.GetAIThrowChance(MissionData.MissionToRun);
+					if (roll <= AIData.GetAIJump1Chance(MissionData.MissionToRun))
 					{
 						e.GetComponent<EnemyController>().AI = EnemyAI.Jump;
 						e.GetComponent<EnemyController>().JumpToTarget = 1;
 						return e;
 					}
-					num2 -= AIData.GetAIJump1Chance(MissionData.MissionToRun);
-					if (num2 <= AIData.GetAIJump2Chance(MissionData.MissionToRun))
+					roll -= AIData.GetAIJump1Chance(MissionData.MissionToRun);
+					if (roll <= AIData.GetAIJump2Chance(MissionData.MissionToRun))
 					{
 						e.GetComponent<EnemyController>().AI = EnemyAI.Jump;
 						e.GetComponent<EnemyController>().JumpToTarget = 2;
 						return e;
 					}
-					num2 -= AIData.GetAIJump2Chance(MissionData.MissionToRun);
-					if (num2 <= AIData.GetAIJump3Chance(MissionData.MissionToRun))
+					roll -= AIData.GetAIJump2Chance(MissionData.MissionToRun);
+					if (roll <= AIData.GetAIJump3Chance(MissionData.MissionToRun))
 					{
 						e.GetComponent<EnemyController>().AI = EnemyAI.Jump;
 						e.GetComponent<EnemyController>().JumpToTarget = 3;
 						return e;
 					}
-					num2 -= AIData.GetAIJump3Chance(MissionData.MissionToRun);
+					roll -= AIData.GetAIJump3Chance(MissionData.MissionToRun);
 				}
 			}
 			else
 			{
-				num = 0f;
-				num += AIData.GetAIWalkChance(MissionData.MissionToRun);
-				num += AIData.GetAIWalkZChance(MissionData.MissionToRun);
-				num2 = Random.Range(0f, num);
-				if (num2 <= AIData.GetAIWalkChance(MissionData.MissionToRun))
+				totalChance = 0f;
+				totalChance += AIData.GetAIWalkChance(MissionData.MissionToRun);
+				totalChance += AIData.GetAIWalkZChance(MissionData.MissionToRun);
+				roll = Random.Range(0f, totalChance);
+				if (roll <= AIData.GetAIWalkChance(MissionData.MissionToRun))
 				{
 					e.GetComponent<EnemyController>().AI = EnemyAI.Walk;
 				}
 				else
 				{
-					num2 -= AIData.GetAIWalkChance(MissionData.MissionToRun);
-					if (num2 <= AIData.GetAIWalkZChance(MissionData.MissionToRun))
+					roll -= AIData.GetAIWalkChance(MissionData.MissionToRun);
+					if (roll <= AIData.GetAIWalkZChance(MissionData.MissionToRun))
 					{
 						e.GetComponent<EnemyController>().AI = EnemyAI.WalkZ;
 					}
 					else
 					{
-						num2 -= AIData.GetAIWalkZChance(MissionData.MissionToRun);
+						roll -= AIData.GetAIWalkZChance(MissionData.MissionToRun);
 					}
 				}
 			}
