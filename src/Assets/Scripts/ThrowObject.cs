@@ -47,16 +47,16 @@ public class ThrowObject : MonoBehaviour, IShootingDown
         Vector3 rotVec = target.transform.position - transform.position;
         rotVec.Normalize();
         float distance = Vector3.Distance(target.transform.position, transform.position)-1;
-        float oryginalY = transform.position.y;
-        float YDiff = oryginalY - gameObject.transform.position.y-2;
+        float originalY = transform.position.y;
+        float YDiff = originalY - gameObject.transform.position.y-2;
         time = 0;
         while (time <= 2.5f)
         {
             time += Time.deltaTime;
 
-            oryginalY += (YDiff / 2.5f) * Time.deltaTime;
+            originalY += (YDiff / 2.5f) * Time.deltaTime;
             transform.position += ((distance / 2.5f)) * Time.deltaTime * transform.TransformDirection(rotVec);
-            transform.position = new Vector3(transform.position.x, oryginalY + animationCurve.Evaluate(time / 2.5f) * 2.5f, transform.position.z);
+            transform.position = new Vector3(transform.position.x, originalY + animationCurve.Evaluate(time / 2.5f) * 2.5f, transform.position.z);
             yield return null;
    
         }

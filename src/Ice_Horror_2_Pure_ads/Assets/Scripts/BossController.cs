@@ -274,14 +274,14 @@ public class BossController : MonoBehaviour, IShootingDown
 	
 	IEnumerator JumpPos()
 	{
-		float oryginalY = transform.position.y;
+		float originalY = transform.position.y;
 		yield return new WaitForSeconds (1.25f);
 			float time = 0f;
 			while (time <= 0.5f) 
 			{
 				time += Time.deltaTime;
 				transform.position += (DistanceToJump/0.5f) * Time.deltaTime * (TargetToJump - transform.position).normalized;
-				transform.position = new Vector3(transform.position.x ,oryginalY + loop.Evaluate(time/0.5f)*6 , transform.position.z);
+				transform.position = new Vector3(transform.position.x ,originalY + loop.Evaluate(time/0.5f)*6 , transform.position.z);
 				yield return null;
 			}
 	}

@@ -47,14 +47,14 @@ public class JumperPrototype : MonoBehaviour
 
 	private IEnumerator JumpPos()
 	{
-		float oryginalY = transform.position.y;
+		float originalY = transform.position.y;
 		yield return new WaitForSeconds(1.1f);
 		time = 0f;
 		while (time < 2.5f)
 		{
 			time += Time.deltaTime;
 			transform.position += DistanceToJump / 2.5f * Time.deltaTime * transform.TransformDirection(Vector3.forward);
-			transform.position = new Vector3(transform.position.x, oryginalY + loop.Evaluate(time / 2.5f) * 5f, transform.position.z);
+			transform.position = new Vector3(transform.position.x, originalY + loop.Evaluate(time / 2.5f) * 5f, transform.position.z);
 			yield return null;
 		}
 	}
