@@ -6,7 +6,7 @@ using System.Text;
 using UnityEngine;
 
 // The game's second key-value store, kept apart from PlayerPrefs in its own file
-// (DistributedPrefs.txt, beside the PlayerPrefs file), written as each value is set. Its cloud copy can't be had here,
+// (DistributedPrefs.txt, beside the PlayerPrefs file), written as each value is set. It keeps no cloud copy,
 // so asking for permission answers at once.
 public static class DistributedPrefs
 {
